@@ -219,8 +219,8 @@ namespace PatchInstaller
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)
                     {
-                        strFromDir = System.IO.Path.Combine(strUpdateDir, rgFiles[i].ToString());
-                        strToDir = System.IO.Path.Combine(strPath, rgFiles[i].ToString());
+                        strFromDir = System.IO.Path.Combine(strUpdateDir, rgFiles[i].Name);
+                        strToDir = System.IO.Path.Combine(strPath, rgFiles[i].Name);
                         worker.ReportProgress(i);
                         System.IO.File.Copy(strFromDir, strToDir, true);
                         if (!SetAccess(strToDir))
@@ -238,8 +238,8 @@ namespace PatchInstaller
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)
                     {
-                        strFromDir = System.IO.Path.Combine(System.IO.Path.Combine(strUpdateDir, "Help"), rgFiles[i].ToString());
-                        strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, "Help"), rgFiles[i].ToString());
+                        strFromDir = System.IO.Path.Combine(System.IO.Path.Combine(strUpdateDir, "Help"), rgFiles[i].Name);
+                        strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, "Help"), rgFiles[i].Name);
                         worker.ReportProgress(i);
                         System.IO.File.Copy(strFromDir, strToDir, true);
                         if (!SetAccess(strToDir))
@@ -257,8 +257,8 @@ namespace PatchInstaller
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)
                     {
-                        strFromDir = System.IO.Path.Combine(System.IO.Path.Combine(strUpdateDir, "DB"), rgFiles[i].ToString());
-                        strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, "DB"), rgFiles[i].ToString());
+                        strFromDir = System.IO.Path.Combine(System.IO.Path.Combine(strUpdateDir, "DB"), rgFiles[i].Name);
+                        strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, "DB"), rgFiles[i].Name);
                         worker.ReportProgress(i);
                         System.IO.File.Copy(strFromDir, strToDir, true);
                         if (!SetAccess(strToDir))
@@ -276,8 +276,8 @@ namespace PatchInstaller
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)
                     {
-                        strFromDir = System.IO.Path.Combine(System.IO.Path.Combine(strUpdateDir, "WordPerfect"), rgFiles[i].ToString());
-                        strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, "WordPerfect"), rgFiles[i].ToString());
+                        strFromDir = System.IO.Path.Combine(System.IO.Path.Combine(strUpdateDir, "WordPerfect"), rgFiles[i].Name);
+                        strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, "WordPerfect"), rgFiles[i].Name);
                         worker.ReportProgress(i);
                         System.IO.File.Copy(strFromDir, strToDir, true);
                         if (!SetAccess(strToDir))
@@ -295,8 +295,8 @@ namespace PatchInstaller
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)
                     {
-                        strFromDir = System.IO.Path.Combine(System.IO.Path.Combine(strUpdateDir, @"SuiteTools\tessdata"), rgFiles[i].ToString());
-                        strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, @"SuiteTools\tessdata"), rgFiles[i].ToString());
+                        strFromDir = System.IO.Path.Combine(System.IO.Path.Combine(strUpdateDir, @"SuiteTools\tessdata"), rgFiles[i].Name);
+                        strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, @"SuiteTools\tessdata"), rgFiles[i].Name);
                         worker.ReportProgress(i);
                         System.IO.File.Copy(strFromDir, strToDir, true);
                         if (!SetAccess(strToDir))
@@ -314,8 +314,8 @@ namespace PatchInstaller
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)
                     {
-                        strFromDir = System.IO.Path.Combine(System.IO.Path.Combine(strUpdateDir, "SuiteTools"), rgFiles[i].ToString());
-                        strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, "SuiteTools"), rgFiles[i].ToString());
+                        strFromDir = System.IO.Path.Combine(System.IO.Path.Combine(strUpdateDir, "SuiteTools"), rgFiles[i].Name);
+                        strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, "SuiteTools"), rgFiles[i].Name);
                         worker.ReportProgress(i);
                         System.IO.File.Copy(strFromDir, strToDir, true);
                         if (!SetAccess(strToDir))
@@ -333,8 +333,8 @@ namespace PatchInstaller
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)
                     {
-                        strFromDir = System.IO.Path.Combine(System.IO.Path.Combine(strUpdateDir, @"SpellCheck\Data"), rgFiles[i].ToString());
-                        strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, @"SpellCheck\Data"), rgFiles[i].ToString());
+                        strFromDir = System.IO.Path.Combine(System.IO.Path.Combine(strUpdateDir, @"SpellCheck\Data"), rgFiles[i].Name);
+                        strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, @"SpellCheck\Data"), rgFiles[i].Name);
                         worker.ReportProgress(i);
                         System.IO.File.Copy(strFromDir, strToDir, true);
                         if (!SetAccess(strToDir))
@@ -352,8 +352,8 @@ namespace PatchInstaller
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)
                     {
-                        strFromDir = System.IO.Path.Combine(System.IO.Path.Combine(strUpdateDir, "SpellCheck"), rgFiles[i].ToString());
-                        strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, "SpellCheck"), rgFiles[i].ToString());
+                        strFromDir = System.IO.Path.Combine(System.IO.Path.Combine(strUpdateDir, "SpellCheck"), rgFiles[i].Name);
+                        strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, "SpellCheck"), rgFiles[i].Name);
                         worker.ReportProgress(i);
                         System.IO.File.Copy(strFromDir, strToDir, true);
                         if (!SetAccess(strToDir))
@@ -371,8 +371,8 @@ namespace PatchInstaller
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)
                     {
-                        strFromDir = System.IO.Path.Combine(System.IO.Path.Combine(strUpdateDir, "Publisher"), rgFiles[i].ToString());
-                        strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, "Publisher"), rgFiles[i].ToString());
+                        strFromDir = System.IO.Path.Combine(System.IO.Path.Combine(strUpdateDir, "Publisher"), rgFiles[i].Name);
+                        strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, "Publisher"), rgFiles[i].Name);
                         worker.ReportProgress(i);
                         System.IO.File.Copy(strFromDir, strToDir, true);
                         if (!SetAccess(strToDir))
