@@ -86,7 +86,6 @@ namespace Fluency
 		#region Constants
 
 		private const string CAPTION_FLUENCY = "Fluency";
-		private const string CAPTION_ERROR = "Error";
 		/// <summary>
 		/// Public const values are compiled into every assembly that references them. Changing
 		/// USERNAME, LotsOfSegments, the page markers or the name constants below only reaches
@@ -125,15 +124,12 @@ namespace Fluency
 		
 		public Project _Project;
 		
-		public DocumentList _Documents;
 
-		public int _curDoc;
 
 		private DownloadTerminology _dTerm;
 
 		private string _currDirectory;
 		public string _appDirectory;
-		public string _formTextLong;
 		public string _formTextShort;
 		public List<TabPage> RTabs;
 		public List<TabPage> OrderedTabList;
@@ -233,7 +229,6 @@ namespace Fluency
 		private DocumentSettings _docSettings;
 		public string[] _sentBreak, _sentExcept;
 		public bool SuccessfulStart = false;
-		private LoadStatus _ldStatus;
 		private LoadStatus _officeStatus;
 		private bool gotGroup, isNoteShape;
 		private double pptversion;
@@ -268,7 +263,6 @@ namespace Fluency
 
 		private List<Regex> _xmlRegex;
 
-        public Document _loadDoc = null;
 
 		#region Render Preview
 
@@ -349,15 +343,11 @@ namespace Fluency
 		#endregion
 
 		private System.ComponentModel.IContainer components;
-        private System.Windows.Forms.ToolTip toolTipMain;
         private System.ComponentModel.BackgroundWorker parseTextBackgroundWorker;
 		private System.Windows.Forms.FontDialog fontDialog1;
 		private System.Windows.Forms.PrintDialog printDialog1;
 
         private System.Windows.Forms.Timer timer1;
-        private System.Windows.Forms.ContextMenuStrip contextMenuSource;
-        private System.Windows.Forms.ToolStripMenuItem contextSourceCopy;
-        private System.Windows.Forms.ToolStripMenuItem contextSourcePaste;
         private System.Windows.Forms.StatusStrip statusStrip1;
         private System.Windows.Forms.ToolStripStatusLabel lblSentences;
         private System.Windows.Forms.ToolStripStatusLabel lblUnfinished;
@@ -453,7 +443,6 @@ namespace Fluency
         private System.Windows.Forms.TabPage tabURL2;
         private System.Windows.Forms.WebBrowser MywebBrowserURL2;
         private System.Windows.Forms.TabPage tabGoogleTranslate;
-        private System.Windows.Forms.Button btnRtoT1;
         private System.Windows.Forms.StatusStrip statusStripSource;
         private System.Windows.Forms.ToolStripStatusLabel lblSourcePane;
         private System.Windows.Forms.StatusStrip statusStripPrevious;
@@ -490,14 +479,11 @@ namespace Fluency
         private System.Windows.Forms.ToolStripMenuItem transcriptionToolStripMenu;
         private System.Windows.Forms.RichTextBox rtbPhraseTM;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator16;
-        private System.Windows.Forms.Button btnSendTM;
         private ToolStripMenuItem alignPreviousTranslationToolStripMenuItem;
         private ToolStripButton btnInsertSymbolDialog;
         private ToolStripMenuItem toolStripMenuItem2;
         private ToolStripMenuItem toolStripMenuItemTerminologySettings;
         private ToolStripMenuItem toolStripMenuItemImpExpTerminology;
-        private Button btnRtoT2;
-        private Button btnRtoT3;
         private ToolStripButton tsbPrevUnfin;
         private ToolStripButton tsbNextUnfin;
         private ToolStripMenuItem trackHighlightedTermToolStripMenuItem;
@@ -519,24 +505,13 @@ namespace Fluency
         private ToolStripButton btnMyURL1Go;
         private ToolStripButton btnMyURL1Grow;
         private ToolStripSeparator toolStripSeparator17;
-        private ToolStripSeparator toolStripSeparator22;
-        private ToolStripMenuItem contextSourceAddTerm;
         private ToolStripSeparator toolStripSeparatorUnfin;
         private ToolStripContainer toolStripContainerTarget;
         private Panel targetPanel;
         private ToolStripSeparator toolStripSeparator20;
         private ToolStripButton btnAddTermToDB;
-        private CheckBox chkFuzzy;
-        private ContextMenuStrip contextMenuTarget;
-        private ToolStripMenuItem contextTargetCut;
-        private ToolStripMenuItem contextTargetCopy;
-        private ToolStripMenuItem contextTargetPaste;
-        private ToolStripSeparator toolStripSeparator23;
         private ToolStripSeparator toolStripSeparator24;
         private ToolStripSeparator toolStripSeparator25;
-        private ToolStripMenuItem contextTargetAddTerm;
-        private ToolStripMenuItem dock1;
-        private ToolStripMenuItem dock2;
         private ToolStripMenuItem dock3;
 		private Button btnFindTM;
 		private Label label1;
@@ -544,7 +519,6 @@ namespace Fluency
 		private TextBox txtTM;
 		private ToolStripMenuItem manageTerminologyToolStripMenuItem;
 		private ToolStripMenuItem userManualToolStripMenuItem;
-		private Button btnRtoTTM;
 		private ToolStripMenuItem registerFluencyToolStripMenuItem;
 		private ToolStripMenuItem manageTMsToolStripMenuItem;
 		private ToolStripMenuItem fileProfileToolStripMenuItem;
@@ -585,7 +559,6 @@ namespace Fluency
 		private ToolStripSeparator toolStripSeparator19;
 		private ToolStripSeparator toolStripSeparator14;
 		private ToolStripSeparator toolStripSeparator27;
-		private ContextMenuStrip contextMenuTargetPreview;
 		private ToolStripMenuItem contextTMCopy;
 		private ToolStripSeparator toolStripSeparator28;
 		private ToolStripMenuItem contextTMAddTerm;
@@ -629,7 +602,6 @@ namespace Fluency
 		private StatusStrip statusStripGloss;
 		private ToolStripStatusLabel btnRefreshGloss;
 		private DataGridView dgvGloss;
-		private DataGridViewTextBoxColumn Source;
 		private DataGridViewTextBoxColumn Gloss;
 		private ToolStripButton btnMTSource;
 		private ToolStripMenuItem textGridViewToolStripMenuItem;
@@ -689,11 +661,8 @@ namespace Fluency
 		private ToolStripContainer toolStripContainerTP;
 		private ToolStripButton btnAddHyperlink;
 		private ToolStripMenuItem editAndSaveAsToolStripMenuItem;
-		private ToolStripSeparator toolStripSeparator35;
-		private ToolStripMenuItem contextSourceConvertMetric;
 		private ToolStripButton tsbSuperscript;
 		private ToolStripButton tsbSubscript;
-		private ToolStripMenuItem contextSourceCurrency;
 		private StatusStrip statusStripTM;
 		private ToolStripStatusLabel btnRefreshTMs;
 		private Panel panelTMs;
@@ -701,11 +670,9 @@ namespace Fluency
 		private ToolStripMenuItem targetPreviewFontToolStripMenuItem;
 		private ToolStripSeparator toolStripSeparator37;
 		private ToolStripMenuItem editSourceTextToolStripMenuItem;
-		private ToolStripMenuItem contextSourceAddAutoText;
 		private DataGridView dgvFirst2;
 		private DataGridView dgvSecond2;
 		private DataGridView dgvThird2;
-		private CheckBox chkConTarget;
 		private ToolStripMenuItem zoomTargetPreviewToolStripMenuItem;
 		private ToolStripComboBox ddlzoomTargetPreview;
 		private ToolStripMenuItem zoomTargetToolStripMenuItem;
@@ -715,10 +682,6 @@ namespace Fluency
 		private ToolStripMenuItem resetDefaultToolStripMenuItem;
 		private ToolStripMenuItem editAutoTextToolStripMenuItem;
 		private ToolStripMenuItem contextTMAddAutoText;
-		private ToolStripSeparator toolStripSeparator39;
-		private ToolStripMenuItem contextTargetAddAutoText;
-		private ToolStripSeparator toolStripSeparator41;
-		private ToolStripSeparator toolStripSeparator42;
 		private ToolStripSeparator toolStripSeparator43;
 		private ToolStripMenuItem sourceTargetPageModeToolStripMenuItem;
 		private ToolStripMenuItem segmentFilterToolStripMenuItem;
@@ -727,23 +690,13 @@ namespace Fluency
 		private RichTextBox rtbChatLog;
 		private Label label5;
 		private Label label4;
-		private TextBox txtChatUser;
 		private TextBox txtChatMessage;
 		private Button btnChatConnect;
 		private Button btnChatHelp;
 		private ComboBox ddlChatRoom;
-		private Button btnChatSendFile;
-		private Label label6;
-		private TextBox txtChatFileUser;
 		private ToolStripMenuItem showProjectStatisticsToolStripMenuItem;
 		private ToolStripMenuItem sourceBackgroundColorToolStripMenuItem;
-		private ToolStripMenuItem contextSourceEditSource;
 		private ContextMenuStrip contextMenuTM;
-		private ToolStripMenuItem contextTPCopy;
-		private ToolStripMenuItem contextTPAddAutoText;
-		private ToolStripSeparator toolStripSeparator46;
-		private ToolStripMenuItem contextTPFont;
-		private ToolStripMenuItem contextTPChangeTextColor;
 		private ToolStripMenuItem contextTPTextBKcolor;
 		private ContextMenuStrip contextMenuResources;
 		private ToolStripMenuItem contextResourcesCopy;
@@ -758,7 +711,6 @@ namespace Fluency
 		private ToolStripMenuItem checkForFluencyUpdatesToolStripMenuItem;
 		private ToolStripMenuItem tMGlossaryAndResourceTextZoomToolStripMenuItem;
 		private ToolStripComboBox ddlZoomResource;
-		private ToolStripSeparator toolStripSeparator50;
 		private ToolStripButton btnStrikethrough;
 		private ToolStripMenuItem generateQualityAssuranceReportToolStripMenuItem;
 		private ToolStripButton btnPause;
@@ -782,7 +734,6 @@ namespace Fluency
 		private ToolStripSeparator toolStripSeparator57;
 		private ToolStripMenuItem contextTerminologyEditTerm;
 		private ToolStripMenuItem contextTerminologyUndock;
-		private ToolStripMenuItem contextTargetFont;
 		private ToolStripStatusLabel lblComplete;
 		private ToolStripStatusLabel lblBotPerc;
 
@@ -804,8 +755,6 @@ namespace Fluency
 		private ToolStripStatusLabel lblSourceComplete;
 		private ToolStripStatusLabel lblSourceCount;
 		private ToolStripStatusLabel lblTargetCount;
-		private ToolStripMenuItem contextTargetChangeTextColor;
-		private ToolStripMenuItem contextTargetChangeTextBackroundColor;
 		private ToolStripMenuItem contextMenuTMEditTU;
 		private ContextMenuStrip contextMenuConcordance;
 		private ToolStripMenuItem contextMenuConcordanceCopy;
@@ -817,7 +766,6 @@ namespace Fluency
 		private ToolStripMenuItem contextMenuConcordanceUndock;
 		private ToolStripMenuItem contextMenuConcordanceEdit;
 		private BackgroundWorker MyMemorybackgroundWorker;
-		private Button btnMyMemory;
 		private Panel panelDGVFirst2;
 		private Panel panelrtbTMBox;
 		private ToolStripContainer toolStripContainerURL1;
@@ -845,14 +793,11 @@ namespace Fluency
         private ToolStripMenuItem showWhitespaceCharactersToolStripMenuItem;
         private ToolStripMenuItem showLineNumbersToolStripMenuItem;
         private ToolStripButton btnAllIncomplete;
-        private CheckBox chkCollaborate;
         private BackgroundWorker collaborationBackgroundWorker;
         private ToolStripMenuItem autoCorrectTargetTextToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator33;
         private ToolStripSeparator toolStripSeparator38;
         private ToolStripMenuItem openAlignmentToolStripMenuItem;
-        private ToolStripSeparator toolStripSeparator49;
-        private ToolStripMenuItem viewFontToolStripMenuItem;
         private ToolStripMenuItem clearEverythingFromTargetToolStripMenuItem;
         private ToolStripMenuItem clearFromTargetToolStripMenuItem;
         private ToolStripMenuItem setTagColorToolStripMenuItem;
@@ -860,15 +805,12 @@ namespace Fluency
         private ToolStripButton btnUndo;
         private ToolStripButton btnRedo;
         private ToolStripSeparator toolStripSeparator58;
-        private ToolStripMenuItem contextTargetPreviewAddTermsToolStripMenuItem;
         private ToolStripMenuItem trackChangesToolStripMenuItem;
 
         private System.Windows.Forms.WebBrowser webBrowserGoogleTranslate;
         private ToolStripMenuItem googleTranslateToolStripMenuItem;
-        private ToolStripMenuItem copySelectedTextToTargetToolStripMenuItem;
         private RadioButton rdbMasterTranslator;
         private ToolStripButton stopSourceEditToolStripButton;
-        private ToolStripMenuItem addCommentToolStripMenuItem;
         private ToolStripMenuItem tEstToolStripMenuItem;
 
         /// <summary>
@@ -1150,24 +1092,9 @@ namespace Fluency
         #endregion
 
 #region Service Calls
-        /// <summary>
-        /// Static, so there is at most one value for the whole process, set by whichever instance
-        /// last assigned it.
-        /// </summary>
-        private static Form1 _instance;
 
         #endregion
 
-		public RemoteAction Action;
 		public bool IPCServerUp = false;
-	}
-
-	public interface IDualDocSerchable
-	{
-		/// <summary>
-		/// Each tuple pairs a text with a position in it: curText for the current document and
-		/// otherText for the other one.
-		/// </summary>
-		void SetTermTextAndPos(Tuple<string, int> curText, Tuple<string, int> otherText);
 	}
 }

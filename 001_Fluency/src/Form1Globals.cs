@@ -46,7 +46,6 @@ namespace Fluency
 
 
         private System.Windows.Forms.DataGridViewTextBoxColumn Source;
-        private System.Windows.Forms.Timer Clock;
 
         #endregion
 
@@ -55,6 +54,8 @@ namespace Fluency
         /// <summary>
         /// The running main window. GetInstance creates it only when asked, and OnShown replaces it
         /// with whichever form is shown last.
+        /// Static, so there is at most one value for the whole process, set by whichever instance
+        /// last assigned it.
         /// </summary>
         private static Form1 _instance;
         public RemoteAction Action;

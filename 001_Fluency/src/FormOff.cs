@@ -22,6 +22,16 @@ namespace Fluency
         void Sense();
         ELTENIARichTextBox WrtbTemp { get; set; }
         ELTENIARichTextBoxSpellCheck WrtbSCTarget { get; set; }
+        string TargetSelectedText { get; }
+        int TargetSelectionStart { get; }
+        int TargetSelectionLength { get; }
+        string SourceText { get; }
+        string TargetText { get; }
+        void FindNextText(int start, int length, bool forSource);
+        void ClearFind(int start, int length, bool forSource);
+        void ClearFindHighlight();
+        void ReplaceAll(Regex search, string replaceWith, bool inSelectionOnly, out int count);
+        void Replace(string replaceText, string findText, int start);
     }
     public partial class Form1 : Form, IDualDocSerchable
     {
