@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace Fluency 
 {
-    public partial class Align : System.Windows.Forms.Form
+    public partial class Align : Form
     {
         /// <summary>
         /// Required designer variable.

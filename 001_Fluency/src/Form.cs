@@ -88,6 +88,9 @@ namespace Fluency
             return ShowMessageBox(message, "", MessageBoxButtons.OK, MessageBoxIcon.None);
         }
 
+        /// <summary>The application's active form as a Fluency form; null if there is none or it is not one</summary>
+        public static new Form ActiveForm { get { return System.Windows.Forms.Form.ActiveForm as Form; } }
+
         /// <summary>Tests that the specified form is ready for use</summary>
         public static bool IsUsable(System.Windows.Forms.Form form)
         {

@@ -15,7 +15,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 namespace Fluency
 {
-    public partial class Form1 : System.Windows.Forms.Form, IDualDocSerchable
+    public partial class Form1 : Form, IDualDocSerchable
     {
         // Handles collaboration messages (chat messages excluded)
         private void RecieveCollaboration(Collaboration request)

@@ -28,7 +28,7 @@ using System.Windows.Forms.Design;
 
 namespace Fluency
 {
-    public partial class Form1 : System.Windows.Forms.Form, IDualDocSerchable
+    public partial class Form1 : Form, IDualDocSerchable
     {
         /// <summary>
         /// Builds the whole main window. Every control field is constructed at the top, before any

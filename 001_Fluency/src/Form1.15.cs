@@ -1081,15 +1081,6 @@ namespace Fluency
       return successful;
     }
 
-    private static bool IsInsideFolder(string baseFolder, string path)
-    {
-      // Appending one separator to the root makes a sibling folder such as "OOD2" fail the prefix
-      // test against "OOD". Both sides go through GetFullPath, so ".." segments are resolved
-      // before the comparison. The comparison ignores case, as Windows paths do.
-      string root = Path.GetFullPath(baseFolder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-      return Path.GetFullPath(path).StartsWith(root, StringComparison.OrdinalIgnoreCase);
-    }
-
     private string CheckForInnerOODTags(string text, int codeCount)
     {
       return text;

@@ -18,7 +18,7 @@ using System.Data.Common;
 
 namespace Fluency
 {
-    public partial class Form1 : System.Windows.Forms.Form, IDualDocSerchable
+    public partial class Form1 : Form, IDualDocSerchable
     {
         public WdLanguageID GetMicrosoftSpellCheckFromTarget(String targetLocale)
         {

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 
 namespace Fluency {
-    public partial class Form1 : System.Windows.Forms.Form, IDualDocSerchable {
+    public partial class Form1 : Form, IDualDocSerchable {
         #region PPT Conversion
 
         private void insertPPTShapeText(NetOffice.PowerPointApi.Shape currShape, ref int currNum, ref int whichPara, ref int whichSent, ref System.Windows.Forms.RichTextBox sourceTempBox) {
