@@ -1,6 +1,6 @@
 namespace Fluency
 {
-    class ELTENIAParser: ELTENIARichTextBox
+    class ELTENIAParser: WSTRichTextBox
     {
         public ELTENIAParser()
         {

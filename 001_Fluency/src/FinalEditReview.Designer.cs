@@ -28,7 +28,7 @@ namespace Fluency
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FinalEditReview));
             this.splitContainerWorkArea = new System.Windows.Forms.SplitContainer();
-            this.wrtbSource = new Fluency.ELTENIARichTextBox();
+            this.wrtbSource = new Fluency.WSTRichTextBox();
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.copyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
@@ -45,7 +45,7 @@ namespace Fluency
             this.leftJustifyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.centerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.rightJustifyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.wrtbTarget = new Fluency.ELTENIARichTextBox();
+            this.wrtbTarget = new Fluency.WSTRichTextBox();
             this.statusStripPrevious = new System.Windows.Forms.StatusStrip();
             this.toolStripStatusLabel3 = new System.Windows.Forms.ToolStripStatusLabel();
             this.toolStripContainerWorkArea = new System.Windows.Forms.ToolStripContainer();
@@ -577,10 +577,10 @@ namespace Fluency
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
         private System.Windows.Forms.ToolStripMenuItem copyToolStripMenuItem;
         private System.Windows.Forms.SplitContainer splitContainerWorkArea;
-        private ELTENIARichTextBox wrtbSource;
+        private WSTRichTextBox wrtbSource;
         private System.Windows.Forms.StatusStrip statusStrip1;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
-        private ELTENIARichTextBox wrtbTarget;
+        private WSTRichTextBox wrtbTarget;
         private System.Windows.Forms.StatusStrip statusStripPrevious;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel3;
         private System.Windows.Forms.ToolStripContainer toolStripContainerWorkArea;

@@ -639,7 +639,7 @@ namespace Fluency
 
         private void wrtbTextBox_KeyDown(object sender, KeyEventArgs e)
         {
-            ELTENIARichTextBox target = sender as ELTENIARichTextBox;
+            WSTRichTextBox target = sender as WSTRichTextBox;
             bool reInitializeForm = false;
             bool findWith = true;
 

@@ -1096,8 +1096,8 @@ namespace Fluency
             this.wrtbSCTarget.SelectionColor = System.Drawing.Color.FromArgb(((int)(((byte)(1)))), ((int)(((byte)(1)))), ((int)(((byte)(1)))));
             this.wrtbSCTarget.SelectionLength = 0;
             this.wrtbSCTarget.SelectionStart = 0;
-            this.wrtbSCTarget.SelectionUnderlineColor = ELTENIARichTextBoxSpellCheck.UnderlineColor.Black;
-            this.wrtbSCTarget.SelectionUnderlineStyle = ELTENIARichTextBoxSpellCheck.UnderlineStyle.None;
+            this.wrtbSCTarget.SelectionUnderlineColor = WSTRichTextBoxSpellCheck.UnderlineColor.Black;
+            this.wrtbSCTarget.SelectionUnderlineStyle = WSTRichTextBoxSpellCheck.UnderlineStyle.None;
             this.wrtbSCTarget.ShowRuler = false;
             this.wrtbSCTarget.ShowStatusBar = false;
             this.wrtbSCTarget.ShowToolBar = false;

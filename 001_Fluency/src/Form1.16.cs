@@ -96,7 +96,7 @@ namespace Fluency
 
         private int UpdateTranslationWithSegmentTarget(WSTRichTextBox wrtbTranslation, int start, int length, SentenceClass s, int sentNum, int textLength)
         {
-            using (WSTParser parser = new WSTParser())
+            using (ELTENIAParser parser = new ELTENIAParser())
             {
                 string target = s.Target;
                 /* We don't initialize with the target translation when we have the UseSourceText option set */

@@ -260,7 +260,7 @@ namespace Fluency
                 _officeStatus = new LoadStatus("Loading Publisher...", doc.Pages.Count, 0);
                 _officeStatus.Show(this);
 
-                ELTENIARichTextBox wrtbTemp = new ELTENIARichTextBox();
+                WSTRichTextBox wrtbTemp = new WSTRichTextBox();
                 wrtbTemp.Visible = false;
                 wrtbTemp.UseWindow = false;
                 wrtbTemp.Rtf = "";
@@ -340,7 +340,7 @@ namespace Fluency
         /// with a "\n\t\t\t\n" marker when any text was added, and InsertPublisherText relies on
         /// that marker to find shape and cell boundaries.
         /// </summary>
-        private void getPublisherShapeText(Microsoft.Office.Interop.Publisher.Shape shap, ref ELTENIARichTextBox pasteBox, ref System.Windows.Forms.RichTextBox delimiterBox)
+        private void getPublisherShapeText(Microsoft.Office.Interop.Publisher.Shape shap, ref WSTRichTextBox pasteBox, ref System.Windows.Forms.RichTextBox delimiterBox)
         {
             bool hasText = false;
 
@@ -441,7 +441,7 @@ namespace Fluency
 
             Microsoft.Office.Interop.Publisher.Page firstPage = null;
 
-            ELTENIARichTextBox sourceBoxTemp = new ELTENIARichTextBox();
+            WSTRichTextBox sourceBoxTemp = new WSTRichTextBox();
             sourceBoxTemp.UseWindow = false;
             foreach (Microsoft.Office.Interop.Publisher.Page curPage in doc.Pages)
             {
@@ -488,7 +488,7 @@ namespace Fluency
         /// the read position in WrtbTargetPreview. Both are advanced for the next shape, so any
         /// skipped or extra segment shifts all later shapes.
         /// </summary>
-        private void insertPublisherShapeText(Microsoft.Office.Interop.Publisher.Shape shap , ref int currNum, ref int whichSent, NetOffice.WordApi.Document docW, ref ELTENIARichTextBox sourceBoxTemp)
+        private void insertPublisherShapeText(Microsoft.Office.Interop.Publisher.Shape shap , ref int currNum, ref int whichSent, NetOffice.WordApi.Document docW, ref WSTRichTextBox sourceBoxTemp)
         {
             System.Windows.Forms.RichTextBox translatedBox = new System.Windows.Forms.RichTextBox();
             object missing = System.Reflection.Missing.Value;

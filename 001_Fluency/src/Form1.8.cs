@@ -365,7 +365,7 @@ namespace Fluency
 
             string sInput_orig = sInput;
 
-            ELTENIARichTextBox _tempTarget = new ELTENIARichTextBox();
+            WSTRichTextBox _tempTarget = new WSTRichTextBox();
 
             string tempOut = "";
 
@@ -710,7 +710,7 @@ namespace Fluency
         /// Prepares edited TTX text for writing. The numbered codes are expanded back into markup
         /// by the code-table save routine, not here.
         /// </summary>
-        private void SaveTTX(string filename, ELTENIARichTextBox doc, Document saveDoc)
+        private void SaveTTX(string filename, WSTRichTextBox doc, Document saveDoc)
         {
             string all = doc.Text;
             all = UnConvertXMLEntities(all);//reverse the codes changed from '>' to "&gt;" which is what the machine expects
@@ -722,7 +722,7 @@ namespace Fluency
             all = all.Replace("#\n", "#");
             all = all.Replace("\n#", "#");
 
-            ELTENIARichTextBox wrtb = new ELTENIARichTextBox();
+            WSTRichTextBox wrtb = new WSTRichTextBox();
             wrtb.Text = all;
             all = "";
 
@@ -816,7 +816,7 @@ namespace Fluency
             SetWRTBTempText(_tempText);
         }
 
-        private void SaveINXText(string _fileName, ELTENIARichTextBox docOut, Document saveDoc)
+        private void SaveINXText(string _fileName, WSTRichTextBox docOut, Document saveDoc)
         {
             string _alltext = "";
 
@@ -1022,7 +1022,7 @@ namespace Fluency
         /// gone, the user is asked for it; the package is unpacked again, the stories are
         /// overwritten, and the result is compressed into fileName.
         /// </summary>
-        public void SaveIDMLText(string fileName, ELTENIARichTextBox docOut, Document saveDoc)
+        public void SaveIDMLText(string fileName, WSTRichTextBox docOut, Document saveDoc)
         {
             string _finalText = "";
             bool newSource = false;

@@ -539,7 +539,7 @@ namespace Fluency
             bool addNewColumn = false;
             System.Reflection.Missing missing = System.Reflection.Missing.Value;
 
-            using (WSTRichTextBox sourceBoxTemp = new WSTParser())
+            using (WSTRichTextBox sourceBoxTemp = new ELTENIAParser())
             {
                 sourceBoxTemp.UseWindow = false;
 

@@ -801,7 +801,7 @@ namespace Fluency
             {
                 // This hidden box is used only to turn the selected plain text into RTF for the
                 // stored target.
-                ELTENIARichTextBox wbSelectionBox = new ELTENIARichTextBox();
+                WSTRichTextBox wbSelectionBox = new WSTRichTextBox();
                 wbSelectionBox.Visible = false;
 
                 for (int i = 0; i < _Documents[_curDoc].Segments.Count; i++)

@@ -20,8 +20,8 @@ namespace Fluency
         void RebuildXmlCtrl();
         bool ShowTips { get; }
         void Sense();
-        ELTENIARichTextBox WrtbTemp { get; set; }
-        ELTENIARichTextBoxSpellCheck WrtbSCTarget { get; set; }
+        WSTRichTextBox WrtbTemp { get; set; }
+        WSTRichTextBoxSpellCheck WrtbSCTarget { get; set; }
         string TargetSelectedText { get; }
         int TargetSelectionStart { get; }
         int TargetSelectionLength { get; }
@@ -255,7 +255,7 @@ namespace Fluency
 
             return pageIDs;
         }
-        private void SaveOneNote(string filename, ELTENIARichTextBox docOut, Document saveDoc)
+        private void SaveOneNote(string filename, WSTRichTextBox docOut, Document saveDoc)
         {
             try
             {
@@ -353,9 +353,9 @@ namespace Fluency
         /// Access from a thread other than the UI thread is reported along with a stack trace, but
         /// the control is still returned.
         /// </summary>
-        private ELTENIARichTextBox WrtbSource { get { if (wrtbSource.InvokeRequired) SendErrorReport("Item accessed from wrong thread!" + (new StackTrace()).ToString(), false); return wrtbSource; } set { wrtbSource = value; } }
-        private ELTENIARichTextBox WrtbTargetPreview { get { if (wrtbTargetPreview.InvokeRequired) SendErrorReport("Item accessed from wrong thread!" + (new StackTrace()).ToString(), false); return wrtbTargetPreview; } set { wrtbTargetPreview = value; } }
-        public ELTENIARichTextBoxSpellCheck WrtbSCTarget { get { if (wrtbSCTarget.InvokeRequired) SendErrorReport("Item accessed from wrong thread!" + (new StackTrace()).ToString(), false); return wrtbSCTarget; } set { wrtbSCTarget = value; } }
+        private WSTRichTextBox WrtbSource { get { if (wrtbSource.InvokeRequired) SendErrorReport("Item accessed from wrong thread!" + (new StackTrace()).ToString(), false); return wrtbSource; } set { wrtbSource = value; } }
+        private WSTRichTextBox WrtbTargetPreview { get { if (wrtbTargetPreview.InvokeRequired) SendErrorReport("Item accessed from wrong thread!" + (new StackTrace()).ToString(), false); return wrtbTargetPreview; } set { wrtbTargetPreview = value; } }
+        public WSTRichTextBoxSpellCheck WrtbSCTarget { get { if (wrtbSCTarget.InvokeRequired) SendErrorReport("Item accessed from wrong thread!" + (new StackTrace()).ToString(), false); return wrtbSCTarget; } set { wrtbSCTarget = value; } }
         #endregion
     }
 }

@@ -66,7 +66,7 @@ namespace Fluency
             /// <summary>
             /// A text box used for sizing purposes
             /// </summary>
-            private ELTENIARichTextBox _sourceTextBox = new ELTENIARichTextBox();
+            private WSTRichTextBox _sourceTextBox = new WSTRichTextBox();
 
             /// <summary>
             /// Pricing variables
