@@ -24,7 +24,10 @@ namespace Win32Types
     #region Win32Consts
     public enum FileDialogType {
         OpenFileDlg,
-        SaveFileDlg
+        SaveFileDlg,
+        OpenFileDialog = OpenFileDlg,
+        SaveFileDialog = SaveFileDlg,
+        FileOpen = OpenFileDlg
     }
 						
     public enum FolderViewMode {
