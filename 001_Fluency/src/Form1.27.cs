@@ -571,7 +571,7 @@ namespace Fluency
 			string text = query.SourceText;
 			if (text.Length > 250) text = text.Substring(0, 250);
 
-			string url = "http://mymemory.translated.net/api/get?q=" +
+			string url = _myMemoryUrl + "?q=" +
 						 text + "&" +
 						 "langpair=" + query.SrcLang.Replace("zh", "zh-CN") + "|" + query.TarLang.Replace("zh", "zh-CN") +
 						 "&of=tmx" +

@@ -21,6 +21,8 @@ namespace Fluency
         private List<Keys> numKeys = new List<Keys> { Keys.D1, Keys.D2, Keys.D3, Keys.D4, Keys.D5, Keys.D6, Keys.D7, Keys.D8, Keys.D9,
             Keys.NumPad1, Keys.NumPad2, Keys.NumPad3, Keys.NumPad4, Keys.NumPad5, Keys.NumPad6, Keys.NumPad7, Keys.NumPad8, Keys.NumPad9 };
         private List<StringPair> _tmWheelSuggest = new List<StringPair>();
+        /// <summary>Address of the MyMemory lookup (appSettings key MyMemoryUrl of Fluency.exe.config).</summary>
+        public string _myMemoryUrl = System.Configuration.ConfigurationManager.AppSettings["MyMemoryUrl"] ?? "http://mymemory.translated.net/api/get";
 
         #region Database
         /// <summary>
