@@ -4,7 +4,7 @@ using System.Text;
 using System.Drawing;
 using System.Drawing.Imaging;
 using iTextSharp.text.pdf;
-using FluencyEnums;
+using static Fluency.FluencyEnums;
 using System.Runtime.InteropServices;
 using System.IO;
 

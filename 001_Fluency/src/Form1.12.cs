@@ -16,8 +16,7 @@ using Fluency.DataStructs;
 using Fluency.Main;
 using Fluency.ServiceComponents;
 using Fluency.SubClasses;
-using Fluency.Utilities;
-using Fluency.Utilities.Tern;
+using static Fluency.Utilities;
 
 using Fluency.ApplicationPacks;
 using SubSystems.TE;

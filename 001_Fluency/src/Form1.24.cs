@@ -22,8 +22,8 @@ using System.Speech.Synthesis;
 using Microsoft.Win32;
 using NHunspell;
 
-using ExcelApi;
-using WordApi;
+using ExcelApi = NetOffice.ExcelApi;
+using WordApi = NetOffice.WordApi;
 
 namespace Fluency
 {

@@ -26,7 +26,7 @@ using System.Speech.AudioFormat;
 
 using FluencyCore;
 using Fluency.Properties;
-using Fluency.Utilities;
+using static Fluency.Utilities;
 
 namespace Fluency
 {

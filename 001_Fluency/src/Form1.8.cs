@@ -6,9 +6,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using PdfMetamorphosis.PdfToText;
 using Fluency;
-using Fluency.Utilities;
-using ExcelAutomation = Fluency.Utilities.ExcelAutomation;
-using Words = Fluency.Utilities.Words;
+using static Fluency.Utilities;
 
 using System.Data;
 using System.Linq;

@@ -18,7 +18,7 @@ using System.Linq.Expressions;
 using BindToFactories;
 using LateNight.LateBinding;
 using FluencySpell;
-using Fluency.Enterprise;
+using static Fluency.Enterprise;
 using Fluency.Forms.OptionForms;
 
 namespace Fluency

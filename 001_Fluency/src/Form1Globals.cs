@@ -58,7 +58,7 @@ namespace Fluency
         /// last assigned it.
         /// </summary>
         private static Form1 _instance;
-        public RemoteAction Action;
+        public System.Action<Remote.Message> Action;
         private static readonly object SyncRoot = new object();
 
         internal static Form1 Instance

@@ -8,8 +8,6 @@ namespace Fluency
     using System.Data.SqlServerCe;
     using System.Windows.Forms;
     using TransferObject;
-    using Utilities = Fluency.Utilities;
-    using XMLUtilities = Fluency.XMLUtilities;
 
     #endregion
 

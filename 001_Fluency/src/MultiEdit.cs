@@ -17,7 +17,7 @@ namespace Fluency
     /// One form serving two modes, chosen by the constructor. Source and target editors are side by
     /// side, with concordance and glossary lookups below them in SimpleEdit only.
     /// </summary>
-    public class MultiEdit : Form, IDualDocSerchable
+    public partial class MultiEdit : Form, IDualDocSerchable
     {
         private const string MSGBX_SIMPLE_EDIT = "msgBxSimpleEdit";
         private string _hyperlinkAddress;
