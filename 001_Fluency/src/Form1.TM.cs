@@ -56,7 +56,7 @@ namespace Fluency
         /// </summary>
         private string GetSQLITEQuery(string pair, string lang, string text, string column, bool fuzzy)
         {
-            List<string> words = TMQueryWords(text);
+            List<string> words = TMQueryWords(text.ToLower());
             string match = fuzzy ? string.Join(" OR ", words.Distinct()) : "\"" + string.Join(" ", words) + "\"";
             string sql = "SELECT rowid, * FROM " + QuoteIdentifier(TranslationMemory.PairNormalizer(pair) + "TM") +
                          " WHERE " + column + " MATCH '" + match.Replace("'", "''") + "'";
@@ -295,7 +295,7 @@ namespace Fluency
         private string TMrtfHighlighted(bool highlight, int srcWords, int srcWords2, string tmSource, ref string tmTarget, string source, out int percent, string header)
         {
             List<string> a = TMQueryWords(source.ToLower());
-            List<string> tmWords = _tmWords.Matches(tmSource).Cast<Match>().Select(m => m.Value.ToLower()).ToList();
+            List<string> tmWords = TMQueryWords(tmSource.ToLower());
             int[,] d = new int[a.Count + 1, tmWords.Count + 1];
             for (int i = 0; i <= a.Count; i++) d[i, 0] = i;
             for (int j = 0; j <= tmWords.Count; j++) d[0, j] = j;
@@ -633,38 +633,44 @@ namespace Fluency
             {
                 if (worker != null && worker.CancellationPending) { if (e != null) e.Cancel = true; break; }
                 bool update = items.UpdateList != null && items.UpdateList.Contains(unit);
+                string key = unit.Source;
                 TMX tmx = TranslationMemory.TMInverter(unit);
+                string keyColumn = tmx.Source == key ? "source" : "target"; // English-first pairs are stored inverted
                 string table = QuoteIdentifier(tmx.Pair + "TM");
                 if (!tables.Contains(table)) { CreateTMTable(con, tmx.Pair + "TM"); tables.Add(table); }
                 long rowid = update ? tmx.Id : -1;
-                if (!update && items.CheckExisting)
+                try
                 {
-                    SQLiteCommand find = new SQLiteCommand("SELECT rowid, source FROM " + table + " WHERE source MATCH @m", con);
-                    find.Parameters.AddWithValue("@m", "\"" + string.Join(" ", TMQueryWords(tmx.Source)) + "\"");
-                    SQLiteDataReader dr = find.ExecuteReader();
-                    while (dr.Read())
-                        if (dr["source"].ToString() == tmx.Source) rowid = Convert.ToInt64(dr["rowid"]);
-                    dr.Close();
-                    if (rowid > -1 && !items.MergeDuplicate) { done++; continue; }
+                    if (!update && items.CheckExisting)
+                    {
+                        SQLiteCommand find = new SQLiteCommand("SELECT rowid, " + keyColumn + " FROM " + table + " WHERE " + keyColumn + " MATCH @m", con);
+                        find.Parameters.AddWithValue("@m", "\"" + string.Join(" ", TMQueryWords(key)) + "\"");
+                        SQLiteDataReader dr = find.ExecuteReader();
+                        while (dr.Read())
+                            if (dr[keyColumn].ToString() == key) rowid = Convert.ToInt64(dr["rowid"]);
+                        dr.Close();
+                        if (rowid > -1 && !items.MergeDuplicate) { done++; continue; }
+                    }
+                    SQLiteCommand cmd = new SQLiteCommand(rowid > -1
+                        ? "UPDATE " + table + " SET source = @source, target = @target, srcLocale = @srclocale, tarLocale = @tarlocale, domain = @domain, project = @project, note = @note, client = @client, ChangeDate = @changedate, PropertyType = @propertytype WHERE rowid = @rowid"
+                        : "INSERT INTO " + table + " (" + TM_COLUMNS + ") VALUES (@source, @target, @srclocale, @tarlocale, @domain, @project, @note, '10000', @client, @creationdate, @changedate, @propertytype, @creationid)", con);
+                    cmd.Parameters.AddWithValue("@source", tmx.Source);
+                    cmd.Parameters.AddWithValue("@target", tmx.Target);
+                    cmd.Parameters.AddWithValue("@srclocale", tmx.SrcLocale ?? "");
+                    cmd.Parameters.AddWithValue("@tarlocale", tmx.TarLocale ?? "");
+                    cmd.Parameters.AddWithValue("@domain", tmx.Domain ?? "");
+                    cmd.Parameters.AddWithValue("@project", tmx.Project ?? "");
+                    cmd.Parameters.AddWithValue("@note", tmx.Note ?? "");
+                    cmd.Parameters.AddWithValue("@client", tmx.Client ?? "");
+                    cmd.Parameters.AddWithValue("@creationdate", Utilities.SQLDate(tmx.CreationDate == DateTime.MinValue ? DateTime.Now : tmx.CreationDate));
+                    cmd.Parameters.AddWithValue("@changedate", Utilities.SQLDate(DateTime.Now));
+                    cmd.Parameters.AddWithValue("@propertytype", tmx.PropertyType ?? "");
+                    cmd.Parameters.AddWithValue("@creationid", tmx.CreationID ?? "");
+                    cmd.Parameters.AddWithValue("@rowid", rowid);
+                    cmd.ExecuteNonQuery();
+                    if (rowid > -1) merged++; else added++;
                 }
-                SQLiteCommand cmd = new SQLiteCommand(rowid > -1
-                    ? "UPDATE " + table + " SET source = @source, target = @target, srcLocale = @srclocale, tarLocale = @tarlocale, domain = @domain, project = @project, note = @note, client = @client, ChangeDate = @changedate, PropertyType = @propertytype WHERE rowid = @rowid"
-                    : "INSERT INTO " + table + " (" + TM_COLUMNS + ") VALUES (@source, @target, @srclocale, @tarlocale, @domain, @project, @note, '10000', @client, @creationdate, @changedate, @propertytype, @creationid)", con);
-                cmd.Parameters.AddWithValue("@source", tmx.Source);
-                cmd.Parameters.AddWithValue("@target", tmx.Target);
-                cmd.Parameters.AddWithValue("@srclocale", tmx.SrcLocale ?? "");
-                cmd.Parameters.AddWithValue("@tarlocale", tmx.TarLocale ?? "");
-                cmd.Parameters.AddWithValue("@domain", tmx.Domain ?? "");
-                cmd.Parameters.AddWithValue("@project", tmx.Project ?? "");
-                cmd.Parameters.AddWithValue("@note", tmx.Note ?? "");
-                cmd.Parameters.AddWithValue("@client", tmx.Client ?? "");
-                cmd.Parameters.AddWithValue("@creationdate", Utilities.SQLDate(tmx.CreationDate == DateTime.MinValue ? DateTime.Now : tmx.CreationDate));
-                cmd.Parameters.AddWithValue("@changedate", Utilities.SQLDate(DateTime.Now));
-                cmd.Parameters.AddWithValue("@propertytype", tmx.PropertyType ?? "");
-                cmd.Parameters.AddWithValue("@creationid", tmx.CreationID ?? "");
-                cmd.Parameters.AddWithValue("@rowid", rowid);
-                cmd.ExecuteNonQuery();
-                if (rowid > -1) merged++; else added++;
+                catch { Console.WriteLine("TM unit not saved: " + tmx.Source); }
                 if (worker != null && worker.WorkerReportsProgress && ++done % 100 == 0) worker.ReportProgress(done, null);
             }
             if (tran != null) tran.Commit();
