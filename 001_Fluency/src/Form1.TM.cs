@@ -432,13 +432,13 @@ namespace Fluency
         private void rtbTMBox_MouseClick(object sender, MouseEventArgs e)
         {
             _mouseCharPosition = rtbTMBox.GetCharIndexFromPosition(e.Location);
-            _searchForCon = rtbTMBox.SelectedText;
         }
 
         private void txtTM_KeyPress(object sender, KeyPressEventArgs e)
         {
             if (e.KeyChar == (char)Keys.Enter)
             {
+                _searchForCon = txtTM.Text;
                 btnFindTM_Click(sender, e);
                 e.Handled = true;
             }
@@ -662,7 +662,7 @@ namespace Fluency
                     cmd.Parameters.AddWithValue("@project", tmx.Project ?? "");
                     cmd.Parameters.AddWithValue("@note", tmx.Note ?? "");
                     cmd.Parameters.AddWithValue("@client", tmx.Client ?? "");
-                    cmd.Parameters.AddWithValue("@creationdate", Utilities.SQLDate(tmx.CreationDate == DateTime.MinValue ? DateTime.Now : tmx.CreationDate));
+                    cmd.Parameters.AddWithValue("@creationdate", Utilities.SQLDate(tmx.CreationDate ?? DateTime.Now));
                     cmd.Parameters.AddWithValue("@changedate", Utilities.SQLDate(DateTime.Now));
                     cmd.Parameters.AddWithValue("@propertytype", tmx.PropertyType ?? "");
                     cmd.Parameters.AddWithValue("@creationid", tmx.CreationID ?? "");
@@ -701,7 +701,7 @@ namespace Fluency
                 tm.Note = tmx.Note;
                 tm.PropertyType = tmx.PropertyType;
                 tm.CreationID = tmx.CreationID;
-                tm.CreationDate = Utilities.SQLDate(tmx.CreationDate == DateTime.MinValue ? DateTime.Now : tmx.CreationDate);
+                tm.CreationDate = Utilities.SQLDate(tmx.CreationDate ?? DateTime.Now);
                 tm.ChangeDate = Utilities.SQLDate(DateTime.Now);
                 tm.Username = _enterpriseSettings.UserName;
                 to.TmList.Add(tm);
