@@ -221,6 +221,8 @@ namespace Fluency
             int words = TMQueryWords(query.SourceText).Count;
             if (words == 0)
                 return result;
+            if (worker != null && worker.WorkerReportsProgress)
+                worker.ReportProgress(0); // the pane no longer reads SEARCHING, so a cancelled older search doesn't restart this one
             SQLiteConnection con = GetTMConLite();
             try
             {
