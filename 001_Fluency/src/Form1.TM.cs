@@ -518,7 +518,7 @@ namespace Fluency
             int index = Math.Max(0, templist.SelectedIndex);
             if (index < _tmWheelSuggest.Count)
             {
-                int caret = _targetPosition > 0 ? _targetPosition : WrtbSCTarget.SelectionStart;
+                int caret = WrtbSCTarget.SelectionStart;
                 int start = Math.Max(0, caret - _tmWheelSuggest[index].First.Length);
                 WrtbSCTarget.Select(start, caret - start);
                 WrtbSCTarget.SelectedText = _tmWheelSuggest[index].Second;
