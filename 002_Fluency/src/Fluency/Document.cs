@@ -13,7 +13,7 @@ using System.Diagnostics;
 namespace Fluency {
     [Serializable]
 	[DebuggerDisplay("Name: {CurrentFilename} Segments: {Segments.Count}")]
-    public class Document {
+    public partial class Document {
         public int DocVer = 3;
         public string LanguagePair;
         public string SrcText = "";
