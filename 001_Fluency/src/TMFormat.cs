@@ -34,8 +34,11 @@ namespace Fluency
         {
             if (text == null)
                 return "";
-            if (Rtf.DetectRTF(text))
+            bool rtf = Rtf.DetectRTF(text);
+            if (rtf)
                 text = Rtf.StripRTFHeaderFooter(text);
+            else if (!Rtf._regexRtfTags.IsMatch(text))
+                return text; // plain text keeps its braces
             text = Rtf._regexRtfTags.Replace(text, "");
             text = _braces.Replace(text, "");
             return text.Replace("\\{", "{").Replace("\\}", "}").Replace("\\\\", "\\");
