@@ -27,17 +27,16 @@ namespace Fluency
         }
 
         /// <summary>
-        /// Removes the RTF codes (header, control words and groups) from the text, keeping the
-        /// words and the tag codes.
+        /// Removes the RTF codes (a whole RTF document, or control words and groups of an RTF
+        /// fragment) from the text, keeping the words and the tag codes.
         /// </summary>
         public static string RemoveCodes(string text)
         {
             if (text == null)
                 return "";
-            bool rtf = Rtf.DetectRTF(text);
-            if (rtf)
-                text = Rtf.StripRTFHeaderFooter(text);
-            else if (!Rtf._regexRtfTags.IsMatch(text))
+            if (Rtf.DetectRTF(text))
+                return RTFToText(text);
+            if (!Rtf._regexRtfTags.IsMatch(text))
                 return text; // plain text keeps its braces
             text = Rtf._regexRtfTags.Replace(text, "");
             text = _braces.Replace(text, "");
