@@ -12,7 +12,7 @@ using Microsoft.WindowsAPICodePack.Taskbar;
 
 namespace Fluency
 {
-    public partial class SyncWizard : System.Windows.Forms.Form
+    public partial class SyncWizard : Form
     {
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Label label2;

@@ -6,7 +6,7 @@ using System.IO;
 
 namespace Fluency
 {
-    public class XMLTags : System.Windows.Forms.Form
+    public class XMLTags : Form
     {
         /// <summary>
         /// Set only by btnOK_Click from the HTML checkbox. It stays false if the dialog closes any
