@@ -1,0 +1,5 @@
+// Namespaces of the terminology and web-resource code that the first commit imports but that hold
+// nothing here: the look-ups live in Form1 (namespace Fluency), the browser tabs use WebBrowser.
+namespace ChromiumCEF { }
+namespace ExtendedInfo { }
+namespace Wordnik { }
