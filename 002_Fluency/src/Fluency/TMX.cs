@@ -48,7 +48,7 @@ namespace Fluency
         public string note;
         public string propertyType;
         public string creationID;
-        public DateTime? creationDate;
-        public DateTime? changeDate;
+        public DateTime creationDate;
+        public DateTime changeDate;
     }
 }
