@@ -1,0 +1,27 @@
+using System.ComponentModel;
+using System.Data;
+using System.Xml;
+using Fluency;
+using Xunit;
+
+public class TermTests
+{
+    [Fact]
+    public void ExportTBX_puts_term_and_gloss_in_their_language_sets()
+    {
+        DataTable terms = new DataTable();
+        foreach (string column in new[] { "term", "gloss", "definition", "PoS" })
+            terms.Columns.Add(column);
+        terms.Rows.Add("house", "maison", "maison", "noun");
+        terms.Rows.Add("", "skipped", "", "");
+        string tbx = Utilities.ExportTBX(new BackgroundWorker(), terms, "English", "French", "Fluency", out int saved);
+        XmlDocument doc = new XmlDocument();
+        doc.LoadXml(tbx);
+        Assert.Equal(1, saved);
+        XmlNodeList sets = doc.SelectNodes("//termEntry/langSet");
+        Assert.Equal("en", sets[0].Attributes["xml:lang"].Value);
+        Assert.Equal("house", sets[0].SelectSingleNode("tig/term").InnerText);
+        Assert.Equal("noun", sets[0].SelectSingleNode("tig/termNote[@type='partOfSpeech']").InnerText);
+        Assert.Equal("maison", sets[1].SelectSingleNode("tig/term").InnerText);
+    }
+}
