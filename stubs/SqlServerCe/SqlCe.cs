@@ -88,7 +88,17 @@ namespace System.Data.SqlServerCe
 
         public int ExecuteNonQuery() => Prepared().ExecuteNonQuery();
 
-        public SqlCeDataReader ExecuteReader() => new SqlCeDataReader(Prepared().ExecuteReader());
+        /// <summary>
+        /// A SQL CE reader holds no lock, while an SQLite one left open (the program seldom closes them) keeps
+        /// other connections from writing; so the rows are read at once and the statement is finished.
+        /// </summary>
+        public SqlCeDataReader ExecuteReader()
+        {
+            DataTable rows = new DataTable();
+            using (SQLiteDataReader reader = Prepared().ExecuteReader())
+                rows.Load(reader);
+            return new SqlCeDataReader(rows.CreateDataReader());
+        }
 
         public void Dispose() => _inner.Dispose();
 
@@ -113,9 +123,9 @@ namespace System.Data.SqlServerCe
 
     public class SqlCeDataReader : IDisposable
     {
-        private readonly SQLiteDataReader _inner;
+        private readonly DataTableReader _inner;
 
-        internal SqlCeDataReader(SQLiteDataReader inner) { _inner = inner; }
+        internal SqlCeDataReader(DataTableReader inner) { _inner = inner; }
 
         public object this[string name] => _inner[name];
 
