@@ -121,7 +121,6 @@ namespace Fluency
 			project.ProjectName = name;
 			project.ProjectPath = txtFolder.Text.Trim();
 			Directory.CreateDirectory(project.ProjectPath);
-			Hide();
 			CreateDocuments();
 			_main.SaveProject();
 			DialogResult = DialogResult.OK;
@@ -160,7 +159,6 @@ namespace Fluency
 		protected override void Finish()
 		{
 			lstFiles.Items.Cast<string>().Where(f => _project.DocumentList.Any(s => s.First == f)).ToList().ForEach(f => lstFiles.Items.Remove(f));
-			Hide();
 			CreateDocuments();
 			_main.SaveProject();
 			DialogResult = DialogResult.OK;
