@@ -213,4 +213,28 @@ public class CoreTests
         Assert.Equal("patch.exe", bridgeBack.UpdateResult.PatchFiles[0].Word);
         Assert.Equal(42, new ProductUpdates().DeserializeUpdate(Utilities.Serialize(bridge.UpdateResult)).PatchFiles[0].Length);
     }
+
+    [Fact]
+    public void LanguageWordAndTextHelpers()
+    {
+        Assert.Equal("FrEn", LanguageConversion.GetAbbreviatedFromFullPair("French -> English"));
+        Assert.Equal("French -> English", LanguageConversion.GetFullPair("FrEn"));
+        Assert.Equal("NoEn", LanguageConversion.GetIntegratedFromAbbreviated("NbEn"));
+        Assert.Equal("cucu", LanguageConversion.GetIntegratedFromAbbreviated("FrDe"));
+        Assert.Equal("japanese", LanguageConversion.GetLanguageFromLocale("ja-JP"));
+        Assert.Equal("canada", LanguageConversion.GetCountryFromLocale("fr-CA"));
+        Assert.Equal(Fluency.net.webservicex.www.Currency.EUR, LanguageConversion.GetCurrencyCodeFromCountryName(LanguageConversion.GetCountryFromCode("de")));
+        Assert.Equal(System.Windows.Forms.RightToLeft.Yes, LanguageConversion.DetectRightToLeft("hebrew"));
+        Assert.Equal("fra", LanguageResource.GetLongCodeFromShortCode("fr"));
+        Assert.Equal(3, Words.WordCountSpecific("english", "one  two three"));
+        Assert.Equal(4, Words.WordCountSpecific("ja", "日本 語だ"));
+
+        Assert.Equal("ab", Utilities.TIN("  abc ", 2));
+        Assert.Equal("it''s", Utilities.AppDoubler("it's"));
+        Assert.Equal("'a', 'b'", string.Join(", ", Utilities.SQLWrapList("a, b".Split(','))));
+        Assert.Equal("é'", Utilities.ConvertHexToChars(@"\u00e9&#39;"));
+        Assert.Equal("ab", XMLUtilities.SanitizeXmlString("a\u0001b"));
+        Assert.True(Utilities.DoRangesOverlap(0, 5, 4, 4));
+        Assert.False(Utilities.DoRangesOverlap(0, 5, 5, 5));
+    }
 }
