@@ -108,6 +108,45 @@ namespace Fluency
             GlobalView();
         }
 
+        // Editor toggle 801 shows the hidden text and the paragraph and space marks; loading a document turns it off.
+        private void showHiddenTextToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            WrtbSource.TerCommand(801);
+            showHiddenTextToolStripMenuItem.Checked = WrtbSource.TerMenuSelect2(801);
+        }
+
+        private void showWhitespaceCharactersToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            foreach (WSTRichTextBox pane in new WSTRichTextBox[] { WrtbTargetPreview, WrtbSCTarget })
+                if (pane.TerMenuSelect2(801) != showWhitespaceCharactersToolStripMenuItem.Checked) pane.TerCommand(801);
+            SaveConfig();
+        }
+
+        // Line numbers: the line of the cursor shows at the right of the source and target status bars.
+        private void showLineNumbersToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            foreach (StatusStrip strip in new StatusStrip[] { statusStripSource, statusStripTarget })
+            {
+                if (!strip.Items.ContainsKey("lblLineNumber"))
+                    strip.Items.Add(new ToolStripStatusLabel { Name = "lblLineNumber", Spring = true, TextAlign = System.Drawing.ContentAlignment.MiddleRight });
+                strip.Items["lblLineNumber"].Visible = showLineNumbersToolStripMenuItem.Checked;
+            }
+            WrtbSource.SelectionChanged -= ShowLineNumber;
+            WrtbSCTarget.SelectionChanged -= ShowLineNumber;
+            if (!showLineNumbersToolStripMenuItem.Checked) return;
+            WrtbSource.SelectionChanged += ShowLineNumber;
+            WrtbSCTarget.SelectionChanged += ShowLineNumber;
+            ShowLineNumber(WrtbSource, e);
+            ShowLineNumber(WrtbSCTarget, e);
+        }
+
+        private void ShowLineNumber(object sender, EventArgs e)
+        {
+            RichTextBox pane = (RichTextBox)sender;
+            StatusStrip strip = pane == WrtbSource ? statusStripSource : statusStripTarget;
+            strip.Items["lblLineNumber"].Text = "Line " + (pane.GetLineFromCharIndex(pane.SelectionStart) + 1);
+        }
+
         // A zoom picked from a list applies like a typed one confirmed with Enter.
         private void ddlZoom_Click(object sender, EventArgs e) { ddlZoom_KeyUp(sender, new KeyEventArgs(Keys.Return)); }
         private void ddlZoom2_Click(object sender, EventArgs e) { ddlZoom2_KeyUp(sender, new KeyEventArgs(Keys.Return)); }
