@@ -375,7 +375,7 @@ namespace Fluency
             string where = list.AppMatch ? " WHERE Term like @term" : " WHERE Term = @term";
             string term = query.Text.Trim() + (list.AppMatch ? "%" : "");
             ReadResources(list, con, "SELECT * FROM " + QuoteIdentifier(query.Dict) + where, term, query.Limit);
-            if (query.Table != "" && query.Table != query.Dict && !worker.CancellationPending)
+            if (query.Table != "" && !string.Equals(query.Table, query.Dict, StringComparison.OrdinalIgnoreCase) && !worker.CancellationPending)
                 ReadResources(list, GetTermConCE(), "SELECT * FROM " + QuoteIdentifier(query.Table) + where + " and UserName = '10000'", term, query.Limit);
             e.Cancel = worker.CancellationPending;
             e.Result = list;
