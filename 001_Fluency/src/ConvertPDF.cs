@@ -22,9 +22,9 @@ namespace Fluency
     static PdfObject FindImageInPDFDictionary(PdfDictionary pg)
     {
       PdfDictionary res =
-              (PdfDictionary)PdfReader.GetPdfObject(pg.Get(PdfName.RESOURCES));
+              (PdfDictionary)PdfReader.GetPdfObject(pg.Get(PdfName.Resources));
       PdfDictionary xobj =
-                (PdfDictionary)PdfReader.GetPdfObject(res.Get(PdfName.XOBJECT));
+                (PdfDictionary)PdfReader.GetPdfObject(res.Get(PdfName.Xobject));
       if (xobj != null)
       {
         // Only indirect entries are examined. The first image found is returned.
@@ -34,17 +34,17 @@ namespace Fluency
           if (obj.IsIndirect())
           {
             PdfDictionary tg = (PdfDictionary)PdfReader.GetPdfObject(obj);
-            PdfName type = (PdfName)PdfReader.GetPdfObject(tg.Get(PdfName.SUBTYPE));
+            PdfName type = (PdfName)PdfReader.GetPdfObject(tg.Get(PdfName.Subtype));
 
-            if (PdfName.IMAGE.Equals(type))
+            if (PdfName.Image.Equals(type))
             {
               // The search ends at the first form or group reached, with whatever that nested
               // search returns.
               return obj;
             }
-            else if (PdfName.FORM.Equals(type))
+            else if (PdfName.Form.Equals(type))
               return FindImageInPDFDictionary(tg);
-            else if (PdfName.GROUP.Equals(type))
+            else if (PdfName.Group.Equals(type))
               return FindImageInPDFDictionary(tg);
           }
         }

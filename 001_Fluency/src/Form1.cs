@@ -41,6 +41,7 @@ using CodingUtilities;
 using ItemCompare;
 using RegistryKeys;
 using BitMiracle.LibTiff.Classic;
+using Orientation = System.Windows.Forms.Orientation;
 using NameValue;
 using HTMLColors;
 using Jumps;
