@@ -117,10 +117,10 @@ namespace NetOffice.PowerPointApi
         /// <summary>The frame's text, paragraphs separated by '\r' as PowerPoint keeps them.</summary>
         internal string Text = "";
         public MsoTriState HasText { get { return Text.Length > 0 ? MsoTriState.msoTrue : MsoTriState.msoFalse; } }
-        public TextRange TextRange { get { return new TextRange(this, 0, Text.Length); } }
+        public TextRange TextRange { get { return new TextRange(this, 0, -1); } }
     }
 
-    /// <summary>A run of a frame's text (0-based start inside; Start is 1-based as in PowerPoint).</summary>
+    /// <summary>A run of a frame's text (0-based start inside; Start is 1-based as in PowerPoint); length -1 runs to the frame's end.</summary>
     public class TextRange : COMObject
     {
         private readonly TextFrame _frame;
@@ -131,12 +131,12 @@ namespace NetOffice.PowerPointApi
         internal TextRange(TextFrame frame, int start, int length) { _frame = frame; _start = start; _length = length; }
 
         public int Start { get { return _start + 1; } }
-        public int Length { get { return _length; } }
+        public int Length { get { return _length < 0 ? _frame.Text.Length - _start : _length; } }
 
         public string Text
         {
-            get { return _frame.Text.Substring(_start, _length); }
-            set { _frame.Text = _frame.Text.Remove(_start, _length).Insert(_start, value); _length = value.Length; }
+            get { return _frame.Text.Substring(_start, Length); }
+            set { _frame.Text = _frame.Text.Remove(_start, Length).Insert(_start, value); if (_length >= 0) _length = value.Length; }
         }
 
         /// <summary>Paragraph start (1-based) without its paragraph mark; past the last paragraph the last one is given.</summary>
@@ -150,8 +150,8 @@ namespace NetOffice.PowerPointApi
 
         public TextRange Characters(int start, int length)
         {
-            int s = Math.Min(start - 1, _length);
-            return new TextRange(_frame, _start + s, Math.Min(length, _length - s));
+            int s = Math.Min(start - 1, Length);
+            return new TextRange(_frame, _start + s, Math.Min(length, Length - s));
         }
     }
 
