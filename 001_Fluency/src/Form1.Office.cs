@@ -18,6 +18,7 @@ namespace Fluency
         private void GetPowerPointText(string filename, bool isSource)
         {
             string text = "";
+            gotGroup = false;
             NetOffice.PowerPointApi.Application objApp = new NetOffice.PowerPointApi.Application();
             try
             {
@@ -64,7 +65,7 @@ namespace Fluency
         private string GetPPTShapeText(NetOffice.PowerPointApi.Shape currShape)
         {
             string text = "";
-            if ((int)currShape.HasTable == -1 && !gotGroup)
+            if ((int)currShape.HasTable == -1)
             {
                 List<string> checkedTables = new List<string>();
                 foreach (NetOffice.PowerPointApi.Row objRow in currShape.Table.Rows)
