@@ -11,6 +11,10 @@ namespace Fluency
         private string _language;
         private string _filename;
         private System.Diagnostics.Process _OCRProc;
+        // The recognition engine and its data folder (appSettings TesseractPath, TessdataPath); by default
+        // the copy shipped in SuiteTools beside the program.
+        private static readonly string _tesseract = System.Configuration.ConfigurationManager.AppSettings["TesseractPath"] ?? Path.GetDirectoryName(Application.ExecutablePath) + "\\SuiteTools\\tesseract.exe";
+        private static readonly string _tessdata = System.Configuration.ConfigurationManager.AppSettings["TessdataPath"] ?? Path.GetDirectoryName(Application.ExecutablePath) + "\\SuiteTools\\tessdata";
 
         public TesseractOCR(string language, string filename)
         {
@@ -24,11 +28,11 @@ namespace Fluency
             // Checks to see if the language is defined, otherwise do not OCR
             if (_language != null && _language != "")
             {
-                string Command = "\"" + Path.GetDirectoryName(Application.ExecutablePath) + "\\SuiteTools\\tesseract.exe\"";
+                string Command = _tesseract;
                 // The output base is the image path without its extension; the recognition tool
                 // appends ".txt" itself, so "C:\scans\page.png" yields "C:\scans\page.txt", which
                 // is what is read back below.
-                string Args = "\"" + _filename + "\" \"" + Path.Combine(Path.GetDirectoryName(_filename), Path.GetFileNameWithoutExtension(_filename)) + "\" -l " + GetLangName(_language) + " -psm 1";
+                string Args = "\"" + _filename + "\" \"" + Path.Combine(Path.GetDirectoryName(_filename), Path.GetFileNameWithoutExtension(_filename)) + "\" -l " + GetLangName(_language) + " --psm 1";
                 if (CheckOCRExists(_language))
                 {
                     // Any earlier text file for this image is deleted first so a failed run leaves
@@ -79,7 +83,7 @@ namespace Fluency
             bool ret = false;
             if (language != null && language != "")
             {
-                string fileLoc = Path.GetDirectoryName(Application.ExecutablePath) + "\\SuiteTools\\tessdata\\" + GetLangName(language) + ".traineddata";
+                string fileLoc = Path.Combine(_tessdata, GetLangName(language) + ".traineddata");
                 if (File.Exists(fileLoc))
                     ret = true;
                 else
@@ -101,14 +105,14 @@ namespace Fluency
                             // folder.
                             if (language.ToLower() == "arabic" || language.ToLower() == "hindi")
                             {
-                                dl = new DownloadOCR(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath) + "\\SuiteTools\\tessdata\\", GetLangName(language) + ".traineddata"));
-                                dl = new DownloadOCR(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath) + "\\SuiteTools\\tessdata\\", GetLangName(language) + ".cube.bigrams"));
-                                dl = new DownloadOCR(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath) + "\\SuiteTools\\tessdata\\", GetLangName(language) + ".cube.fold"));
-                                dl = new DownloadOCR(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath) + "\\SuiteTools\\tessdata\\", GetLangName(language) + ".cube.lm"));
-                                dl = new DownloadOCR(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath) + "\\SuiteTools\\tessdata\\", GetLangName(language) + ".cube.nn"));
-                                dl = new DownloadOCR(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath) + "\\SuiteTools\\tessdata\\", GetLangName(language) + ".cube.params"));
-                                dl = new DownloadOCR(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath) + "\\SuiteTools\\tessdata\\", GetLangName(language) + ".cube.size"));
-                                dl = new DownloadOCR(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath) + "\\SuiteTools\\tessdata\\", GetLangName(language) + ".cube.word-freq"));
+                                dl = new DownloadOCR(Path.Combine(_tessdata, GetLangName(language) + ".traineddata"));
+                                dl = new DownloadOCR(Path.Combine(_tessdata, GetLangName(language) + ".cube.bigrams"));
+                                dl = new DownloadOCR(Path.Combine(_tessdata, GetLangName(language) + ".cube.fold"));
+                                dl = new DownloadOCR(Path.Combine(_tessdata, GetLangName(language) + ".cube.lm"));
+                                dl = new DownloadOCR(Path.Combine(_tessdata, GetLangName(language) + ".cube.nn"));
+                                dl = new DownloadOCR(Path.Combine(_tessdata, GetLangName(language) + ".cube.params"));
+                                dl = new DownloadOCR(Path.Combine(_tessdata, GetLangName(language) + ".cube.size"));
+                                dl = new DownloadOCR(Path.Combine(_tessdata, GetLangName(language) + ".cube.word-freq"));
                             }
                             else
                             {
