@@ -575,25 +575,38 @@ namespace Fluency
             List<TMX> list = new List<TMX>();
             for (int s = 0; s < doc.Segments.Count; s++)
             {
-                SentenceClass seg = doc.Segments[s];
-                string target = (TMFormat.RTFToText(seg.Target ?? "") ?? "").Trim();
-                if (seg.Unfinished || target == "" || target == TRAN_HERE || seg.Source.Trim() == "") continue;
-                TMX tmx = new TMX();
-                tmx.Pair = GetAbbreviatedFromDoc(doc);
-                tmx.Source = seg.Source.Trim();
-                tmx.Target = target;
-                tmx.SrcLocale = doc.SrcLocale;
-                tmx.TarLocale = doc.TarLocale;
-                tmx.Client = doc.Client ?? "";
-                tmx.Domain = doc.Domain ?? "";
-                tmx.Project = doc.Project ?? "";
-                tmx.Note = seg.notes ?? "";
-                tmx.CreationID = _enterpriseSettings.UserName ?? "";
-                tmx.PropertyType = "";
-                tmx.CreationDate = DateTime.Now;
-                tmx.ChangeDate = DateTime.Now;
-                list.Add(tmx);
+                TMX tmx = SegmentTMX(doc, s);
+                if (tmx != null) list.Add(tmx);
             }
+            StartSaveTUs(list);
+        }
+
+        /// <summary>The TM unit of a translated segment; null for an unfinished or empty one.</summary>
+        private TMX SegmentTMX(Document doc, int s)
+        {
+            SentenceClass seg = doc.Segments[s];
+            string target = (TMFormat.RTFToText(seg.Target ?? "") ?? "").Trim();
+            if (seg.Unfinished || target == "" || target == TRAN_HERE || seg.Source.Trim() == "") return null;
+            TMX tmx = new TMX();
+            tmx.Pair = GetAbbreviatedFromDoc(doc);
+            tmx.Source = seg.Source.Trim();
+            tmx.Target = target;
+            tmx.SrcLocale = doc.SrcLocale;
+            tmx.TarLocale = doc.TarLocale;
+            tmx.Client = doc.Client ?? "";
+            tmx.Domain = doc.Domain ?? "";
+            tmx.Project = doc.Project ?? "";
+            tmx.Note = TMFormat.RTFToText(seg.notes ?? "") ?? "";
+            tmx.CreationID = _enterpriseSettings.UserName ?? "";
+            tmx.PropertyType = "";
+            tmx.CreationDate = DateTime.Now;
+            tmx.ChangeDate = DateTime.Now;
+            return tmx;
+        }
+
+        /// <summary>Saves the units in the background (merging units whose source is already in the TM).</summary>
+        private void StartSaveTUs(List<TMX> list)
+        {
             SaveTUItems items = new SaveTUItems();
             items.TmList = list;
             items.CheckExisting = true;

@@ -86,34 +86,8 @@ namespace Fluency
         /// <summary>Saves one translated segment to the TM in the background, as SaveTMs does for all.</summary>
         private void SaveSegmentTU(Document doc, int n)
         {
-            SentenceClass seg = doc.Segments[n];
-            string target = (TMFormat.RTFToText(seg.Target ?? "") ?? "").Trim();
-            if (seg.Unfinished || target == "" || target == TRAN_HERE || seg.Source.Trim() == "") return;
-            TMX tmx = new TMX();
-            tmx.Pair = GetAbbreviatedFromDoc(doc);
-            tmx.Source = seg.Source.Trim();
-            tmx.Target = target;
-            tmx.SrcLocale = doc.SrcLocale;
-            tmx.TarLocale = doc.TarLocale;
-            tmx.Client = doc.Client ?? "";
-            tmx.Domain = doc.Domain ?? "";
-            tmx.Project = doc.Project ?? "";
-            tmx.Note = TMFormat.RTFToText(seg.notes ?? "") ?? "";
-            tmx.CreationID = _enterpriseSettings.UserName ?? "";
-            tmx.PropertyType = "";
-            tmx.CreationDate = DateTime.Now;
-            tmx.ChangeDate = DateTime.Now;
-            SaveTUItems items = new SaveTUItems();
-            items.TmList = new List<TMX> { tmx };
-            items.CheckExisting = true;
-            items.MergeDuplicate = true;
-            items.RunUnlocked = true;
-            if (_saveTUBackgroundWorker == null)
-            {
-                _saveTUBackgroundWorker = new BackgroundWorker();
-                _saveTUBackgroundWorker.DoWork += (s, e) => SaveTMsBackgroundMethod((BackgroundWorker)s, (SaveTUItems)e.Argument);
-            }
-            if (!_saveTUBackgroundWorker.IsBusy) _saveTUBackgroundWorker.RunWorkerAsync(items);
+            TMX tmx = SegmentTMX(doc, n);
+            if (tmx != null) StartSaveTUs(new List<TMX> { tmx });
         }
 
         private void CurrentSentenceSetterNext(int segment) { _Documents[_curDoc].Segments.Next(); }
