@@ -45,6 +45,12 @@ namespace Fluency_Server
             catch (WebException) { return "SERVER_NOT_CONNECTED"; }
         }
 
+        /// <summary>Sets the user's new password on the server: "True" when it took it.</summary>
+        public string ChangePassword(string newPassword)
+        {
+            return Send(new TransferObject.TransferObject { Query = newPassword }, QueryType.CHANGE_PASSWORD).Result;
+        }
+
         /// <summary>Rows of a SELECT on the server's TM tables; null when the server sends no table.</summary>
         public DataTable GetTMDataTable(string query)
         {

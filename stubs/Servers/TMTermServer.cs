@@ -20,7 +20,8 @@ namespace StandIns
     {
         private static readonly string[] TMColumns = { "Source", "Target", "SrcLocale", "TarLocale", "Domain", "Username", "Project", "Note", "Security", "CreationDate", "ChangeDate", "Client", "CreationID", "PropertyType", "Approved" };
         private static readonly string[] TermColumns = { "Term", "Gloss", "Definition", "Locale", "Domain", "Client", "Notes", "Source", "POS", "TermType", "Project", "Username", "SrcLang", "TarLang", "Security", "Approved" };
-        private readonly string _connection, _user, _password;
+        private readonly string _connection, _user;
+        private string _password;
         private readonly object _lock = new object();
 
         public TMTermServer(string databaseFile, string user, string password)
@@ -50,6 +51,9 @@ namespace StandIns
             switch (request)
             {
                 case "TEST_AUTHORIZE": return Reply("AUTHORIZED");
+                case "CHANGE_PASSWORD":
+                    _password = Field(to, "Query");
+                    return Reply("True");
                 case "TM_SAVE":
                 case "TM_IMPORT":
                 case "TM_IMPORT_CHECK":

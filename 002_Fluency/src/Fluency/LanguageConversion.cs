@@ -292,12 +292,12 @@ namespace Fluency
         }
 
         /// <summary>
-        /// The Hunspell dictionary (.dic) for a locale in the Dictionaries folder beside the
+        /// The Hunspell dictionary (.dic) for a locale in the SpellCheck\data folder beside the
         /// program: "fr_CA.dic", else the first "fr*.dic"; "" when there is none.
         /// </summary>
         public static string GetHunspellFile(string locale)
         {
-            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dictionaries");
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SpellCheck", "data");
             string code = GetLanguageCodeFromLocaleSpecific(locale);
             if (code == "" || !Directory.Exists(folder)) return "";
             string exact = Path.Combine(folder, code + "_" + GetCountryCodeFromLocale(locale) + ".dic");
