@@ -354,6 +354,8 @@ namespace Fluency
             string dict = LanguageConversion.GetIntegratedFromAbbreviated(pair);
             RunResourceWorker(ExtendedInfobackgroundWorker1, new ResourceQuery(dict, pair, text, 50) { Exact = exact });
             RunResourceWorker(ExtendedInfobackgroundWorker2, new ResourceQuery(dict, pair, text, 50) { Exact = true });
+            if (_useMT && !_disableInternet)
+                RunResourceWorker(mtTermBackgroundWorker, text);
             SearchTMConcordance(invert);
         }
 

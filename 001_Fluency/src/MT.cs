@@ -175,16 +175,16 @@ namespace Fluency
             switch (choice)
             {
                 case MTChoice.BING:
-                    requestUri = "http://api.microsofttranslator.com/v2/Http.svc/Translate?appId=" + typeEdge_key + "&text=" + text + "&from=" + from.Replace("zh", "zh-CHS") + "&to=" + to.Replace("zh", "zh-CHS");
+                    requestUri = (System.Configuration.ConfigurationManager.AppSettings["MicrosoftTranslatorUrl"] ?? "http://api.microsofttranslator.com/v2/Http.svc/Translate") + "?appId=" + typeEdge_key + "&text=" + text + "&from=" + from.Replace("zh", "zh-CHS") + "&to=" + to.Replace("zh", "zh-CHS");
                     break;
                 case MTChoice.GOOGLE:
-                    requestUri = "https://www.googleapis.com/language/translate/v2?key=" + settings.GoogleApiKey + "&source=" + from + "&target=" + to + "&q=" + text;
+                    requestUri = (System.Configuration.ConfigurationManager.AppSettings["GoogleTranslateUrl"] ?? "https://www.googleapis.com/language/translate/v2") + "?key=" + settings.GoogleApiKey + "&source=" + from + "&target=" + to + "&q=" + text;
                     break;
                 case MTChoice.LanguageWeaver:
                     requestUri = "";
                     break;
                 case MTChoice.MYMEMORY:
-                    requestUri = "http://mymemory.translated.net/api/get?q=" + text + "&langpair=" + from.Replace("zh", "zh-CN") + "|" + to.Replace("zh", "zh-CN") + "&of=json&ip=203.0.113.10&de=contact@translator.example";
+                    requestUri = mainForm._myMemoryUrl + "?q=" + text + "&langpair=" + from.Replace("zh", "zh-CN") + "|" + to.Replace("zh", "zh-CN") + "&of=json&ip=203.0.113.10&de=contact@translator.example";
                     break;
             }
 
