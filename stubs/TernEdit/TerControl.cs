@@ -406,6 +406,13 @@ namespace SubSystems.TE.Tern
             return count;
         }
 
+        /// <summary>Mono's RichTextBox fails on an empty RTF before the control has a caret: an empty one just clears the selection.</summary>
+        public new string SelectedRtf
+        {
+            get { return base.SelectedRtf; }
+            set { if (string.IsNullOrEmpty(value)) SelectedText = ""; else base.SelectedRtf = value; }
+        }
+
         public new string Rtf
         {
             get { return base.Rtf; }
