@@ -93,11 +93,11 @@ namespace Fluency
 		{
 			if (pair != "" && !cboPair.Items.Contains(pair)) cboPair.Items.Add(pair);
 			cboPair.SelectedItem = pair;
-			FillLocales();
-			if (!string.IsNullOrEmpty(srcLocale) && srcLocale.Contains("-")) cboSrcLocale.Text = srcLocale.Substring(srcLocale.IndexOf('-') + 1).ToUpper();
+			if (!string.IsNullOrEmpty(srcLocale) && srcLocale.Contains("-")) cboSrcLocale.Text = LanguageConversion.GetCountryFromLocale(srcLocale).ToUpper();
 			else if (!string.IsNullOrEmpty(_main._SrcLocale)) cboSrcLocale.Text = _main._SrcLocale;
-			if (!string.IsNullOrEmpty(tarLocale) && tarLocale.Contains("-")) cboTarLocale.Text = tarLocale.Substring(tarLocale.IndexOf('-') + 1).ToUpper();
+			if (!string.IsNullOrEmpty(tarLocale) && tarLocale.Contains("-")) cboTarLocale.Text = LanguageConversion.GetCountryFromLocale(tarLocale).ToUpper();
 			else if (!string.IsNullOrEmpty(_main._TarLocale)) cboTarLocale.Text = _main._TarLocale;
+			FillLocales();
 
 			TransferObject.DocFilters filters = pair == "" ? null : _main.GetResourceFilters(false, LanguageConversion.GetAbbreviatedFromFullPair(pair));
 			cboDomain.Items.Clear();
@@ -121,7 +121,7 @@ namespace Fluency
 		}
 
 		/// <summary>
-		/// Offers the countries in which each language of the pair is written.
+		/// Offers the countries in which each language of the pair is written, by name (as _SrcLocale/_TarLocale keep them).
 		/// </summary>
 		private void FillLocales()
 		{
@@ -131,7 +131,7 @@ namespace Fluency
 				box.Items.Clear();
 				box.Items.AddRange(CultureInfo.GetCultures(CultureTypes.SpecificCultures)
 					.Where(c => c.Name.StartsWith(code + "-", StringComparison.OrdinalIgnoreCase))
-					.Select(c => c.Name.Substring(c.Name.LastIndexOf('-') + 1).ToUpper()).Distinct().OrderBy(r => r).ToArray());
+					.Select(c => new RegionInfo(c.Name).EnglishName.ToUpper()).Distinct().OrderBy(r => r).ToArray());
 				if (box.Items.Count > 0 && !box.Items.Contains(box.Text)) box.SelectedIndex = 0;
 			}
 		}
@@ -164,8 +164,8 @@ namespace Fluency
 				return;
 			}
 			doc.LanguagePair = pair;
-			doc.SrcLocale = LanguageCode(true) + "-" + cboSrcLocale.Text.Trim().ToUpper();
-			doc.TarLocale = LanguageCode(false) + "-" + cboTarLocale.Text.Trim().ToUpper();
+			doc.SrcLocale = LanguageCode(true) + "-" + LanguageConversion.GetCountryCode(cboSrcLocale.Text.Trim());
+			doc.TarLocale = LanguageCode(false) + "-" + LanguageConversion.GetCountryCode(cboTarLocale.Text.Trim());
 			doc.Domain = cboDomain.Text.Trim();
 			doc.Client = cboClient.Text.Trim();
 			doc.Project = cboProject.Text.Trim();
