@@ -241,18 +241,21 @@ namespace Fluency
             {
                 return new ToolStripItem[] { saveTranslationAsToolStripMenuItem, saveFluencyDocumentToolStripMenuItem, closeToolStripMenuItem,
                     printToolStripMenuItem, printPreviewToolStripMenuItem, editToolStripMenuItem, formatToolStripMenuItem,
-                    btnSave, btnPrint, btnMerge, btnSplit, btnNext, btnPrevious, btnUnfinished, btnAllFinished, btnCopySource, btnCopyTags };
+                    btnSave, btnPrint, btnMerge, btnSplit, btnNext, btnPrevious, btnUnfinished, btnAllFinished, btnCopySource, btnCopyTags,
+                    btnSaveTMs, btnAddTermToDB, btnSpellCheck, lblSpellCheck, lblZoomAll, ddlZoomAll };
             }
         }
 
         private void HideButtonsAndMenus()
         {
             foreach (ToolStripItem item in DocumentItems) item.Enabled = false;
+            WrtbSCTarget.Enabled = false;
         }
 
         private void ShowButtonsAndMenus()
         {
             foreach (ToolStripItem item in DocumentItems) item.Enabled = true;
+            WrtbSCTarget.Enabled = true;
         }
 
         public void MemoryCleanup()
