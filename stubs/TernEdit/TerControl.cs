@@ -406,10 +406,11 @@ namespace SubSystems.TE.Tern
             return count;
         }
 
-        /// <summary>Mono's RichTextBox fails on an empty RTF before the control has a caret: an empty one just clears the selection.</summary>
+        /// <summary>Mono's RichTextBox fails on an empty RTF before the control has a caret: an empty one just clears the selection.
+        /// No selection reads as an empty RTF (Mono's gives a whole empty document).</summary>
         public new string SelectedRtf
         {
-            get { return base.SelectedRtf; }
+            get { return SelectionLength == 0 ? "" : base.SelectedRtf; }
             set { if (string.IsNullOrEmpty(value)) SelectedText = ""; else base.SelectedRtf = value; }
         }
 
