@@ -1730,7 +1730,7 @@ namespace Fluency
             if (changeSet.Count > 0) changes.PushUndo(changeSet.Flush());
             _inGroupOperation = false;
             HeaderText();
-            if (!_ldStatus.IsDisposed)
+            if (_ldStatus != null && !_ldStatus.IsDisposed)
             {
                 _ldStatus.Close();
                 _ldStatus.Dispose();
