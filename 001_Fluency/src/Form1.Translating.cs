@@ -55,7 +55,6 @@ namespace Fluency
             postProcess();
             CheckFlag();
             CheckUnfinished();
-            UpdateUnfinishedStats();
             GetPlaceables(seg.Source);
             SearchTMStandard();
             ParseTerminology(false);
@@ -168,12 +167,13 @@ namespace Fluency
             btnUnfinished.Checked = segs.Count > 0 && segs[segs._sentenceCurr].Unfinished;
         }
 
-        /// <summary>Previous/next unfinished buttons are enabled only when there is such a segment before/after the current one.</summary>
+        /// <summary>Previous/next unfinished buttons are enabled only when there is such a segment before/after the current one; the unfinished counters are refreshed.</summary>
         private void CheckUnfinished()
         {
             SentenceList segs = _Documents[_curDoc].Segments;
             tsbPrevUnfin.Enabled = segs.Take(segs._sentenceCurr).Any(IsUnfinishedSegment);
             tsbNextUnfin.Enabled = segs.Skip(segs._sentenceCurr + 1).Any(IsUnfinishedSegment);
+            UpdateUnfinishedStats();
         }
 
         private void UpdateUnfinishedStats()
@@ -560,7 +560,6 @@ namespace Fluency
             string target = doc.Segments[doc.Segments._sentenceCurr].Target;
             if (!string.IsNullOrEmpty(target)) WrtbSCTarget.Rtf = target;
             TranslationFormatInitFromSource();
-            UpdateUnfinishedStats();
             CheckUnfinished();
         }
 
