@@ -372,6 +372,7 @@ namespace Fluency
 
         public void WriteTrialFile(string regKey)
         {
+            Directory.CreateDirectory(Path.GetDirectoryName(TrialPath));   // a new user's application data folder may not exist yet
             File.WriteAllLines(TrialPath, new string[] { _trialDate.Ticks.ToString(), _trialReset.ToString(), regKey ?? "" });
         }
 
