@@ -168,6 +168,7 @@ namespace Fluency
                         }
                         _Documents[_curDoc].SourceCount = count;
                         _Documents[_curDoc].Segments.SetCurrent(0);;
+                        rtbComments.Text = _Documents[_curDoc].Segments[0].notes ?? "";
                         ParseTerminology(true);
                         ShowButtonsAndMenus();
 
