@@ -198,8 +198,11 @@ namespace StandIns
         /// (or target) holds the text. Answered as a TMItem (sources and targets joined by "#$#$", match percents in Header).</summary>
         private static string Search(SQLiteConnection con, XmlNode query, bool concordance, bool onTarget)
         {
-            string table = Field(query, "Dict");
-            if (!table.EndsWith("TM", StringComparison.OrdinalIgnoreCase)) table += "TM";
+            // The TMs are kept as the program stores them (English, or the later code, last: "enfr" in "frenTM");
+            // a query of the other direction reads them the other way round.
+            string pair = Regex.Replace(Field(query, "Dict").ToLowerInvariant(), "tm$", "");
+            bool inverted = pair.Length == 6 ? string.CompareOrdinal(pair.Substring(0, 3), pair.Substring(3)) > 0 : pair.StartsWith("en");
+            string table = (inverted ? pair.Substring(pair.Length / 2) + pair.Substring(0, pair.Length / 2) : pair) + "TM";
             string text = WebUtility.HtmlDecode(Field(query, "SourceText"));
             XmlNode filters = query.SelectSingleNode("*[local-name()='QueryFilters']");
             string sql = "SELECT * FROM " + Table(table) + " WHERE 1 = 1";
@@ -208,7 +211,7 @@ namespace StandIns
             {
                 string[] items = Field(filters, f).Split(',').Select(i => i.Trim().Trim('\'')).Where(i => i != "").ToArray();
                 if (items.Length == 0) continue;
-                sql += " AND " + (f == "locale" ? "TarLocale" : f) + " IN (" + string.Join(", ", items.Select((i, n) => "@" + f + n)) + ")";
+                sql += " AND " + (f == "locale" ? (inverted ? "SrcLocale" : "TarLocale") : f) + " IN (" + string.Join(", ", items.Select((i, n) => "@" + f + n)) + ")";
                 for (int n = 0; n < items.Length; n++) values[f + n] = items[n];
             }
             List<Tuple<int, string, string, string>> found = new List<Tuple<int, string, string, string>>();
@@ -221,7 +224,7 @@ namespace StandIns
                     using (SQLiteDataReader r = cmd.ExecuteReader())
                         while (r.Read())
                         {
-                            string source = r["Source"].ToString(), target = r["Target"].ToString();
+                            string source = r[inverted ? "Target" : "Source"].ToString(), target = r[inverted ? "Source" : "Target"].ToString();
                             int score = concordance ? ((onTarget ? target : source).IndexOf(text, StringComparison.OrdinalIgnoreCase) > -1 ? 100 : 0) : Similarity(text, source);
                             if (score >= Math.Max(percent, 1))
                                 found.Add(Tuple.Create(score, source, target, concordance ? "[" + (found.Count + 1) + "] " + r["SrcLocale"].ToString().ToUpper() + ">" +
