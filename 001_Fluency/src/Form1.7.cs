@@ -168,7 +168,7 @@ namespace Fluency
                         }
                         _Documents[_curDoc].SourceCount = count;
                         _Documents[_curDoc].Segments.SetCurrent(0);;
-                        rtbComments.Text = _Documents[_curDoc].Segments[0].notes ?? "";
+                        ShowComments(_Documents[_curDoc].Segments[0]);
                         ParseTerminology(true);
                         ShowButtonsAndMenus();
 

@@ -87,7 +87,7 @@ namespace Fluency
 			{
 				SentenceClass seg = doc.Segments[doc.Segments._sentenceCurr];
 				if (!string.IsNullOrEmpty(seg.Target)) WrtbSCTarget.Rtf = seg.Target;
-				rtbComments.Text = seg.notes ?? "";
+				ShowComments(seg);
 				CloseParseCon();
 				_parseCon = GetDictConCE(LanguageConversion.GetAbbreviatedFromFullPair(doc.LanguagePair));
 				OpenParseCon();

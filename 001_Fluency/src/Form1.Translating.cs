@@ -49,8 +49,7 @@ namespace Fluency
             SentenceClass seg = doc.Segments[now];
             WrtbSCTarget.Text = "";
             if (!string.IsNullOrEmpty(seg.Target)) WrtbSCTarget.Rtf = seg.Target;
-            if (seg.notes != null && seg.notes.StartsWith("{\\rtf")) rtbComments.Rtf = seg.notes;
-            else rtbComments.Text = seg.notes ?? "";
+            ShowComments(seg);
             PaintSegment(now);
             postProcess();
             CheckFlag();
@@ -168,6 +167,13 @@ namespace Fluency
         }
 
         /// <summary>Previous/next unfinished buttons are enabled only when there is such a segment before/after the current one; the unfinished counters are refreshed.</summary>
+        /// <summary>The segment's comment (plain text or RTF) in the comments box.</summary>
+        private void ShowComments(SentenceClass seg)
+        {
+            if (seg.notes != null && seg.notes.StartsWith("{\\rtf")) rtbComments.Rtf = seg.notes;
+            else rtbComments.Text = seg.notes ?? "";
+        }
+
         private void CheckUnfinished()
         {
             SentenceList segs = _Documents[_curDoc].Segments;
