@@ -596,7 +596,7 @@ namespace Fluency
             tmx.Client = doc.Client ?? "";
             tmx.Domain = doc.Domain ?? "";
             tmx.Project = doc.Project ?? "";
-            tmx.Note = TMFormat.RTFToText(seg.notes ?? "") ?? "";
+            tmx.Note = (TMFormat.RTFToText(seg.notes ?? "") ?? "").Trim();
             tmx.CreationID = _enterpriseSettings.UserName ?? "";
             tmx.PropertyType = "";
             tmx.CreationDate = DateTime.Now;
@@ -677,7 +677,7 @@ namespace Fluency
                     cmd.Parameters.AddWithValue("@project", tmx.Project ?? "");
                     cmd.Parameters.AddWithValue("@note", tmx.Note ?? "");
                     cmd.Parameters.AddWithValue("@client", tmx.Client ?? "");
-                    cmd.Parameters.AddWithValue("@creationdate", Utilities.SQLDate(tmx.CreationDate ?? DateTime.Now));
+                    cmd.Parameters.AddWithValue("@creationdate", Utilities.SQLDate(tmx.CreationDate > DateTime.MinValue ? tmx.CreationDate.Value : DateTime.Now));
                     cmd.Parameters.AddWithValue("@changedate", Utilities.SQLDate(DateTime.Now));
                     cmd.Parameters.AddWithValue("@propertytype", tmx.PropertyType ?? "");
                     cmd.Parameters.AddWithValue("@creationid", tmx.CreationID ?? "");
@@ -716,7 +716,7 @@ namespace Fluency
                 tm.Note = tmx.Note;
                 tm.PropertyType = tmx.PropertyType;
                 tm.CreationID = tmx.CreationID;
-                tm.CreationDate = Utilities.SQLDate(tmx.CreationDate ?? DateTime.Now);
+                tm.CreationDate = Utilities.SQLDate(tmx.CreationDate > DateTime.MinValue ? tmx.CreationDate.Value : DateTime.Now);
                 tm.ChangeDate = Utilities.SQLDate(DateTime.Now);
                 tm.Username = _enterpriseSettings.UserName;
                 to.TmList.Add(tm);
