@@ -17,6 +17,7 @@ namespace Fluency
         /// update also resets the configuration.</summary>
         private void InstallUpdates()
         {
+            _installPatch = false; // Dispose runs twice under Mono: one installer only
             if (_deleteConfig) new ConfigFile().DeleteConfig();
             Process.Start(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "PatchInstaller.exe"));
         }
