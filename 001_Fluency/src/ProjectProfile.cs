@@ -25,7 +25,7 @@ namespace Fluency
             _table = new CheckBox { Text = "Table report", Left = 400, Top = 10, AutoSize = true };
         readonly ListBox _files = new ListBox { Left = 10, Top = 40, Width = 400, Height = 80 };
         readonly TextBox _report = new TextBox { Left = 10, Top = 160, Width = 400, Height = 300, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false };
-        readonly ListBox _termList = new ListBox { Left = 420, Top = 160, Width = 150, Height = 300 };
+        readonly ListBox _termList = new ListBox { Left = 420, Top = 180, Width = 150, Height = 280 };
         readonly ProgressBar _progress = new ProgressBar { Left = 10, Top = 130, Width = 400 };
         ReportGen _gen;
         PPVars _vars;
@@ -42,7 +42,7 @@ namespace Fluency
             EventHandler[] actions = { AddFiles, (s, e) => _files.Items.Clear(), Analyze, ExportCsv, (s, e) => { if (_gen != null) _gen.CreateCalculator().Show(this); }, TranslateFiles };
             for (int i = 0; i < names.Length; i++)
             {
-                Button b = new Button { Text = names[i], Left = 420, Top = 40 + i * 19, Width = 150, Height = 19 };
+                Button b = new Button { Text = names[i], Left = 420, Top = 40 + i * 22, Width = 150, Height = 22 };
                 b.Click += actions[i];
                 Controls.Add(b);
             }
