@@ -148,6 +148,9 @@ namespace SubSystems.TE.Tern
                 case Keys.Delete: return 606;
                 case Keys.Back: return 607;
                 case Keys.Control | Keys.A: return 625;
+                case Keys.Control | Keys.B: return 648;
+                case Keys.Control | Keys.U: return 649;
+                case Keys.Control | Keys.I: return 650;
                 case Keys.Control | Keys.F: return 633;
                 case Keys.Control | Keys.H: return 636;
                 case Keys.Enter: return 670;
@@ -166,6 +169,7 @@ namespace SubSystems.TE.Tern
                 _ignore = false;
                 Preprocess?.Invoke(this, 1, id);
                 if (_ignore) { e.Handled = true; e.SuppressKeyPress = true; return; }
+                if (id >= 648 && id <= 650) { RunCommand(id); e.Handled = e.SuppressKeyPress = true; return; }
             }
             base.OnKeyDown(e);
         }
