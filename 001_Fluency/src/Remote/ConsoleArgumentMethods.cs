@@ -18,7 +18,7 @@ namespace Remote
             {
                 for (var i = 1; i < args.Length; i++)
                 {
-                    if (args[i].ToLower().Contains("--help") || args[i].ToLower().Contains("-h"))
+                    if (args[i].ToLower() == "--help" || args[i].ToLower() == "-h")
                         return true;
                 }
                 return false;
