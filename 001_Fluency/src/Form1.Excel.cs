@@ -357,13 +357,14 @@ namespace Fluency
             List<string> excludeRows, ExcelBilingual bilingual)
         {
             string ret;
+            filename = filename.Replace('/', '\\'); // '/' delimits the options below; Mono paths hold it (MONO_IOMAP=all reads '\\')
 
             try
             {
                 // The kept path is the application directory, then the original name from its last
                 // backslash up to and including the dot, then the default file format. For
                 // C:\a\Book.xlsx this gives _appDirectory + "\Book." + the format.
-                ret = _appDirectory + filename.Substring(filename.LastIndexOf('\\'), filename.LastIndexOf('.') - filename.LastIndexOf('\\') + 1) + _loadDoc.DefaultFileFormat;
+                ret = _appDirectory.Replace('/', '\\') + filename.Substring(filename.LastIndexOf('\\'), filename.LastIndexOf('.') - filename.LastIndexOf('\\') + 1) + _loadDoc.DefaultFileFormat;
             }
             catch
             {
