@@ -38,6 +38,15 @@ namespace Fluency
             Controls.AddRange(new Control[] { _status, _detail, _bar });
         }
 
+        /// <summary>Run by a status thread that is aborted once the work is done. Mono's modal loop would disable every
+        /// window of the program (Windows: those of that thread) and, aborted, leave them so and this one shown.</summary>
+        public new DialogResult ShowDialog()
+        {
+            try { Application.Run(this); }
+            catch (System.Threading.ThreadAbortException) { Dispose(); }
+            return DialogResult;
+        }
+
         public void UpdateStatus(string status, string detail)
         {
             if (InvokeRequired)
