@@ -52,6 +52,7 @@ namespace Fluency
 			Controls.Add(rtbText);
 			Controls.Add(player);
 			Controls.Add(tools);
+			Shown += (s, e) => tools.PerformLayout(); // Mono places the hosted combo box only on a layout after the window shows
 
 			if (projectPath != "")
 			{
