@@ -24,4 +24,16 @@ public class TermTests
         Assert.Equal("noun", sets[0].SelectSingleNode("tig/termNote[@type='partOfSpeech']").InnerText);
         Assert.Equal("maison", sets[1].SelectSingleNode("tig/term").InnerText);
     }
+
+    [Fact]
+    public void ResourceList_shows_only_the_fields_its_entries_fill()
+    {
+        ResourceList list = new ResourceList();
+        list.Add(new ResourceItem { Term = "house", Gloss = "maison", Definition = "maison", Domain = "building" });
+        list.Add(new ResourceItem { Term = "book", Gloss = "كتاب" });
+        Assert.True(list.DomainUsed);
+        Assert.False(list.DefinitionUsed);
+        Assert.False(list.ClientUsed);
+        Assert.True(list.RightToLeft);
+    }
 }

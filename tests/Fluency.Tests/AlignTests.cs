@@ -1,0 +1,46 @@
+using System.IO;
+using System.Runtime.Serialization;
+using Fluency;
+using Xunit;
+
+public class AlignTests
+{
+    [Fact]
+    public void TextsArePairedSentenceBySentence()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        System.GC.SuppressFinalize(form); // its Dispose needs the constructor
+        using (Align align = new Align(form, "One day. Two days. Three.", "Un jour. Deux jours.", "en-US", "fr-FR", "", "", "", "english", "french", null, null, false))
+        {
+            Assert.Equal(3, align.AlignDoc.Count);
+            Assert.Equal("Deux jours.", align.AlignDoc[1, 1]);
+            Assert.Equal("", align.AlignDoc[2, 1]);
+        }
+    }
+
+    [Fact]
+    public void EmptiedCellsCloseUpTheirColumn()
+    {
+        AlignDocument doc = new AlignDocument();
+        doc.Add(new StringSet("A", "X"));
+        doc.Add(new StringSet("B", "Y"));
+        doc.Insert(1, new StringSet("", "Z"));
+        doc[0, 1] = "";
+        doc.CollapseEmptySegments();
+        Assert.Equal(new[] { "A", "Z" }, new[] { doc[0, 0], doc[0, 1] });
+        Assert.Equal(new[] { "B", "Y" }, new[] { doc[1, 0], doc[1, 1] });
+        Assert.Equal(2, doc.Count);
+    }
+
+    [Fact]
+    public void SavedProjectOpensAgain()
+    {
+        AlignDocument doc = new AlignDocument { filePath = Path.Combine(Path.GetTempPath(), "aligntest.apj"), SrcLanguage = "english" };
+        doc.Add(new StringSet("Hello.", "Bonjour."));
+        Assert.True(doc.Save());
+        AlignDocument opened = AlignDocument.OpenAlignDocument(doc.filePath);
+        Assert.Equal("File open succeded", opened.status);
+        Assert.Equal("Bonjour.", opened[0, 1]);
+        Assert.Equal("english", opened.SrcLanguage);
+    }
+}

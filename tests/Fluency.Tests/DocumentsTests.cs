@@ -1,0 +1,48 @@
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
+using Fluency;
+using Xunit;
+
+public class DocumentsTests
+{
+    private static object Call(Form1 form, string name, params object[] args)
+    {
+        return typeof(Form1).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+    }
+
+    [Fact]
+    public void PropertiesImportRebuildsTheFile()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        System.GC.SuppressFinalize(form); // its Dispose needs the constructor
+        form._loadDoc = new Document();
+        form.WrtbTemp = new WSTRichTextBox();
+        string file = Path.GetTempFileName(), input = "# menu\nopen = Open file\nquit: Quit\n";
+        File.WriteAllText(file, input);
+        Call(form, "ImportProperties", file);
+        Assert.Equal("#1#Open file#2#Quit#3#", form.WrtbTemp.Text);
+        Assert.Equal(input.Replace("Quit", "Beenden"), Call(form, "RebuildFromCodeTable", form._loadDoc, "#1#Open file#2#Beenden#3#", false, true));
+    }
+
+    [Fact]
+    public void LanguageOfTextIsDetected()
+    {
+        WSLanguages.NGramLangID id = new WSLanguages.NGramLangID();
+        Assert.Equal("fr-FR", id.Detect("Le chat est sur la table et il ne veut pas descendre pour le dîner."));
+        Assert.Equal("ru-RU", id.Detect("Кошка сидит на столе."));
+    }
+
+    [Fact]
+    public void ProjectFileRoundTrip()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "fpf-" + Path.GetRandomFileName());
+        Directory.CreateDirectory(dir);
+        Project p = new Project { ProjectName = "Demo", ProjectPath = dir };
+        p.DocumentList.Add(new StringPair(Path.Combine(dir, "a_enfr.ftf"), "a_enfr.ftf"));
+        p.Save();
+        Project q = Project.Load(Path.Combine(dir, "Demo.fpf"));
+        Assert.Equal("a_enfr.ftf", q.DocumentList[0].Second);
+        Assert.Equal(dir, q.ProjectPath);
+    }
+}
