@@ -791,9 +791,9 @@ namespace Fluency
 					var line = reader.ReadLine().Trim();
 
 					// A new entry starts on a comment line that follows non-comment text, or on a
-					// second msgid when no comment separated the entries. Pending plural rows are
-					// flushed first so they land right after their singular entry.
-					if ((!inComment && FluencyRegEx.poCommentBlock.IsMatch(line)) || hasMsgId && line.StartsWith("msgid "))
+					// msgid that no comment opened (the first, or a second one when no comment separated the
+					// entries). Pending plural rows are flushed first so they land right after their singular entry.
+					if ((!inComment && FluencyRegEx.poCommentBlock.IsMatch(line)) || (hasMsgId || curPoEntry < 0) && line.StartsWith("msgid "))
 					{
 						if (plurals.Count > 0)
 						{ poParse.AddRange(plurals); plurals.Clear(); }

@@ -26,6 +26,21 @@ public class DocumentsTests
     }
 
     [Fact]
+    public void PoImportTakesEntriesThatNoCommentOpens()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        System.GC.SuppressFinalize(form);
+        form._loadDoc = new Document();
+        form.WrtbTemp = new WSTRichTextBox();
+        typeof(Form1).GetField("Unquoter", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, new ItemEdit.ItemEdit<string>(FluencyUtilities.GlobalClass.Unquoter));
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, "msgid \"\"\nmsgstr \"Content-Type: text/plain\"\n\nmsgid \"Open file\"\nmsgstr \"\"\n\nmsgid \"Save file\"\nmsgstr \"\"\n");
+        Call(form, "ImportPortableObjectFile", file);
+        Assert.Contains("Open file", form.WrtbTemp.Text);
+        Assert.Contains("Save file", form.WrtbTemp.Text);
+    }
+
+    [Fact]
     public void LanguageOfTextIsDetected()
     {
         WSLanguages.NGramLangID id = new WSLanguages.NGramLangID();
