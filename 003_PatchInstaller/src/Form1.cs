@@ -183,7 +183,8 @@ namespace PatchInstaller
             // if a process is running, stop here.
             foreach (Process prs in Process.GetProcesses())
             {
-                string strName = prs.ProcessName.ToLower();
+                string strName = String.Empty;
+                try { strName = prs.ProcessName.ToLower(); } catch (InvalidOperationException) { } // it ended after the list was taken
                 if (strName == "fluency")
                 {
                     return true;
@@ -234,6 +235,7 @@ namespace PatchInstaller
                 if (System.IO.Directory.Exists(System.IO.Path.Combine(strUpdateDir, "Help")) && !worker.CancellationPending)
                 {
                     System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(System.IO.Path.Combine(strUpdateDir, "Help"));
+                    System.IO.Directory.CreateDirectory(System.IO.Path.Combine(strPath, "Help"));
                     System.IO.FileInfo[] rgFiles = di.GetFiles();
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)
@@ -253,6 +255,7 @@ namespace PatchInstaller
                 if (System.IO.Directory.Exists(System.IO.Path.Combine(strUpdateDir, "DB")) && !worker.CancellationPending)
                 {
                     System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(System.IO.Path.Combine(strUpdateDir, "DB"));
+                    System.IO.Directory.CreateDirectory(System.IO.Path.Combine(strPath, "DB"));
                     System.IO.FileInfo[] rgFiles = di.GetFiles();
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)
@@ -272,6 +275,7 @@ namespace PatchInstaller
                 if (System.IO.Directory.Exists(System.IO.Path.Combine(strUpdateDir, "WordPerfect")) && !worker.CancellationPending)
                 {
                     System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(System.IO.Path.Combine(strUpdateDir, "WordPerfect"));
+                    System.IO.Directory.CreateDirectory(System.IO.Path.Combine(strPath, "WordPerfect"));
                     System.IO.FileInfo[] rgFiles = di.GetFiles();
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)
@@ -291,6 +295,7 @@ namespace PatchInstaller
                 if (System.IO.Directory.Exists(System.IO.Path.Combine(strUpdateDir, @"SuiteTools\tessdata")) && !worker.CancellationPending)
                 {
                     System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(System.IO.Path.Combine(strUpdateDir, @"SuiteTools\tessdata"));
+                    System.IO.Directory.CreateDirectory(System.IO.Path.Combine(strPath, @"SuiteTools\tessdata"));
                     System.IO.FileInfo[] rgFiles = di.GetFiles();
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)
@@ -310,6 +315,7 @@ namespace PatchInstaller
                 if (System.IO.Directory.Exists(System.IO.Path.Combine(strUpdateDir, "SuiteTools")) && !worker.CancellationPending)
                 {
                     System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(System.IO.Path.Combine(strUpdateDir, "SuiteTools"));
+                    System.IO.Directory.CreateDirectory(System.IO.Path.Combine(strPath, "SuiteTools"));
                     System.IO.FileInfo[] rgFiles = di.GetFiles();
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)
@@ -329,6 +335,7 @@ namespace PatchInstaller
                 if (System.IO.Directory.Exists(System.IO.Path.Combine(strUpdateDir, @"SpellCheck\Data")) && !worker.CancellationPending)
                 {
                     System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(System.IO.Path.Combine(strUpdateDir, @"SpellCheck\Data"));
+                    System.IO.Directory.CreateDirectory(System.IO.Path.Combine(strPath, @"SpellCheck\Data"));
                     System.IO.FileInfo[] rgFiles = di.GetFiles();
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)
@@ -348,6 +355,7 @@ namespace PatchInstaller
                 if (System.IO.Directory.Exists(System.IO.Path.Combine(strUpdateDir, "SpellCheck")) && !worker.CancellationPending)
                 {
                     System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(System.IO.Path.Combine(strUpdateDir, "SpellCheck"));
+                    System.IO.Directory.CreateDirectory(System.IO.Path.Combine(strPath, "SpellCheck"));
                     System.IO.FileInfo[] rgFiles = di.GetFiles();
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)
@@ -367,6 +375,7 @@ namespace PatchInstaller
                 if (System.IO.Directory.Exists(System.IO.Path.Combine(strUpdateDir, "Publisher")) && !worker.CancellationPending)
                 {
                     System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(System.IO.Path.Combine(strUpdateDir, "Publisher"));
+                    System.IO.Directory.CreateDirectory(System.IO.Path.Combine(strPath, "Publisher"));
                     System.IO.FileInfo[] rgFiles = di.GetFiles();
                     worker.ReportProgress(0, rgFiles.Length);
                     for (int i = 0; i < rgFiles.Length; i++)

@@ -8,14 +8,14 @@ namespace Fluency.Tests
     public class PatchInstallerTests
     {
         // Starts PatchInstaller.exe as Fluency does: the Patches folder lies in Fluency's local application data folder,
-        // the install folder is the folder of the exe.
+        // the install folder is the folder of the exe, which lacks the DB subfolder of the patches.
         [Fact]
         public void InstallsPatchesBesideTheExeAndDeletesThem()
         {
             string root = Path.Combine(Path.GetTempPath(), "pi-" + Guid.NewGuid().ToString("N"));
             string install = Path.Combine(root, "install");
             string patches = Path.Combine(root, "data", "EvsaVio", "Fluency", "Patches");
-            Directory.CreateDirectory(Path.Combine(install, "DB"));
+            Directory.CreateDirectory(install);
             Directory.CreateDirectory(Path.Combine(patches, "DB"));
             File.Copy(typeof(PatchInstaller.Form1).Assembly.Location, Path.Combine(install, "PatchInstaller.exe"));
             File.WriteAllText(Path.Combine(patches, "Fluency.txt"), "new");
