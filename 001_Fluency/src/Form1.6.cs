@@ -706,6 +706,7 @@ namespace Fluency
             else
             {
                 _firstTime = true;
+                LoadConfig(); // no fluency2011.cfg: only the web and server settings files are read
                 // ConfigLoaded is set before SaveConfig, so the defaults count as a loaded
                 // configuration when they are written.
                 ConfigLoaded = true;

@@ -51,6 +51,8 @@ namespace Fluency
             txtChatUser.Enabled = false;
             ddlChatRoom.Enabled = false;
             txtChatMessage.Enabled = true;
+            btnChatSendFile.Enabled = true;
+            txtChatFileUser.Enabled = true;
             SendChatMessage("has joined " + _chatRoom + ".");
         }
 
@@ -68,6 +70,8 @@ namespace Fluency
             txtChatUser.Enabled = true;
             ddlChatRoom.Enabled = true;
             txtChatMessage.Enabled = false;
+            btnChatSendFile.Enabled = false;
+            txtChatFileUser.Enabled = false;
         }
 
         /// <summary>Sends the typed message as "name: text".</summary>

@@ -52,6 +52,9 @@ namespace Fluency
 
         private void LoadConfig()
         {
+            // The web and server settings have files of their own, read whether or not fluency2011.cfg is.
+            _urlList = _urlList.LoadWebConfig();
+            _enterpriseSettings = _enterpriseSettings.LoadEntConfig();
             ConfigFile c = new ConfigFile().LoadConfig();
             // An unreadable file leaves the defaults in place, and SaveConfig then leaves the file alone.
             if (c == null) return;
@@ -196,8 +199,6 @@ namespace Fluency
             _pdfDocType = (FluencyEnums.PDFDocumentType)c._pdfDocType;
             _pdfConversionMethod = (FluencyEnums.PDFConversionMethod)c._pdfConversionMethod;
 
-            _urlList = _urlList.LoadWebConfig();
-            _enterpriseSettings = _enterpriseSettings.LoadEntConfig();
             InitializeSymbolButtons();
             ConfigLoaded = true;
         }

@@ -14,7 +14,7 @@ namespace Fluency
     // Translation memory: the SQLite TM database, match search, pre-translation and saving units.
     public partial class Form1
     {
-        /// <summary>Columns of a pair table (see DB/FluencyTM.sql).</summary>
+        /// <summary>Columns a new unit is written to (the pair table of DB/FluencyTM.sql also holds Security).</summary>
         private const string TM_COLUMNS = "source, target, srcLocale, tarLocale, domain, project, note, username, client, CreationDate, ChangeDate, PropertyType, CreationID";
         private static readonly Regex _tmWords = new Regex(@"[\w#\$]+", RegexOptions.Compiled);
         private static string _searchForCon;
@@ -38,7 +38,7 @@ namespace Fluency
         /// </summary>
         private void CreateTMTable(SQLiteConnection con, string table)
         {
-            using (SQLiteCommand cmd = new SQLiteCommand("CREATE VIRTUAL TABLE IF NOT EXISTS " + QuoteIdentifier(table) + " USING fts4(" + TM_COLUMNS + ")", con))
+            using (SQLiteCommand cmd = new SQLiteCommand("CREATE VIRTUAL TABLE IF NOT EXISTS " + QuoteIdentifier(table) + " USING fts3(source, target, username, srcLocale, tarLocale, domain, project, note, Security, client, CreationDate, ChangeDate, CreationID, PropertyType)", con))
                 cmd.ExecuteNonQuery();
         }
 
@@ -615,7 +615,13 @@ namespace Fluency
             if (_saveTUBackgroundWorker == null)
             {
                 _saveTUBackgroundWorker = new BackgroundWorker();
-                _saveTUBackgroundWorker.DoWork += (s, e) => SaveTMsBackgroundMethod((BackgroundWorker)s, (SaveTUItems)e.Argument);
+                _saveTUBackgroundWorker.DoWork += (s, e) =>
+                {
+                    if (_enterpriseSettings._tmAndTermServer)
+                        InsertIntoSrvrTMDB(((SaveTUItems)e.Argument).TmList, false);
+                    else
+                        SaveTMsBackgroundMethod((BackgroundWorker)s, (SaveTUItems)e.Argument);
+                };
             }
             if (list.Count > 0 && !_saveTUBackgroundWorker.IsBusy)
                 _saveTUBackgroundWorker.RunWorkerAsync(items);
@@ -623,10 +629,7 @@ namespace Fluency
 
         public void SaveTMsBackgroundMethod(BackgroundWorker worker, SaveTUItems data)
         {
-            if (_enterpriseSettings._tmAndTermServer)
-                InsertIntoSrvrTMDB(data.TmList, false);
-            else
-                InsertIntoLiteTMDB(worker, null, data);
+            InsertIntoLiteTMDB(worker, null, data);
         }
 
         /// <summary>

@@ -76,7 +76,7 @@ namespace StandIns
                     }
                     return Reply("True");
                 case "TM_GET_TABLE_SINGLE":
-                    return Reply(Select(con, Field(to, "Query"), "GlobalID", TMColumns));
+                    return Reply(Select(con, Field(to, "Query"), "DictID", TMColumns));
                 case "TERM_TABLE_SINGLE":
                 case "TERM_TABLE_ALL":
                     return Reply(Select(con, Field(to, "Query"), "ID", TermColumns));
@@ -134,11 +134,11 @@ namespace StandIns
         /// an import with check only those not yet stored with the same source and target.</summary>
         private static void SaveTM(SQLiteConnection con, Dictionary<string, string> tm, string request)
         {
-            CreateTable(con, tm["Table"], "GlobalID", TMColumns);
+            CreateTable(con, tm["Table"], "DictID", TMColumns);
             string table = Table(tm["Table"]);
             tm.Remove("Table");
             string match = request == "TM_SAVE" ? "Source = @Source AND Username = @Username" : "Source = @Source AND Target = @Target";
-            using (SQLiteCommand cmd = new SQLiteCommand("SELECT GlobalID FROM " + table + " WHERE " + match, con))
+            using (SQLiteCommand cmd = new SQLiteCommand("SELECT DictID FROM " + table + " WHERE " + match, con))
             {
                 cmd.Parameters.AddWithValue("@Source", tm["Source"]);
                 cmd.Parameters.AddWithValue("@Target", tm["Target"]);
@@ -147,9 +147,9 @@ namespace StandIns
                 if (id != null && request == "TM_IMPORT_CHECK") return;
                 if (id != null && request == "TM_SAVE")
                 {
-                    tm["GlobalID"] = id.ToString();
-                    Execute(con, "UPDATE " + table + " SET Target = @Target, TarLocale = @TarLocale, ChangeDate = @ChangeDate, Note = @Note WHERE GlobalID = @GlobalID",
-                        tm.Where(p => "GlobalID Target TarLocale ChangeDate Note".Split(' ').Contains(p.Key)).ToDictionary(p => p.Key, p => p.Value));
+                    tm["DictID"] = id.ToString();
+                    Execute(con, "UPDATE " + table + " SET Target = @Target, TarLocale = @TarLocale, ChangeDate = @ChangeDate, Note = @Note WHERE DictID = @DictID",
+                        tm.Where(p => "DictID Target TarLocale ChangeDate Note".Split(' ').Contains(p.Key)).ToDictionary(p => p.Key, p => p.Value));
                     return;
                 }
             }
@@ -187,6 +187,8 @@ namespace StandIns
             using (SQLiteCommand cmd = new SQLiteCommand(sql, con))
             using (SQLiteDataReader reader = cmd.ExecuteReader())
                 table.Load(reader);
+            foreach (DataColumn column in table.Columns)
+                column.AutoIncrement = false; // a new grid row gets no ID: the client takes an empty ID for a new row
             StringWriter sw = new StringWriter();
             table.WriteXml(sw, XmlWriteMode.WriteSchema);
             return sw.ToString();
