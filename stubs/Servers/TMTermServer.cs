@@ -175,18 +175,21 @@ namespace StandIns
         }
 
         /// <summary>Runs a client's SELECT (SQL Server dialect) and answers the rows as a DataTable with its schema;
-        /// a table not made yet is made (empty) first.</summary>
+        /// a table not made yet is answered empty (made for the query only, not kept).</summary>
         private static string Select(SQLiteConnection con, string sql, string id, string[] columns)
         {
             Match top = Regex.Match(sql, @"^\s*SELECT\s+TOP\s+(\d+)\s+", RegexOptions.IgnoreCase);
             if (top.Success) sql = "SELECT " + sql.Substring(top.Length) + " LIMIT " + top.Groups[1].Value;
             sql = Regex.Replace(sql, @"Contains\(\((\w+)\),\s*'""(.*?)\*?""'\)", m => m.Groups[1].Value + " LIKE '%" + m.Groups[2].Value.Replace("\"\"", "\"") + "%'", RegexOptions.IgnoreCase);
             Match from = Regex.Match(sql, @"\bFROM\s+\[?(\w+)", RegexOptions.IgnoreCase);
-            if (from.Success) CreateTable(con, from.Groups[1].Value, id, columns);
             DataTable table = new DataTable("Table");
+            using (con.BeginTransaction()) // never committed: a query leaves no table behind
             using (SQLiteCommand cmd = new SQLiteCommand(sql, con))
-            using (SQLiteDataReader reader = cmd.ExecuteReader())
-                table.Load(reader);
+            {
+                if (from.Success) CreateTable(con, from.Groups[1].Value, id, columns);
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
+                    table.Load(reader);
+            }
             foreach (DataColumn column in table.Columns)
                 column.AutoIncrement = false; // a new grid row gets no ID: the client takes an empty ID for a new row
             StringWriter sw = new StringWriter();
