@@ -98,6 +98,7 @@ namespace StandIns
             {
                 Dictionary<string, string> unit = TMColumns.ToDictionary(c => c, c => Field(tm, c));
                 unit["Table"] = Field(tm, "TableName");
+                unit["DictID"] = Field(tm, "GlobalID");
                 yield return unit;
             }
             string[] names = { "Table", "Username", "Source", "SrcLocale", "Target", "TarLocale", "Client", "Domain", "Project", "CreationDate", "ChangeDate", "PropertyType", "Note" };
@@ -131,12 +132,20 @@ namespace StandIns
         }
 
         /// <summary>A save replaces the target of the user's unit with the same source; an import adds every unit,
-        /// an import with check only those not yet stored with the same source and target.</summary>
+        /// an import with check only those not yet stored with the same source and target. A unit that carries the
+        /// GlobalID of a stored one (read from the server, as Manage TMs does) replaces that one.</summary>
         private static void SaveTM(SQLiteConnection con, Dictionary<string, string> tm, string request)
         {
             CreateTable(con, tm["Table"], "DictID", TMColumns);
             string table = Table(tm["Table"]);
             tm.Remove("Table");
+            string stored;
+            if (tm.TryGetValue("DictID", out stored) && tm.Remove("DictID") && stored != "" && stored != "0")
+            {
+                tm["DictID"] = stored;
+                Execute(con, "UPDATE " + table + " SET " + string.Join(", ", TMColumns.Select(c => c + " = @" + c)) + " WHERE DictID = @DictID", tm);
+                return;
+            }
             string match = request == "TM_SAVE" ? "Source = @Source AND Username = @Username" : "Source = @Source AND Target = @Target";
             using (SQLiteCommand cmd = new SQLiteCommand("SELECT DictID FROM " + table + " WHERE " + match, con))
             {
@@ -190,8 +199,14 @@ namespace StandIns
                 using (SQLiteDataReader reader = cmd.ExecuteReader())
                     table.Load(reader);
             }
+            table.PrimaryKey = null;
             foreach (DataColumn column in table.Columns)
-                column.AutoIncrement = false; // a new grid row gets no ID: the client takes an empty ID for a new row
+            {
+                // a new grid row gets no ID: the client takes an empty ID for a new row
+                column.AutoIncrement = false;
+                column.AllowDBNull = true;
+                column.Unique = false;
+            }
             StringWriter sw = new StringWriter();
             table.WriteXml(sw, XmlWriteMode.WriteSchema);
             return sw.ToString();
