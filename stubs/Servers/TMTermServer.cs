@@ -76,7 +76,7 @@ namespace StandIns
                     }
                     return Reply("True");
                 case "TM_GET_TABLE_SINGLE":
-                    return Reply(Select(con, Field(to, "Query"), "GlobalID", TMColumns));
+                    return Reply(Select(con, Field(to, "Query"), "DictID", TMColumns));
                 case "TERM_TABLE_SINGLE":
                 case "TERM_TABLE_ALL":
                     return Reply(Select(con, Field(to, "Query"), "ID", TermColumns));
@@ -98,6 +98,7 @@ namespace StandIns
             {
                 Dictionary<string, string> unit = TMColumns.ToDictionary(c => c, c => Field(tm, c));
                 unit["Table"] = Field(tm, "TableName");
+                unit["DictID"] = Field(tm, "GlobalID");
                 yield return unit;
             }
             string[] names = { "Table", "Username", "Source", "SrcLocale", "Target", "TarLocale", "Client", "Domain", "Project", "CreationDate", "ChangeDate", "PropertyType", "Note" };
@@ -131,14 +132,22 @@ namespace StandIns
         }
 
         /// <summary>A save replaces the target of the user's unit with the same source; an import adds every unit,
-        /// an import with check only those not yet stored with the same source and target.</summary>
+        /// an import with check only those not yet stored with the same source and target. A unit that carries the
+        /// GlobalID of a stored one (read from the server, as Manage TMs does) replaces that one.</summary>
         private static void SaveTM(SQLiteConnection con, Dictionary<string, string> tm, string request)
         {
-            CreateTable(con, tm["Table"], "GlobalID", TMColumns);
+            CreateTable(con, tm["Table"], "DictID", TMColumns);
             string table = Table(tm["Table"]);
             tm.Remove("Table");
+            string stored;
+            if (tm.TryGetValue("DictID", out stored) && tm.Remove("DictID") && stored != "" && stored != "0")
+            {
+                tm["DictID"] = stored;
+                Execute(con, "UPDATE " + table + " SET " + string.Join(", ", TMColumns.Select(c => c + " = @" + c)) + " WHERE DictID = @DictID", tm);
+                return;
+            }
             string match = request == "TM_SAVE" ? "Source = @Source AND Username = @Username" : "Source = @Source AND Target = @Target";
-            using (SQLiteCommand cmd = new SQLiteCommand("SELECT GlobalID FROM " + table + " WHERE " + match, con))
+            using (SQLiteCommand cmd = new SQLiteCommand("SELECT DictID FROM " + table + " WHERE " + match, con))
             {
                 cmd.Parameters.AddWithValue("@Source", tm["Source"]);
                 cmd.Parameters.AddWithValue("@Target", tm["Target"]);
@@ -147,9 +156,9 @@ namespace StandIns
                 if (id != null && request == "TM_IMPORT_CHECK") return;
                 if (id != null && request == "TM_SAVE")
                 {
-                    tm["GlobalID"] = id.ToString();
-                    Execute(con, "UPDATE " + table + " SET Target = @Target, TarLocale = @TarLocale, ChangeDate = @ChangeDate, Note = @Note WHERE GlobalID = @GlobalID",
-                        tm.Where(p => "GlobalID Target TarLocale ChangeDate Note".Split(' ').Contains(p.Key)).ToDictionary(p => p.Key, p => p.Value));
+                    tm["DictID"] = id.ToString();
+                    Execute(con, "UPDATE " + table + " SET Target = @Target, TarLocale = @TarLocale, ChangeDate = @ChangeDate, Note = @Note WHERE DictID = @DictID",
+                        tm.Where(p => "DictID Target TarLocale ChangeDate Note".Split(' ').Contains(p.Key)).ToDictionary(p => p.Key, p => p.Value));
                     return;
                 }
             }
@@ -175,18 +184,29 @@ namespace StandIns
         }
 
         /// <summary>Runs a client's SELECT (SQL Server dialect) and answers the rows as a DataTable with its schema;
-        /// a table not made yet is made (empty) first.</summary>
+        /// a table not made yet is answered empty (made for the query only, not kept).</summary>
         private static string Select(SQLiteConnection con, string sql, string id, string[] columns)
         {
             Match top = Regex.Match(sql, @"^\s*SELECT\s+TOP\s+(\d+)\s+", RegexOptions.IgnoreCase);
             if (top.Success) sql = "SELECT " + sql.Substring(top.Length) + " LIMIT " + top.Groups[1].Value;
             sql = Regex.Replace(sql, @"Contains\(\((\w+)\),\s*'""(.*?)\*?""'\)", m => m.Groups[1].Value + " LIKE '%" + m.Groups[2].Value.Replace("\"\"", "\"") + "%'", RegexOptions.IgnoreCase);
             Match from = Regex.Match(sql, @"\bFROM\s+\[?(\w+)", RegexOptions.IgnoreCase);
-            if (from.Success) CreateTable(con, from.Groups[1].Value, id, columns);
             DataTable table = new DataTable("Table");
+            using (con.BeginTransaction()) // never committed: a query leaves no table behind
             using (SQLiteCommand cmd = new SQLiteCommand(sql, con))
-            using (SQLiteDataReader reader = cmd.ExecuteReader())
-                table.Load(reader);
+            {
+                if (from.Success) CreateTable(con, from.Groups[1].Value, id, columns);
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
+                    table.Load(reader);
+            }
+            table.PrimaryKey = null;
+            foreach (DataColumn column in table.Columns)
+            {
+                // a new grid row gets no ID: the client takes an empty ID for a new row
+                column.AutoIncrement = false;
+                column.AllowDBNull = true;
+                column.Unique = false;
+            }
             StringWriter sw = new StringWriter();
             table.WriteXml(sw, XmlWriteMode.WriteSchema);
             return sw.ToString();
