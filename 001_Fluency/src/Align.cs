@@ -1086,8 +1086,8 @@ namespace Fluency
         }
 
         /// <summary>
-        /// Splits the cell at the caret position recorded by the last click while editing (_tempS
-        /// and _selectionStart), not at the current caret. For example, "Hello world. Bye." with
+        /// Splits the cell at the caret of the open editor (else at the last one recorded by a
+        /// click while editing, _tempS and _selectionStart). For example, "Hello world. Bye." with
         /// the caret at 12 leaves "Hello world." here and puts "Bye." in the next row of the same
         /// column. Only this column moves; the other column keeps its rows.
         /// </summary>
@@ -1095,6 +1095,11 @@ namespace Fluency
         {
             try
             {
+                if (dgvAlign.EditingControl != null)
+                {
+                    _selectionStart = ((TextBox)(dgvAlign.EditingControl)).SelectionStart;
+                    _tempS = ((TextBox)(dgvAlign.EditingControl)).Text;
+                }
                 AlignDoc[whichRow, side] = _tempS.Substring(0, _selectionStart).Trim();
 
                 // Moves this column's cells below the split down by one to free row whichRow + 1.
@@ -1127,7 +1132,7 @@ namespace Fluency
                 }
                 else {
                 	StringSet newSeg = new StringSet(2);
-                	newSeg[side] = _tempS.Substring(_selectionStart);
+                	newSeg[side] = _tempS.Substring(_selectionStart).Trim();
                     AlignDoc.Add(newSeg);
                     }
                 ((TextBox)(dgvAlign.EditingControl)).Text = AlignDoc[whichRow, side].Trim();

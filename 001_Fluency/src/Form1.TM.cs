@@ -143,7 +143,8 @@ namespace Fluency
         #region Match search
         /// <summary>
         /// Starts the TM search for the current segment: a quick worker for exact matches and a
-        /// long worker for fuzzy matches; both results are merged into _stdSearchResults.
+        /// long worker for fuzzy matches (only with Use Fuzzy Matching ticked, or on the TM server);
+        /// both results are merged into _stdSearchResults.
         /// </summary>
         private void SearchTMStandard()
         {
@@ -167,7 +168,7 @@ namespace Fluency
             BackgroundWorker quick = !_searchTMQuickOne.IsBusy ? _searchTMQuickOne : _searchTMQuickTwo;
             BackgroundWorker slow = !_searchTMLongOne.IsBusy ? _searchTMLongOne : _searchTMLongTwo;
             if (!quick.IsBusy && !_enterpriseSettings._tmAndTermServer) quick.RunWorkerAsync(query);
-            if (!slow.IsBusy) slow.RunWorkerAsync(query);
+            if (!slow.IsBusy && (chkFuzzy.Checked || _enterpriseSettings._tmAndTermServer)) slow.RunWorkerAsync(query);
         }
 
         private void btnRefreshTMs_Click(object sender, EventArgs e)
@@ -236,7 +237,7 @@ namespace Fluency
                     item.pair = query.Dict;
                     item.source = dr[from].ToString();
                     item.target = dr[to].ToString();
-                    item.header = dr["srcLocale"].ToString().ToUpper() + ">" + dr["tarLocale"].ToString().ToUpper() + " Changed:" + dr["ChangeDate"] +
+                    item.header = dr[inverted ? "tarLocale" : "srcLocale"].ToString().ToUpper() + ">" + dr[inverted ? "srcLocale" : "tarLocale"].ToString().ToUpper() + " Changed:" + dr["ChangeDate"] +
                                   (dr["CreationID"].ToString() != "" ? " Creator:" + dr["CreationID"] : "") + (dr["client"].ToString() != "" ? " Client:" + dr["client"] : "");
                     item.rtf = TMrtfHighlighted(true, words, words, item.source, ref item.target, query.SourceText, out item.percent, item.header);
                     if (item.percent >= (fuzzy ? 50 : 100))
@@ -631,8 +632,9 @@ namespace Fluency
 
         /// <summary>
         /// Writes the units into their pair tables: UpdateList rows by Id, TmList as new rows,
-        /// where CheckExisting finds a unit with the same source either merging it (new target) or
-        /// skipping it. Progress: (count, text) sets the task, (n, null) the units done.
+        /// where CheckExisting finds a unit with the same source either merging it (new target and
+        /// change date; the unit keeps what the new one leaves empty) or skipping it. Progress:
+        /// (count, text) sets the task, (n, null) the units done.
         /// </summary>
         public void InsertIntoLiteTMDB(BackgroundWorker worker, DoWorkEventArgs e, SaveTUItems items)
         {
@@ -667,7 +669,7 @@ namespace Fluency
                         if (rowid > -1 && !items.MergeDuplicate) { done++; continue; }
                     }
                     SQLiteCommand cmd = new SQLiteCommand(rowid > -1
-                        ? "UPDATE " + table + " SET source = @source, target = @target, srcLocale = @srclocale, tarLocale = @tarlocale, domain = @domain, project = @project, note = @note, client = @client, ChangeDate = @changedate, PropertyType = @propertytype WHERE rowid = @rowid"
+                        ? "UPDATE " + table + " SET source = @source, target = @target, srcLocale = @srclocale, tarLocale = @tarlocale, domain = COALESCE(NULLIF(@domain, ''), domain), project = COALESCE(NULLIF(@project, ''), project), note = COALESCE(NULLIF(@note, ''), note), client = COALESCE(NULLIF(@client, ''), client), ChangeDate = @changedate, PropertyType = COALESCE(NULLIF(@propertytype, ''), PropertyType) WHERE rowid = @rowid"
                         : "INSERT INTO " + table + " (" + TM_COLUMNS + ") VALUES (@source, @target, @srclocale, @tarlocale, @domain, @project, @note, '10000', @client, @creationdate, @changedate, @propertytype, @creationid)", con);
                     cmd.Parameters.AddWithValue("@source", tmx.Source);
                     cmd.Parameters.AddWithValue("@target", tmx.Target);

@@ -2153,11 +2153,11 @@ namespace Fluency
             con.Open();
             foreach (TMX tmx in tmxList)
             {
-                TMX tmx2 = TMXInverter(tmx);
-                // Each sampled TU is looked up in the table for its pair, after English-first
-                // pairs are inverted the way the tables are named. Quotes in the table name are
-                // doubled inside the quoted identifier. The source goes in as a parameter, wrapped
-                // in quotes as a single full-text phrase.
+                TMX tmx2 = TMXInverter(new TMX { Pair = tmx.Pair, Source = tmx.Source, Target = tmx.Target, SrcLocale = tmx.SrcLocale, TarLocale = tmx.TarLocale });
+                // Each sampled TU is looked up in the table for its pair, after a copy of an
+                // English-first TU is inverted the way the tables are named (the import list stays
+                // as it is). Quotes in the table name are doubled inside the quoted identifier. The
+                // source goes in as a parameter, wrapped in quotes as a single full-text phrase.
                 cmd.CommandText = "select COUNT(Source) from \"" + (tmx2.Pair + "TM").Replace("\"", "\"\"") + "\" where Source MATCH @match";
                 cmd.Parameters.Clear();
                 cmd.Parameters.AddWithValue("@match", "\"" + _mainForm.TMCleaner(Utilities.AppDoubler(tmx2.Source, true, true)) + "\"");

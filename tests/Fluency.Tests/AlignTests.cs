@@ -1,5 +1,7 @@
 using System.IO;
+using System.Reflection;
 using System.Runtime.Serialization;
+using System.Windows.Forms;
 using Fluency;
 using Xunit;
 
@@ -15,6 +17,23 @@ public class AlignTests
             Assert.Equal(3, align.AlignDoc.Count);
             Assert.Equal("Deux jours.", align.AlignDoc[1, 1]);
             Assert.Equal("", align.AlignDoc[2, 1]);
+        }
+    }
+
+    [Fact]
+    public void SplitCutsAtTheCaretOfTheOpenCell()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        System.GC.SuppressFinalize(form); // its Dispose needs the constructor
+        using (Align align = new Align(form, "Eight nine ten", "Huit neuf dix", "en-US", "fr-FR", "", "", "", "english", "french", null, null, false))
+        {
+            align.Show();
+            DataGridView grid = (DataGridView)typeof(Align).GetField("dgvAlign", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(align);
+            grid.CurrentCell = grid[grid.Columns["Source"].Index, 0];
+            grid.BeginEdit(false);
+            ((TextBox)grid.EditingControl).Select(10, 0);
+            ((ToolStripMenuItem)typeof(Align).GetField("splitSegmentToolStripMenuItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(align)).PerformClick();
+            Assert.Equal(new[] { "Eight nine", "ten" }, new[] { align.AlignDoc[0, 0], align.AlignDoc[1, 0] });
         }
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data.SQLite;
 using System.IO;
 using System.Runtime.Serialization;
@@ -37,6 +38,33 @@ public class TMTests
         Assert.True(dr.Read());
         Assert.Equal("Le chat noir", dr["source"].ToString()); // English-first pairs are stored English last
         Assert.False(dr.Read());
+        con.Close();
+    }
+
+    [Fact]
+    public void ImportMergeFindsUnitsByTheirSource()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        GC.SuppressFinalize(form); // its Dispose needs the constructor
+        form._tmDBLocation = Path.Combine(Path.GetTempPath(), "tmtest-" + Guid.NewGuid() + ".db");
+        string[] sources = { "One cat", "Two cats", "Three cats" };
+        Func<string[], List<TMX>> units = targets => new List<TMX>(Array.ConvertAll(new[] { 0, 1, 2 }, i =>
+            new TMX { Pair = "enfr", Source = sources[i], Target = targets[i], SrcLocale = "en-us", TarLocale = "fr-fr", Project = "tm1" }));
+        form.InsertIntoLiteTMDB(null, null, new SaveTUItems { TmList = units(new[] { "Un chat", "Deux chats", "Trois chats" }) });
+
+        List<TMX> import = units(new[] { "Un seul chat", "Deux chats", "Trois chats" });
+        import[1].Project = "";
+        using (ImpExpTMs impExp = new ImpExpTMs { _mainForm = form })
+            Assert.True(impExp.CheckCeTMExists(import));
+        DoWorkEventArgs e = new DoWorkEventArgs(null);
+        form.InsertIntoLiteTMDB(null, e, new SaveTUItems { TmList = import, CheckExisting = true, MergeDuplicate = true });
+        Assert.Equal("0 translation units were added and 3 were updated.|Translation Memory", e.Result);
+
+        SQLiteConnection con = form.GetTMConLite();
+        con.Open();
+        SQLiteDataReader dr = new SQLiteCommand(form.GetTMQuery(false, "enfr", "Two cats", 0, 1, new Document()), con).ExecuteReader();
+        Assert.True(dr.Read());
+        Assert.Equal("tm1", dr["project"].ToString()); // a merge keeps what the new unit leaves empty
         con.Close();
     }
 }
