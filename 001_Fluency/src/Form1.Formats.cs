@@ -21,7 +21,7 @@ namespace Fluency
 	{
 		private static readonly Regex _markupToken = new Regex(@"<!--.*?-->|<!\[CDATA\[|\]\]>|<[^<>]*>", RegexOptions.Singleline);
 		private static readonly Regex _codeToken = new Regex(@"#\d+#|\$\d+\$");
-		private static readonly HashSet<string> _htmlInline = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "a", "b", "i", "u", "em", "strong", "span", "font", "br", "img", "sup", "sub", "small", "big", "code", "abbr", "q", "s", "strike", "tt" };
+		private static readonly HashSet<string> _htmlInline = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "a", "b", "i", "u", "em", "strong", "span", "font", "img", "sup", "sub", "small", "big", "code", "abbr", "q", "s", "strike", "tt" };
 		private int _importCodeCount;
 
 		private string ElementName(string tag)
@@ -31,7 +31,8 @@ namespace Fluency
 		}
 
 		/// <summary>
-		/// Code for the skeleton gathered so far, or nothing when it is empty.
+		/// Code for the skeleton gathered so far, or nothing when it is empty. It begins a line, so
+		/// the text before it ends its segment.
 		/// </summary>
 		private string FlushSkeleton(StringBuilder skeleton)
 		{
@@ -39,7 +40,7 @@ namespace Fluency
 			_importCodeCount++;
 			AddCodeRow("#" + _importCodeCount + "#", skeleton.ToString());
 			skeleton.Length = 0;
-			return "#" + _importCodeCount + "#";
+			return "\n#" + _importCodeCount + "#";
 		}
 
 		/// <summary>
@@ -364,7 +365,7 @@ namespace Fluency
 
 		private void SaveCodeTableText(string fileName, WSTRichTextBox docOut, Document saveDoc)
 		{
-			File.WriteAllText(fileName, RebuildFromCodeTable(saveDoc, docOut.Text, true, true), new UTF8Encoding(false));
+			File.WriteAllText(fileName, RebuildFromCodeTable(saveDoc, docOut.Text.Replace("\n#", "#"), true, true), new UTF8Encoding(false));
 		}
 
 		private void SaveCodeTableUnicodeText(string fileName, WSTRichTextBox docOut, Document saveDoc)

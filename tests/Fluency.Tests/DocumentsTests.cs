@@ -21,8 +21,24 @@ public class DocumentsTests
         string file = Path.GetTempFileName(), input = "# menu\nopen = Open file\nquit: Quit\n";
         File.WriteAllText(file, input);
         Call(form, "ImportProperties", file);
-        Assert.Equal("#1#Open file#2#Quit#3#", form.WrtbTemp.Text);
+        Assert.Equal("\n#1#Open file\n#2#Quit\n#3#", form.WrtbTemp.Text);
         Assert.Equal(input.Replace("Quit", "Beenden"), Call(form, "RebuildFromCodeTable", form._loadDoc, "#1#Open file#2#Beenden#3#", false, true));
+    }
+
+    [Fact]
+    public void HtmlBlocksEndSegmentsAndSaveAsPutsEveryTagBack()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        System.GC.SuppressFinalize(form);
+        form._loadDoc = new Document { DefaultFileFormat = "html", DefaultFileFormatUsesDaggers = true };
+        form.WrtbTemp = new WSTRichTextBox();
+        string file = Path.GetTempFileName(), page = "<html><head><title>Shop</title></head><body><h1>Welcome</h1><p>Come <b>again</b> soon.</p></body></html>";
+        File.WriteAllText(file, page);
+        Call(form, "OpenHTML", file);
+        Assert.Equal("\n#1#Shop\n#2#Welcome\n#3#Come $4$again$5$ soon.\n#6#", form.WrtbTemp.Text);
+        WSTRichTextBox target = new WSTRichTextBox { Text = "\n#1#Boutique\n#2#Bienvenue\n#3#Revenez $4$encore$5$ vite.\n#6#" };
+        form.SaveTranslation(file + ".html", target, false, false, form._loadDoc);
+        Assert.Equal("<html><head><title>Boutique</title></head><body><h1>Bienvenue</h1><p>Revenez <b>encore</b> vite.</p></body></html>", File.ReadAllText(file + ".html"));
     }
 
     [Fact]
