@@ -175,6 +175,8 @@ namespace Fluency
               if (_Documents[0].Segments.Count < 1)
               {
                 _Documents[0] = doc;
+                // SwitchDocument shows only another slot, so the current one is shown here.
+                if (_curDoc == 0) ShowCurrentDocument();
               }
               else
               {

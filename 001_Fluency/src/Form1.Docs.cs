@@ -103,6 +103,7 @@ namespace Fluency
 			else
 			{
 				HideButtonsAndMenus();
+				SetStatsStatus(true, 0, 0, 0, 0, 0, 0, "00:00:00");
 				Text = _formTextShort;
 			}
 		}

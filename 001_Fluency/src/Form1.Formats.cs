@@ -319,12 +319,26 @@ namespace Fluency
 		}
 
 		/// <summary>
-		/// Packs the unpacked IDML folder into fileName; the mimetype part comes first and is
-		/// stored uncompressed, as the format requires.
+		/// OpenDocument text: the source package with its content.xml rebuilt from the translation.
 		/// </summary>
-		private void CompressIDML(string fileName)
+		private void SaveOODText(string fileName, WSTRichTextBox docOut, Document saveDoc)
 		{
-			string dir = Path.Combine(_appDirectory, "IDML");
+			string content = RebuildFromCodeTable(saveDoc, UnConvertXMLEntities(docOut.Text.Replace("\n#", "#")), true, true);
+			if (DecompressOOD(saveDoc.GeneralFile))
+			{
+				File.WriteAllText(Path.Combine(_appDirectory, "OOD", "content.xml"), content, new UTF8Encoding(false));
+				CompressIDML(fileName, "OOD");
+			}
+			RemoveOOD();
+		}
+
+		/// <summary>
+		/// Packs the unpacked IDML (or OOD) folder into fileName; the mimetype part comes first and
+		/// is stored uncompressed, as both formats require.
+		/// </summary>
+		private void CompressIDML(string fileName, string folder = "IDML")
+		{
+			string dir = Path.Combine(_appDirectory, folder);
 			using (ZipOutputStream zip = new ZipOutputStream(File.Create(fileName)))
 			{
 				byte[] buffer = new byte[4096];

@@ -73,6 +73,7 @@ namespace Fluency
 					case "ttx": case "itd": case "txml": case "html": case "resx": SaveTTX(fileName, docOut, saveDoc); break;
 					case "inx": SaveINXText(fileName, docOut, saveDoc); break;
 					case "idml": SaveIDMLText(fileName, docOut, saveDoc); break;
+					case "odt": SaveOODText(fileName, docOut, saveDoc); break;
 					case "xml": case "hmxp": SaveXMLText(fileName, docOut, saveDoc); break;
 					case "po": case "pot": ExportPortableObject(fileName, saveDoc); break;
 					case "mif": case "rc": case "properties": SaveCodeTableText(fileName, docOut, saveDoc); break;

@@ -255,7 +255,8 @@ namespace Fluency
 
         /// <summary>
         /// Collaboration is turned off and background work stopped before the current document's
-        /// state is stored. A new blank, editable document is then added.
+        /// state is stored. A new blank, editable document is then added, with Begin Translation
+        /// to segment what is typed.
         /// </summary>
         private void newFluencyDocumentToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -266,6 +267,8 @@ namespace Fluency
             AddNewDocument();
             HideButtonsAndMenus();
             WrtbSource.ReadOnly = false;
+            BTtoolStripSeparator.Visible = true;
+            btnTranslate.Visible = true;
         }
 
         /// <summary>
