@@ -331,7 +331,7 @@ namespace Fluency
             if (_officeStatus != null && _officeStatus.Visible)
                 _officeStatus.Close();
 
-            WrtbTemp.Text = targetBoxText;
+            WrtbTemp.Rtf = targetBoxText;
 
         }
 

@@ -171,6 +171,7 @@ namespace Fluency
                         ShowComments(_Documents[_curDoc].Segments[0]);
                         ParseTerminology(true);
                         ShowButtonsAndMenus();
+                        ShowPreviewButton(_Documents[_curDoc]);
 
                         CheckUnfinished();
                         CheckFlag();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace Fluency
@@ -75,6 +76,7 @@ namespace Fluency
 		private void ShowCurrentDocument()
 		{
 			Document doc = _Documents[_curDoc];
+			ShowPreviewButton(doc);
 			WrtbSource.Text = "";
 			WrtbTargetPreview.Text = "";
 			WrtbSCTarget.Text = "";
@@ -106,6 +108,17 @@ namespace Fluency
 				SetStatsStatus(true, 0, 0, 0, 0, 0, 0, "00:00:00");
 				Text = _formTextShort;
 			}
+		}
+
+		/// <summary>
+		/// The Preview button shows for a segmented document of a format btnPreview_Click
+		/// previews, with the text it goes by (any other text it takes for PowerPoint).
+		/// </summary>
+		private void ShowPreviewButton(Document doc)
+		{
+			string format = doc.Segments.Count > 0 ? doc.DefaultFileFormat : "";
+			btnPreview.Visible = Regex.IsMatch(format, "^(xls[xm]?|pub|html|xml|(ppt|pps)x?)$");
+			btnPreview.Text = Regex.IsMatch(format, "^xls[xm]?$") ? "View Excel" : format == "pub" ? "View Publisher" : format == "html" ? "View Webpage" : format == "xml" ? "XML Preview" : "View PowerPoint";
 		}
 
 		/// <summary>
