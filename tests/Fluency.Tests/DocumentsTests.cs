@@ -1,7 +1,12 @@
+using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Threading;
+using System.Windows.Forms;
 using Fluency;
+using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
 
 public class DocumentsTests
@@ -75,5 +80,86 @@ public class DocumentsTests
         Project q = Project.Load(Path.Combine(dir, "Demo.fpf"));
         Assert.Equal("a_enfr.ftf", q.DocumentList[0].Second);
         Assert.Equal(dir, q.ProjectPath);
+    }
+
+    [Fact]
+    public void OdtSavesAsItsPackageWithTheTranslation()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        System.GC.SuppressFinalize(form);
+        form._loadDoc = new Document { DefaultFileFormat = "odt", DefaultFileFormatUsesDaggers = true };
+        form.WrtbTemp = new WSTRichTextBox();
+        form._appDirectory = Path.Combine(Path.GetTempPath(), "odt-" + Path.GetRandomFileName());
+        Directory.CreateDirectory(form._appDirectory);
+        string odt = Path.Combine(form._appDirectory, "letter.odt"), content = "<office:text><text:p>First line.</text:p><text:p>Tom &amp; Jerry.</text:p></office:text>";
+        using (ZipOutputStream zip = new ZipOutputStream(File.Create(odt)))
+            foreach (string[] part in new[] { new[] { "mimetype", "application/vnd.oasis.opendocument.text" }, new[] { "content.xml", content } })
+            {
+                zip.PutNextEntry(new ZipEntry(part[0]));
+                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(part[1]);
+                zip.Write(bytes, 0, bytes.Length);
+            }
+        form.GetOOD(odt);
+        WSTRichTextBox target = new WSTRichTextBox { Text = form.WrtbTemp.Text.Replace("First line", "Premiere ligne").Replace("Jerry", "Gerard") };
+        form.SaveTranslation(Path.Combine(form._appDirectory, "letter_fr.odt"), target, false, false, form._loadDoc);
+        using (ZipFile zip = new ZipFile(Path.Combine(form._appDirectory, "letter_fr.odt")))
+        {
+            Assert.Equal("mimetype", zip[0].Name);
+            Assert.Equal(content.Replace("First line", "Premiere ligne").Replace("Jerry", "Gerard"), new StreamReader(zip.GetInputStream(zip.GetEntry("content.xml"))).ReadToEnd());
+        }
+    }
+
+    // A project reopened through File > Recent Files shows the document last worked on, loaded into the empty first slot.
+    [Fact]
+    public void ReopenedProjectShowsItsDocument()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "fpf-" + Path.GetRandomFileName());
+        Directory.CreateDirectory(dir);
+        Project p = new Project { ProjectName = "Demo", ProjectPath = dir, CurDoc = 1 };
+        foreach (string name in new[] { "proj1", "proj2" })
+        {
+            Document doc = new Document { SrcText = "The text of " + name + ".", LanguagePair = "English -> French", SrcLocale = "en-US", TarLocale = "fr-FR" };
+            using (RichTextBox rtb = new RichTextBox { Text = doc.SrcText }) doc.SrcRtf = rtb.Rtf;
+            doc.Segments.Add(new SentenceClass(0, doc.SrcText.Length) { Source = doc.SrcText });
+            doc.SaveFTF(Path.Combine(dir, name + ".ftf"), false);
+            p.DocumentList.Add(new StringPair(Path.Combine(dir, name + ".ftf"), name + ".ftf"));
+        }
+        p.Save();
+        string shown = null;
+        bool opened = false, loaded = false;
+        Form1 form = null;
+        Thread ui = null;
+        EventHandler idle = (s, e) =>
+        {
+            if (Thread.CurrentThread != ui) return;
+            var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
+            if (dialog != null) dialog.DialogResult = DialogResult.No;
+            else if (form != null && form.Visible && !opened)
+            {
+                opened = true;
+                Call(form, "recentFIleItem_Click", Path.Combine(dir, "Demo.fpf"), EventArgs.Empty);
+                loaded = true;
+            }
+            else if (loaded && shown == null)
+            {
+                shown = ((WSTRichTextBox)typeof(Form1).GetProperty("WrtbSource", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Text;
+                form.Close();
+            }
+        };
+        ui = new Thread(() =>
+        {
+            // A window of its own, started as Program.Main starts it; this process's remote server, if any, stays with the first.
+            FieldInfo instance = typeof(Form1).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic);
+            instance.SetValue(null, null);
+            Program.gotLock = false;
+            Program.mainThread = Thread.CurrentThread;
+            Application.Idle += idle;
+            try { Application.Run(form = Form1.GetInstance(true)); }
+            finally { Application.Idle -= idle; instance.SetValue(null, null); }
+        });
+        ui.SetApartmentState(ApartmentState.STA);
+        ui.Start();
+        Assert.True(ui.Join(TimeSpan.FromMinutes(2)));
+        Assert.Equal("The text of proj2.", shown.Trim());
     }
 }
