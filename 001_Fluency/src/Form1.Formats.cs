@@ -21,7 +21,7 @@ namespace Fluency
 	{
 		private static readonly Regex _markupToken = new Regex(@"<!--.*?-->|<!\[CDATA\[|\]\]>|<[^<>]*>", RegexOptions.Singleline);
 		private static readonly Regex _codeToken = new Regex(@"#\d+#|\$\d+\$");
-		private static readonly HashSet<string> _htmlInline = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "a", "b", "i", "u", "em", "strong", "span", "font", "br", "img", "sup", "sub", "small", "big", "code", "abbr", "q", "s", "strike", "tt" };
+		private static readonly HashSet<string> _htmlInline = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "a", "b", "i", "u", "em", "strong", "span", "font", "img", "sup", "sub", "small", "big", "code", "abbr", "q", "s", "strike", "tt" };
 		private int _importCodeCount;
 
 		private string ElementName(string tag)
@@ -31,7 +31,8 @@ namespace Fluency
 		}
 
 		/// <summary>
-		/// Code for the skeleton gathered so far, or nothing when it is empty.
+		/// Code for the skeleton gathered so far, or nothing when it is empty. It begins a line, so
+		/// the text before it ends its segment.
 		/// </summary>
 		private string FlushSkeleton(StringBuilder skeleton)
 		{
@@ -39,7 +40,7 @@ namespace Fluency
 			_importCodeCount++;
 			AddCodeRow("#" + _importCodeCount + "#", skeleton.ToString());
 			skeleton.Length = 0;
-			return "#" + _importCodeCount + "#";
+			return "\n#" + _importCodeCount + "#";
 		}
 
 		/// <summary>
@@ -318,12 +319,26 @@ namespace Fluency
 		}
 
 		/// <summary>
-		/// Packs the unpacked IDML folder into fileName; the mimetype part comes first and is
-		/// stored uncompressed, as the format requires.
+		/// OpenDocument text: the source package with its content.xml rebuilt from the translation.
 		/// </summary>
-		private void CompressIDML(string fileName)
+		private void SaveOODText(string fileName, WSTRichTextBox docOut, Document saveDoc)
 		{
-			string dir = Path.Combine(_appDirectory, "IDML");
+			string content = RebuildFromCodeTable(saveDoc, UnConvertXMLEntities(docOut.Text.Replace("\n#", "#")), true, true);
+			if (DecompressOOD(saveDoc.GeneralFile))
+			{
+				File.WriteAllText(Path.Combine(_appDirectory, "OOD", "content.xml"), content, new UTF8Encoding(false));
+				CompressIDML(fileName, "OOD");
+			}
+			RemoveOOD();
+		}
+
+		/// <summary>
+		/// Packs the unpacked IDML (or OOD) folder into fileName; the mimetype part comes first and
+		/// is stored uncompressed, as both formats require.
+		/// </summary>
+		private void CompressIDML(string fileName, string folder = "IDML")
+		{
+			string dir = Path.Combine(_appDirectory, folder);
 			using (ZipOutputStream zip = new ZipOutputStream(File.Create(fileName)))
 			{
 				byte[] buffer = new byte[4096];
@@ -364,7 +379,7 @@ namespace Fluency
 
 		private void SaveCodeTableText(string fileName, WSTRichTextBox docOut, Document saveDoc)
 		{
-			File.WriteAllText(fileName, RebuildFromCodeTable(saveDoc, docOut.Text, true, true), new UTF8Encoding(false));
+			File.WriteAllText(fileName, RebuildFromCodeTable(saveDoc, docOut.Text.Replace("\n#", "#"), true, true), new UTF8Encoding(false));
 		}
 
 		private void SaveCodeTableUnicodeText(string fileName, WSTRichTextBox docOut, Document saveDoc)
