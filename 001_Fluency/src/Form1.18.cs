@@ -90,6 +90,7 @@ namespace Fluency
                                 str = str.Remove(num, this._terminologyTable.Rows[index]["Term"].ToString().Length);
                                 str2 = str2.Remove(num, this._terminologyTable.Rows[index]["Term"].ToString().Length);
                                 str = str.Insert(num, this._terminologyTable.Rows[index]["Gloss"].ToString());
+                                str2 = str2.Insert(num, new string('\0', this._terminologyTable.Rows[index]["Gloss"].ToString().Length));
                             }
                             else
                             {
@@ -111,6 +112,7 @@ namespace Fluency
                                     str = str.Remove(num, this._Documents[this._curDoc].TrackTerms[num3].Length);
                                     str2 = str2.Remove(num, this._Documents[this._curDoc].TrackTerms[num3].Length);
                                     str = str.Insert(num, this._Documents[this._curDoc].TrackTrans[num3].ToString());
+                                    str2 = str2.Insert(num, new string('\0', this._Documents[this._curDoc].TrackTrans[num3].ToString().Length));
                                 }
                                 else
                                 {

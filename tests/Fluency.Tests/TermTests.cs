@@ -1,5 +1,7 @@
 using System.ComponentModel;
 using System.Data;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Xml;
 using Fluency;
 using Xunit;
@@ -23,6 +25,24 @@ public class TermTests
         Assert.Equal("house", sets[0].SelectSingleNode("tig/term").InnerText);
         Assert.Equal("noun", sets[0].SelectSingleNode("tig/termNote[@type='partOfSpeech']").InnerText);
         Assert.Equal("maison", sets[1].SelectSingleNode("tig/term").InnerText);
+    }
+
+    [Fact]
+    public void CopySource_replaces_each_tracked_term_by_its_gloss()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        System.GC.SuppressFinalize(form); // its Dispose needs the constructor
+        form.WrtbSCTarget = new WSTRichTextBoxSpellCheck();
+        form._terminologyTable = new DataTable();
+        form._terminologyTable.Columns.Add("Term");
+        form._terminologyTable.Columns.Add("Gloss");
+        Document doc = new Document { SrcLocale = "en-US", TarLocale = "fr-FR" };
+        doc.Segments.Add(new SentenceClass(0, 26) { Source = "The user opens the window." });
+        doc.TrackTerms.AddRange(new[] { "user", "window" });
+        doc.TrackTrans.AddRange(new[] { "utilisateur", "fenetre" });
+        form._Documents = new DocumentList { doc };
+        typeof(Form1).GetMethod("CopySourceAndReplaceTerms", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+        Assert.Equal("The utilisateur opens the fenetre.", form.WrtbSCTarget.Text);
     }
 
     [Fact]
