@@ -1,6 +1,11 @@
+using System;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.Serialization;
+using System.Threading;
+using System.Windows.Forms;
 using Fluency;
 using Xunit;
 
@@ -52,6 +57,34 @@ public class SpellMTTests
         System.GC.SuppressFinalize(form);
         Assert.True(form.SpellCheckWord("translation", dic));
         Assert.False(form.SpellCheckWord("tranzlation", dic));
+    }
+
+    [Fact]
+    public void ResetDictionaryDefaultsRestoresTheBackup()
+    {
+        // The dictionaries beside Fluency.exe (SpellCheck/data): one with an added word, and its .backup.
+        string data = Path.Combine(Path.GetDirectoryName(typeof(Form1).Assembly.Location), "SpellCheck", "data");
+        Directory.CreateDirectory(data);
+        File.WriteAllText(Path.Combine(data, "xx_XX.dic.backup"), "1\nword\n");
+        File.WriteAllText(Path.Combine(data, "xx_XX.dic"), "2\nword\nadded\n");
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        System.GC.SuppressFinalize(form);
+        typeof(Fluency.Form).GetConstructor(Type.EmptyTypes).Invoke(form, null); // a window to own the question
+        Thread ui = null;
+        EventHandler yes = (s, e) =>
+        {
+            System.Windows.Forms.Form box = Thread.CurrentThread == ui ? Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal) : null;
+            if (box != null) box.DialogResult = DialogResult.Yes;
+        };
+        ui = new Thread(() => form.resetDefaultToolStripMenuItem_Click(null, EventArgs.Empty));
+        ui.SetApartmentState(ApartmentState.STA);
+        Application.Idle += yes;
+        ui.Start();
+        ui.Join();
+        Application.Idle -= yes;
+        Assert.Equal("1\nword\n", File.ReadAllText(Path.Combine(data, "xx_XX.dic")));
+        File.Delete(Path.Combine(data, "xx_XX.dic"));
+        File.Delete(Path.Combine(data, "xx_XX.dic.backup"));
     }
 
     [Fact]
