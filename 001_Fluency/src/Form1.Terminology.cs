@@ -359,12 +359,29 @@ namespace Fluency
             SearchTMConcordance(invert);
         }
 
+        // A query that arrives while the worker is busy cancels it and runs once it has stopped (the latest one wins).
+        private Dictionary<BackgroundWorker, object> _waitingResources = new Dictionary<BackgroundWorker, object>();
+
         private void RunResourceWorker(BackgroundWorker worker, object argument)
         {
             if (worker.IsBusy)
+            {
+                if (!_waitingResources.ContainsKey(worker))
+                    worker.RunWorkerCompleted += RunWaitingResource;
+                _waitingResources[worker] = argument;
                 worker.CancelAsync();
+            }
             else
                 worker.RunWorkerAsync(argument);
+        }
+
+        private void RunWaitingResource(object sender, RunWorkerCompletedEventArgs e)
+        {
+            BackgroundWorker worker = (BackgroundWorker)sender;
+            worker.RunWorkerCompleted -= RunWaitingResource;
+            object argument = _waitingResources[worker];
+            _waitingResources.Remove(worker);
+            worker.RunWorkerAsync(argument);
         }
 
         /// <summary>
