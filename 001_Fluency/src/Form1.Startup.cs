@@ -74,6 +74,7 @@ namespace Fluency
             myURL3ToolStripMenuItem.Checked = c.myURL3Visible ?? true;
             myURL4ToolStripMenuItem.Checked = c.myURL4Visible ?? true;
             googleTranslateToolStripMenuItem.Checked = c.googleTranslateVisible ?? true;
+            _urlList = _urlList.LoadWebConfig();
             ReOrderTabs(c.RTabs);
             InitTabHeadings();
             GlobalView();
@@ -196,7 +197,6 @@ namespace Fluency
             _pdfDocType = (FluencyEnums.PDFDocumentType)c._pdfDocType;
             _pdfConversionMethod = (FluencyEnums.PDFConversionMethod)c._pdfConversionMethod;
 
-            _urlList = _urlList.LoadWebConfig();
             _enterpriseSettings = _enterpriseSettings.LoadEntConfig();
             InitializeSymbolButtons();
             ConfigLoaded = true;

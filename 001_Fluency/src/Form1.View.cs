@@ -167,6 +167,14 @@ namespace Fluency
             TabPage[] browsers = { tabGoogle, tabOnline, tabURL1, tabURL2, tabURL3, tabURL4, tabGoogleTranslate };
             ToolStripMenuItem[] shown = { googleToolStripMenuItem, onlineToolStripMenuItem, myURL1ToolStripMenuItem, myURL2ToolStripMenuItem, myURL3ToolStripMenuItem, myURL4ToolStripMenuItem, googleTranslateToolStripMenuItem };
             for (int i = 0; i < tabs.Length; i++) tabs[i].Text = RTabTemp[i];
+            // The My URL tabs and their Show menu items take the names of the current URL profile where one is set.
+            URLList urls = _urlList == null ? new URLList() : _urlList.UrlProfiles[_urlList.CurrentProfile];
+            string[] names = { urls.UrlName1, urls.UrlName2, urls.UrlName3, urls.UrlName4 };
+            for (int i = 0; i < names.Length; i++)
+            {
+                if (!string.IsNullOrEmpty(names[i])) tabs[6 + i].Text = names[i];
+                shown[2 + i].Text = tabs[6 + i].Text;
+            }
             tabControlRes.TabPages.Clear();
             foreach (TabPage p in OrderedTabList)
             {
