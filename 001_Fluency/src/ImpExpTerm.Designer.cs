@@ -300,6 +300,7 @@ namespace Fluency
             // ddlTargetLang
             // 
             this.ddlTargetLang.Enabled = false;
+            this.ddlTargetLang.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.ddlTargetLang.FormattingEnabled = true;
             this.ddlTargetLang.Items.AddRange(new object[] {
             "Select a language",
@@ -499,6 +500,7 @@ namespace Fluency
             // ddlSourceLang
             // 
             this.ddlSourceLang.Enabled = false;
+            this.ddlSourceLang.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.ddlSourceLang.FormattingEnabled = true;
             this.ddlSourceLang.Items.AddRange(new object[] {
             "Select a language",
