@@ -25,6 +25,8 @@ namespace Fluency
             }
             mainThread = Thread.CurrentThread;
             mutex = new Mutex(true, Server.Name, out gotLock);
+            // Mono's named mutexes are per process: the running instance is the one whose endpoint answers.
+            gotLock = !Server.Answers();
             if (!gotLock)
             {
                 foreach (Message m in ToCommands(args)) Server.Send(m);

@@ -27,7 +27,8 @@ namespace Remote
 
         public static void Run()
         {
-            ChannelServices.RegisterChannel(new IpcServerChannel(Name), false);
+            // Named as on .NET: Mono names both ends "unix", and the start's ping has registered the client end already.
+            ChannelServices.RegisterChannel(new IpcServerChannel("ipc server", Name), false);
             RemotingConfiguration.RegisterWellKnownServiceType(typeof(Server), ObjectName, WellKnownObjectMode.Singleton);
         }
 
@@ -35,6 +36,13 @@ namespace Remote
         {
             if (ChannelServices.RegisteredChannels.Length == 0) ChannelServices.RegisterChannel(new IpcClientChannel(), false);
             ((Server)Activator.GetObject(typeof(Server), "ipc://" + Name + "/" + ObjectName)).Execute(message);
+        }
+
+        // True only when a live instance takes a ping; a missing endpoint or one left over by a dead run refuses it.
+        public static bool Answers()
+        {
+            try { Send(new Message { Command = Commands.Ping }); return true; }
+            catch { return false; }
         }
 
         public void Execute(Message message)
