@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -25,19 +27,27 @@ namespace Fluency.Tests
         }
 
         // Runs Program.Main as the exe does (single-instance lock, Form1.GetInstance, Application.Run). The dialogs of the start
-        // (the databases are not beside the test host, which is the exe here) are closed as they open, then the main window once it shows.
+        // (the databases are not beside the test host, which is the exe here) are closed as they open. Once the main window shows,
+        // a second start (mono Fluency.exe --toggleTimer) hands its command over and exits; the window closes once its timer runs.
         [Fact]
         public void MainShowsTheMainWindow()
         {
             Form1 shown = null;
             Thread ui = null;
+            Process second = null;
+            FieldInfo timer = typeof(Form1).GetField("_timerMode", BindingFlags.Instance | BindingFlags.NonPublic);
             EventHandler idle = (s, e) =>
             {
                 if (Thread.CurrentThread != ui) return;
                 var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
                 Form1 main = Form1.GetInstance(false);
                 if (dialog != null) dialog.Close();
-                else if (main != null && main.Visible && shown == null) { shown = main; main.Close(); }
+                else if (main != null && main.Visible && shown == null)
+                {
+                    shown = main;
+                    second = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Fluency.exe") + "\" --toggleTimer") { UseShellExecute = false });
+                }
+                else if (shown != null && (bool)timer.GetValue(main)) main.Close();
             };
             ui = new Thread(() =>
             {
@@ -51,6 +61,7 @@ namespace Fluency.Tests
             Assert.True(Program.gotLock);
             Assert.NotNull(shown);
             Assert.False((bool)typeof(Form1).GetField("_crashed", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(shown));
+            Assert.True(second.WaitForExit(10000) && second.ExitCode == 0 && (bool)timer.GetValue(shown));
         }
     }
 }
