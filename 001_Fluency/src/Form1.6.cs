@@ -342,6 +342,11 @@ namespace Fluency
                 InitializeConfig();
                 DatabaseCheck();
                 DetectRegistered();
+                // The title names the program, the edition the licence gives (the trial runs as FluencyLite) and the version.
+                var version = Assembly.GetExecutingAssembly().GetName().Version;
+                string title = Application.ProductName + " " + (_registered ? _productType.ToString() : _product.ToString()) + " v";
+                _formTextShort = title + version.ToString(2);
+                _formTextLong = Text = title + version;
                 PopulateRecent();
                 try
                 {

@@ -806,7 +806,7 @@ namespace Fluency
             if (WrtbSource.ReadOnly) GoToSegmentAt(WrtbSource.SelectionStart, false);
         }
 
-        /// <summary>Enter in the read-only source goes to the segment at the caret; Escape ends editing the source.</summary>
+        /// <summary>Enter in the read-only source goes to the segment at the caret; Escape ends editing the source; other keys go to the global hot keys.</summary>
         private void wrtbSource_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Enter && e.Modifiers == Keys.None && WrtbSource.ReadOnly)
@@ -816,6 +816,8 @@ namespace Fluency
             }
             else if (e.KeyCode == Keys.Escape && _editSource)
                 stopSourceEditToolStripButton_Click(sender, e);
+            else if (GlobalHotKeyPress(sender, e))
+                e.Handled = true;
         }
 
         private void wrtbSource_MouseDown(object sender, MouseEventArgs e)
@@ -861,9 +863,13 @@ namespace Fluency
 
         private void wrtbTargetPreview_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode != Keys.Enter || e.Modifiers != Keys.None) return;
-            GoToSegmentAt(WrtbTargetPreview.SelectionStart, true);
-            e.Handled = e.SuppressKeyPress = true;
+            if (e.KeyCode == Keys.Enter && e.Modifiers == Keys.None)
+            {
+                GoToSegmentAt(WrtbTargetPreview.SelectionStart, true);
+                e.Handled = e.SuppressKeyPress = true;
+            }
+            else if (GlobalHotKeyPress(sender, e))
+                e.Handled = true;
         }
 
         /// <summary>Ctrl+click in the preview goes to that segment.</summary>
