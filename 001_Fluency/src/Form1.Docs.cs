@@ -218,6 +218,7 @@ namespace Fluency
 		/// </summary>
 		private void LoadDocument(string path)
 		{
+			if (!AccountCurrent()) return;
 			_loadingDocument = true;
 			Document doc = new Document().LoadFTF(path, out path);
 			if (doc != null)

@@ -50,6 +50,7 @@ namespace Fluency
 		/// </summary>
 		private void LoadProject(string path)
 		{
+			if (!AccountCurrent()) return;
 			if (path == "")
 			{
 				OpenFileDialog open = new OpenFileDialog();
