@@ -703,7 +703,7 @@ namespace Fluency
                         LoadDocument(sender.ToString());
                         TryCollaboration();
                     }
-                    else if (sender.ToString().Substring(sender.ToString().LastIndexOf('.') + 1) == "fpf")
+                    else if (sender.ToString().Substring(sender.ToString().LastIndexOf('.') + 1) == "fpf" && AccountCurrent())
                     {
                         string DialogCaption, DialogMessage;
                         if (_Project != null && !string.IsNullOrEmpty(_Project.ProjectName))
