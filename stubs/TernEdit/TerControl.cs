@@ -410,18 +410,122 @@ namespace SubSystems.TE.Tern
             return count;
         }
 
+        /// <summary>Mono's RichTextBox leaves the caret at the old end of a selection replaced by nothing, and then fails to insert
+        /// there: the caret goes after the text put in, and nothing put in where nothing is selected changes nothing.</summary>
+        public override string SelectedText
+        {
+            get { return base.SelectedText; }
+            set
+            {
+                int at = SelectionStart;
+                if (SelectionLength > 0 || !string.IsNullOrEmpty(value)) base.SelectedText = value;
+                Select(at + (value ?? "").Length, 0);
+            }
+        }
+
         /// <summary>Mono's RichTextBox fails on an empty RTF before the control has a caret: an empty one just clears the selection.
         /// No selection reads as an empty RTF (Mono's gives a whole empty document).</summary>
         public new string SelectedRtf
         {
-            get { return SelectionLength == 0 ? "" : base.SelectedRtf; }
-            set { if (string.IsNullOrEmpty(value)) SelectedText = ""; else base.SelectedRtf = value; }
+            get { return SelectionLength == 0 ? "" : Written(base.SelectedRtf, SelectedText, SelectionStart); }
+            set
+            {
+                if (string.IsNullOrEmpty(value)) { SelectedText = ""; return; }
+                List<Mark> links;
+                string rtf = Read(value, out links);
+                int at = SelectionStart;
+                base.SelectedRtf = rtf;
+                links.ForEach(m => m.Start += at);
+                _marks.AddRange(links);
+            }
         }
 
+        /// <summary>Setting the RTF replaces the document: its links are read and the undo history starts afresh.</summary>
         public new string Rtf
         {
-            get { return base.Rtf; }
-            set { _marks.Clear(); _lastLength = 0; base.Rtf = value; _lastLength = TextLength; }
+            get { return Written(base.Rtf, Text, 0); }
+            set
+            {
+                List<Mark> links;
+                string rtf = Read(value, out links);
+                _marks.Clear(); _lastLength = 0; base.Rtf = rtf; _lastLength = TextLength;
+                _marks.AddRange(links);
+                ClearUndo();
+            }
+        }
+
+        /// <summary>The RTF of text (which starts at start) as the TE control writes it, its links as HYPERLINK fields.</summary>
+        string Written(string rtf, string text, int start)
+        {
+            List<Mark> links = _marks.Where(m => m.Kind == MarkLink && m.Start >= start && m.Start + m.Length <= start + text.Length).OrderBy(m => m.Start).ToList();
+            if (links.Count == 0) return Plain(rtf, text);
+            using (RichTextBox copy = new RichTextBox { Rtf = Plain(rtf, text) })
+            {
+                // each link's text between \uE000 and \uE001, which become the field's start and end
+                for (int i = links.Count - 1; i >= 0; i--)
+                {
+                    copy.Select(links[i].Start - start + links[i].Length, 0);
+                    copy.SelectedText = "\uE001";
+                    copy.Select(links[i].Start - start, 0);
+                    copy.SelectedText = "\uE000";
+                }
+                int n = 0;
+                return Regex.Replace(Plain(copy.Rtf, copy.Text), @"\\u-8192\?", x => "{\\field{\\*\\fldinst HYPERLINK \"" + links[n++].Name + "\"}{\\fldrslt ").Replace("\\u-8191?", "}}");
+            }
+        }
+
+        /// <summary>Mono's writer puts a char above 255 as \' and all its hex digits (read back as \'XX and text) and ends with a
+        /// \par that the text does not hold: such chars are written as \uN? and that \par goes.</summary>
+        static string Plain(string rtf, string text)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            int at = 0;
+            foreach (char c in text.Where(c => c > 127))
+            {
+                string hex = "\\'" + ((int)c).ToString("X");
+                int i = rtf.IndexOf(hex, at, StringComparison.Ordinal);
+                if (i < 0) break;
+                sb.Append(rtf, at, i - at).Append(c > 255 ? "\\u" + (short)c + "?" : hex);
+                at = i + hex.Length;
+            }
+            rtf = sb.Append(rtf, at, rtf.Length - at).ToString();
+            MatchCollection pars = Regex.Matches(rtf, @"\\par\b");
+            return pars.Count > text.Count(c => c == '\n') ? rtf.Remove(pars[pars.Count - 1].Index, 4) : rtf;
+        }
+
+        /// <summary>RTF in: each HYPERLINK field is read as its result, which becomes a link mark (links, from the RTF's first char).</summary>
+        static string Read(string rtf, out List<Mark> links)
+        {
+            links = new List<Mark>();
+            List<string> addresses = new List<string>();
+            System.Text.StringBuilder plain = new System.Text.StringBuilder(), marked = new System.Text.StringBuilder();
+            int at = 0;
+            foreach (Match m in Regex.Matches(rtf, @"\{\\field\s*\{\\\*\\fldinst\s*\{?[^{}]*?HYPERLINK\s+""([^""]*)""[^{}]*\}?\}\s*\{\\fldrslt\s?"))
+            {
+                if (m.Index < at) continue;
+                int end = m.Index + m.Length, depth = 2, result = end;
+                for (; depth > 0 && end < rtf.Length; end++)
+                    if (rtf[end] == '\\') end++;
+                    else if (rtf[end] == '{') depth++;
+                    else if (rtf[end] == '}' && --depth == 1) result = end;
+                string inner = rtf.Substring(m.Index + m.Length, result - m.Index - m.Length);
+                plain.Append(rtf, at, m.Index - at).Append("{{").Append(inner).Append("}}");
+                marked.Append(rtf, at, m.Index - at).Append("{\\u-8192?{").Append(inner).Append("}\\u-8191?}");
+                addresses.Add(m.Groups[1].Value);
+                at = end;
+            }
+            if (addresses.Count == 0) return rtf;
+            using (RichTextBox copy = new RichTextBox { Rtf = marked.Append(rtf, at, rtf.Length - at).ToString() })
+            {
+                string t = copy.Text;
+                foreach (string address in addresses)
+                {
+                    int s = t.IndexOf('\uE000'), e = t.IndexOf('\uE001');
+                    links.Add(new Mark { Kind = MarkLink, Name = address, Start = s, Length = e - s - 1 });
+                    t = t.Remove(e, 1).Remove(s, 1);
+                }
+            }
+            return plain.Append(rtf, at, rtf.Length - at).ToString();
         }
 
         /// <summary>Marked ranges follow typing and edits: text put in or taken out before them moves them.</summary>
