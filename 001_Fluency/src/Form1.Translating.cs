@@ -68,7 +68,7 @@ namespace Fluency
             Document doc = _Documents[_curDoc];
             bool changed;
             List<int> dups = doc.Segments.UpdateTranslation(WrtbSCTarget.Text, WrtbSCTarget.Rtf, rtbComments.Rtf, WrtbTargetPreview.Text, n, doc.TarLocale, out changed);
-            if (dups.Count > 1 && (chkCollaborate.Checked || MessageBox.Show(Form.ActiveForm ?? this, "Fluency has found " + (dups.Count - 1) + " source segment repetitions in this document.\nWould you like to update the corresponding translations?", "Repetitions", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes))
+            if (changed && dups.Count > 1 && (chkCollaborate.Checked || MessageBox.Show(Form.ActiveForm ?? this, "Fluency has found " + (dups.Count - 1) + " source segment repetitions in this document.\nWould you like to update the corresponding translations?", "Repetitions", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes))
             {
                 doc.Segments.CheckOtherSentences(WrtbSCTarget.Rtf, n, doc.TarLocale, WrtbSCTarget.Text, true);
                 foreach (int d in dups) UpdateTargetPreview(d);

@@ -239,7 +239,7 @@ namespace Fluency
         {
             get
             {
-                return new ToolStripItem[] { saveTranslationAsToolStripMenuItem, saveFluencyDocumentToolStripMenuItem, closeToolStripMenuItem,
+                return new ToolStripItem[] { saveTranslationAsToolStripMenuItem, editAndSaveAsToolStripMenuItem, saveFluencyDocumentToolStripMenuItem, closeToolStripMenuItem,
                     printToolStripMenuItem, printPreviewToolStripMenuItem, editToolStripMenuItem, formatToolStripMenuItem,
                     btnSave, btnPrint, btnMerge, btnSplit, btnNext, btnPrevious, btnUnfinished, btnAllFinished, btnCopySource, btnCopyTags,
                     btnSaveTMs, btnAddTermToDB, btnSpellCheck, lblSpellCheck, lblZoomAll, ddlZoomAll };

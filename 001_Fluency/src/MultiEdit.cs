@@ -37,7 +37,7 @@ namespace Fluency
         private BackgroundWorker _findTMs;
         private BackgroundWorker _findTerms;
         private string _srcLocale;
-        private string _tarLocale;
+        internal string _tarLocale;
         private string _srcLang;
         private string _tarLang;
         private string _findText;

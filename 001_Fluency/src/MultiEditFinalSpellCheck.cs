@@ -27,7 +27,7 @@ namespace Fluency
             _mainForm = mainForm;
             _editor = editor;
             _text = text;
-            _dictionary = LanguageConversion.GetHunspellFile(CurDoc.TarLocale);
+            _dictionary = LanguageConversion.GetHunspellFile(editor._tarLocale);
             Text = "Spell Check";
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             ClientSize = new System.Drawing.Size(330, 235);

@@ -36,6 +36,7 @@ namespace Fluency
             tarBrowse.Click += (s, e) => Browse(_tarFile);
             Button ok = new Button { Text = "OK", Left = 290, Top = 140 }, cancel = new Button { Text = "Cancel", Left = 380, Top = 140, DialogResult = DialogResult.Cancel };
             ok.Click += btnOK_Click;
+            cancel.Click += (s, e) => Close();
             Controls.AddRange(new Control[] { new Label { Text = "Source file:", Left = 10, Top = 18, AutoSize = true }, _srcFile, srcBrowse,
                 new Label { Text = "Source locale:", Left = 10, Top = 45, AutoSize = true }, _srcLocale,
                 new Label { Text = "Target file:", Left = 10, Top = 78, AutoSize = true }, _tarFile, tarBrowse,

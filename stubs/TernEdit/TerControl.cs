@@ -440,6 +440,9 @@ namespace SubSystems.TE.Tern
             }
         }
 
+        /// <summary>The document's RTF into a file, as Rtf writes it.</summary>
+        public new void SaveFile(string path) { System.IO.File.WriteAllText(path, Rtf); }
+
         /// <summary>Setting the RTF replaces the document: its links are read and the undo history starts afresh.</summary>
         public new string Rtf
         {
@@ -817,11 +820,38 @@ namespace SubSystems.TE.Tern
 
         public void TerDeleteBookmark(string name) { _marks.RemoveAll(x => x.Kind == MarkBookmark && x.Name == name); }
 
-        /// <summary>Marks the selection with a comment; comments are numbered from 1.</summary>
-        public void TerApplyComment(bool insertText, string author, string initials, string text, bool repaint)
+        /// <summary>Marks the selection with a comment; comments are numbered from 1. dialog: the text is asked of the user
+        /// (Cancel adds none). Its author and text show as the tip of the commented text.</summary>
+        public void TerApplyComment(bool dialog, string author, string initials, string text, bool repaint)
         {
+            if (dialog && (text = AskComment(text)) == null) return;
             Add(MarkComment, 0, initials, text).Id = ++_commentId;
             _marks[_marks.Count - 1].Author = author;
+        }
+
+        string AskComment(string text)
+        {
+            using (Form f = new Form { Text = "Comment", ClientSize = new Size(300, 130), FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false })
+            {
+                TextBox box = new TextBox { Multiline = true, Text = text, Bounds = new Rectangle(10, 10, 280, 80) };
+                Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Bounds = new Rectangle(130, 100, 75, 23) }, cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Bounds = new Rectangle(215, 100, 75, 23) };
+                f.Controls.AddRange(new Control[] { box, ok, cancel });
+                f.AcceptButton = ok;
+                f.CancelButton = cancel;
+                return f.ShowDialog(this) == DialogResult.OK ? box.Text : null;
+            }
+        }
+
+        ToolTip _tip;
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            int pos = GetCharIndexFromPosition(e.Location);
+            Mark m = _marks.FirstOrDefault(x => x.Kind == MarkComment && x.Start <= pos && pos < x.Start + x.Length);
+            string tip = m == null ? "" : m.Author + ": " + m.Text;
+            if (_tip == null) _tip = new ToolTip();
+            if (_tip.GetToolTip(this) != tip) _tip.SetToolTip(this, tip);
+            base.OnMouseMove(e);
         }
 
         /// <summary>modify: new author/text for comment id; otherwise the comment is removed. False when there is none.</summary>
