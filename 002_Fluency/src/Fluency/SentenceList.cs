@@ -371,7 +371,8 @@ namespace Fluency
                             mytargetBox.SelectionStart = mytargetBox.Text.Length;
                             try
                             {
-                                mytargetBox.SelectedRtf = this[sentToMerge + i].Target;
+                                if (this[sentToMerge + i].Target != "") // an untranslated segment adds nothing (Mono's RichTextBox fails on an empty RTF)
+                                    mytargetBox.SelectedRtf = this[sentToMerge + i].Target;
                             }
                             catch
                             {
@@ -457,7 +458,8 @@ namespace Fluency
                             mytargetBox.SelectionStart = mytargetBox.Text.Length;
                             try
                             {
-                                mytargetBox.SelectedRtf = this[sentToMerge + i].Target;
+                                if (this[sentToMerge + i].Target != "") // an untranslated segment adds nothing (Mono's RichTextBox fails on an empty RTF)
+                                    mytargetBox.SelectedRtf = this[sentToMerge + i].Target;
                             }
                             catch
                             {
