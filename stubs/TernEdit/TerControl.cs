@@ -730,7 +730,7 @@ namespace SubSystems.TE.Tern
             int at = SelectionStart;
             SelectedText = text;
             Select(at, text.Length);
-            Add(kind, type, name, "");
+            Add(kind, type, name, "").Length = text.Length; // Mono's SelectionLength can count one more before a word
             Select(at + text.Length, 0);
         }
 

@@ -16,6 +16,64 @@ namespace Fluency.Tests
         }
 
         [Fact]
+        public void RtfReadsBackToTheSameText()
+        {
+            using (WSTRichTextBox box = new WSTRichTextBox())
+            {
+                box.Text = "Aujourd’hui, c’est 5 € !\nx";
+                for (int i = 0; i < 3; i++) box.Rtf = box.Rtf;
+                Assert.Equal("Aujourd’hui, c’est 5 € !\nx", box.Text);
+            }
+        }
+
+        [Fact]
+        public void EmptyRtfWhereNothingIsSelectedChangesNothing()
+        {
+            using (WSTRichTextBox box = new WSTRichTextBox())
+            {
+                box.Text = "abc def";
+                box.Select(3, 4);
+                box.SelectedText = "";
+                box.SelectedRtf = "";
+                box.SelectedText = "!";
+                Assert.Equal("abc!", box.Text);
+            }
+        }
+
+        [Fact]
+        public void UndoActsOnTheLoadedSegmentOnly()
+        {
+            using (WSTRichTextBox box = new WSTRichTextBox())
+            {
+                box.Rtf = @"{\rtf1\ansi first}";
+                box.Select(5, 0);
+                box.SelectedText = " one";
+                box.Rtf = @"{\rtf1\ansi second}";
+                box.Select(6, 0);
+                box.SelectedText = " two";
+                box.Undo();
+                box.Undo();
+                Assert.Equal("second", box.Text);
+                box.Redo();
+                Assert.Equal("second two", box.Text);
+            }
+        }
+
+        [Fact]
+        public void HyperlinksAreWrittenAndReadAsFields()
+        {
+            using (WSTRichTextBox box = new WSTRichTextBox())
+            {
+                box.Text = "Voir  maintenant";
+                box.Select(5, 0);
+                box.TerInsertHyperlink("le site", "http://example.com/site", 0, true);
+                box.Rtf = box.Rtf;
+                Assert.Equal("Voir le site maintenant", box.Text);
+                Assert.Matches(@"HYPERLINK ""http://example.com/site""\}\{\\fldrslt [^}]*le site\}\}", box.Rtf);
+            }
+        }
+
+        [Fact]
         public void ParserTrimsTheSelectedText()
         {
             using (ELTENIAParser parser = new ELTENIAParser())
