@@ -848,8 +848,8 @@ namespace SubSystems.TE.Tern
         {
             int pos = GetCharIndexFromPosition(e.Location);
             Mark m = _marks.FirstOrDefault(x => x.Kind == MarkComment && x.Start <= pos && pos < x.Start + x.Length);
-            string tip = m == null ? "" : m.Author + ": " + m.Text;
-            if (_tip == null) _tip = new ToolTip();
+            string tip = m == null ? "" : string.IsNullOrEmpty(m.Author) ? m.Text : m.Author + ": " + m.Text;
+            if (_tip == null) _tip = new ToolTip { ShowAlways = true };
             if (_tip.GetToolTip(this) != tip) _tip.SetToolTip(this, tip);
             base.OnMouseMove(e);
         }
