@@ -431,10 +431,15 @@ namespace SubSystems.TE.Tern
             set
             {
                 if (string.IsNullOrEmpty(value)) { SelectedText = ""; return; }
+                // the links of the text replaced give way to those of the RTF; other marks follow the edit
                 List<Mark> links;
                 string rtf = Read(value, out links);
-                int at = SelectionStart;
+                int at = SelectionStart, removed = SelectedText.Length, before = TextLength;
+                _marks.RemoveAll(m => m.Kind == MarkLink && m.Start >= at && m.Start + m.Length <= at + removed);
+                _own = true;
                 base.SelectedRtf = rtf;
+                _own = false;
+                ShiftMarks(at, removed, TextLength - before + removed);
                 links.ForEach(m => m.Start += at);
                 _marks.AddRange(links);
             }
