@@ -429,6 +429,7 @@ namespace Fluency
                             ShowMessageBox(message, "Tip", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
 
+                        if (_Documents[_curDoc].Segments.Count != count) RefreshFromDocument(); // the target box shows the merged target
                         HighlightDaggers(WrtbSource, false, true);
                         HighlightDaggers(WrtbTargetPreview, false, true);
                     }
