@@ -601,10 +601,13 @@ namespace SubSystems.TE.Tern
         {
             int s = SelectionStart, l = SelectionLength;
             if (!useSelection) Select(pos, TextLength > pos ? 1 : 0);
-            Font f = SelectionFont ?? Font;
+            Font f = Font;
+            Color fore = ForeColor, back = BackColor;
+            int offset = 0;
+            // Mono's selection getters fail where the selection reaches past the last character: the control's own font then answers.
+            try { f = SelectionFont ?? Font; fore = SelectionColor; back = SelectionBackColor; offset = SelectionCharOffset; } catch (NullReferenceException) { }
             int bits = (f.Bold ? BOLD : 0) | (f.Underline ? ULINE : 0) | (f.Italic ? ITALIC : 0) | (f.Strikeout ? STRIKE : 0)
-                | (SelectionCharOffset > 0 ? SUPSCR : SelectionCharOffset < 0 ? SUBSCR : 0) | MarkBits(pos);
-            Color fore = SelectionColor, back = SelectionBackColor;
+                | (offset > 0 ? SUPSCR : offset < 0 ? SUBSCR : 0) | MarkBits(pos);
             Mark wave = _marks.FirstOrDefault(m => m.Kind == MarkWave && m.Start <= pos && pos < m.Start + m.Length);
             Color waveColor = wave != null ? wave.Color : Color.Black;
             if (!useSelection) Select(s, l);
