@@ -462,6 +462,14 @@ namespace SubSystems.TE.Tern
             }
         }
 
+        /// <summary>Setting the text replaces the document too: the undo history starts afresh (an empty document through Rtf: Mono's redo
+        /// after clearing by Text brings the replaced text back).</summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set { if (string.IsNullOrEmpty(value)) Rtf = @"{\rtf1\ansi }"; else base.Text = value; ClearUndo(); }
+        }
+
         /// <summary>The RTF of text (which starts at start) as the TE control writes it, its links as HYPERLINK fields.</summary>
         string Written(string rtf, string text, int start)
         {

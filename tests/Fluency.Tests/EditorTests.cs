@@ -56,6 +56,11 @@ namespace Fluency.Tests
                 Assert.Equal("second", box.Text);
                 box.Redo();
                 Assert.Equal("second two", box.Text);
+                box.Text = "";
+                box.SelectedText = "third";
+                box.Undo();
+                box.Undo();
+                Assert.Equal("", box.Text);
             }
         }
 
