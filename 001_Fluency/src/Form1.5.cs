@@ -309,8 +309,8 @@ namespace Fluency
                 {
 
                     //clean copy of original
-                    File.Copy(filename, _appDirectory + filename.Substring(filename.LastIndexOf('\\'), filename.LastIndexOf('.') - filename.LastIndexOf('\\')) + "temp.pub", true);
-                    _loadDoc.PublisherFile = _appDirectory + filename.Substring(filename.LastIndexOf('\\'), filename.LastIndexOf('.') - filename.LastIndexOf('\\')) + "temp.pub";
+                    File.Copy(filename, Path.Combine(_appDirectory, Path.GetFileNameWithoutExtension(filename) + "temp.pub"), true);
+                    _loadDoc.PublisherFile = Path.Combine(_appDirectory, Path.GetFileNameWithoutExtension(filename) + "temp.pub");
                 }
                 catch
                 { _loadDoc.PublisherFile = filename; }

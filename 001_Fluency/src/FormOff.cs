@@ -84,10 +84,9 @@ namespace Fluency
                             string fnew = fols.FileName;
                             // The chosen file is copied into the application directory as
                             // "<name>temp.pub", keeping the user's original untouched. For
-                            // example, C:\x\Flyer.pub becomes <appDirectory>\Flyertemp.pub; the
-                            // '\' kept by the Substring supplies the path separator.
-                            System.IO.File.Copy(fnew, _appDirectory + fnew.Substring(fnew.LastIndexOf('\\'), fnew.LastIndexOf('.') - fnew.LastIndexOf('\\')) + "temp.pub", true);
-                            _Documents[_curDoc].PublisherFile = _appDirectory + fnew.Substring(fnew.LastIndexOf('\\'), fnew.LastIndexOf('.') - fnew.LastIndexOf('\\')) + "temp.pub";
+                            // example, C:\x\Flyer.pub becomes <appDirectory>\Flyertemp.pub.
+                            System.IO.File.Copy(fnew, Path.Combine(_appDirectory, Path.GetFileNameWithoutExtension(fnew) + "temp.pub"), true);
+                            _Documents[_curDoc].PublisherFile = Path.Combine(_appDirectory, Path.GetFileNameWithoutExtension(fnew) + "temp.pub");
                             doc = publisherApp.Open(_Documents[_curDoc].PublisherFile, false, false, PbSaveOptions.pbPromptToSaveChanges);
                         }
                     }
@@ -121,10 +120,8 @@ namespace Fluency
                 {
                     doc.SaveAs(HTMLFileName, PbFileFormat.pbFilePublication, false);
                     doc.Close();
-                    // After SaveAs, the working copy is copied over the saved file, and the copy
-                    // is then deleted only when it lies inside the application directory. A later
-                    // save will therefore ask for the original again.
-                    System.IO.File.Copy(_Documents[_curDoc].PublisherFile, HTMLFileName, true);
+                    // After SaveAs, the working copy is deleted only when it lies inside the
+                    // application directory. A later save will therefore ask for the original again.
                     if (_Documents[_curDoc].PublisherFile.Contains(_appDirectory)) System.IO.File.Delete(_Documents[_curDoc].PublisherFile);
                     if (File.Exists(HTMLFileName)) MessageBox.Show(Form.ActiveForm ?? this,"File saved.", "Saved", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
@@ -176,8 +173,8 @@ namespace Fluency
                         string fnew = fols.FileName;
                         // No overwrite flag is given here, so the copy throws if a file of that
                         // name is already in the application directory.
-                        System.IO.File.Copy(fnew, _appDirectory+fnew.Substring(fnew.LastIndexOf('\\'), fnew.LastIndexOf('.') - fnew.LastIndexOf('\\'))+"temp.pub");
-                        _Documents[_curDoc].PublisherFile = _appDirectory+fnew.Substring(fnew.LastIndexOf('\\'), fnew.LastIndexOf('.') - fnew.LastIndexOf('\\'))+"temp.pub";
+                        System.IO.File.Copy(fnew, Path.Combine(_appDirectory, Path.GetFileNameWithoutExtension(fnew) + "temp.pub"));
+                        _Documents[_curDoc].PublisherFile = Path.Combine(_appDirectory, Path.GetFileNameWithoutExtension(fnew) + "temp.pub");
                         doc = publisherPreview.Open(_Documents[_curDoc].PublisherFile, false, false, PbSaveOptions.pbPromptToSaveChanges);
                     }
                 }   
