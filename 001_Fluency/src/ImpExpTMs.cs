@@ -2425,6 +2425,7 @@ namespace Fluency
                 {
                     tmCount = Convert.ToInt32(dr["Total"].ToString());
                 }
+                dr.Close();
             }
             catch { }
             return tmCount;
