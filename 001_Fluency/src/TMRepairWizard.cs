@@ -10,8 +10,8 @@ namespace Fluency
 {
     /// <summary>
     /// Second step of the TM scan: lists the units of the ManageTM grid with the chosen problems
-    /// and the repair for each (untranslated units are deleted, RTF codes removed, target tags
-    /// that the source lacks removed). Repair changes the grid rows and sets _applyRepairChanges
+    /// and the repair for each (untranslated units are deleted, RTF codes removed, translation tags
+    /// that the source text lacks removed). Repair changes the grid rows and sets _applyRepairChanges
     /// of the ManageTM, which then saves them.
     /// </summary>
     public class TMRepairWizard : Form
@@ -19,6 +19,7 @@ namespace Fluency
         private static readonly Regex _rtfCode = new Regex(@"\{\\rtf|\\(par|b|i|ul|ulnone|cf\d+|f\d+|fs\d+|lang\d+)\b", RegexOptions.Compiled);
         private ManageTM _manage;
         private bool _scanLanguage, _scanRTF, _scanTags;
+        private string _srcColumn = "source", _tarColumn = "target";
         private ListView lvProblems = new ListView();
         private List<DataRow> _rows = new List<DataRow>();
 
@@ -28,6 +29,9 @@ namespace Fluency
             _scanRTF = scanRTF;
             _scanTags = scanTags;
             _manage = manage;
+            // English-first pairs are stored inverted (TranslationMemory.TMInverter): the translation is in the source column
+            if (TranslationMemory.LanguagePairNeedsInvert(LanguageConversion.LanguageCodeCorrection(LanguageConversion.GetAbbreviatedFromFullPair(srcLang + " -> " + tarLang)).ToLower()))
+            { _srcColumn = "target"; _tarColumn = "source"; }
             Text = "Repair Translation Memories (" + srcLang + " -> " + tarLang + ")";
             ClientSize = new Size(600, 400);
             lvProblems.SetBounds(5, 5, 590, 355);
@@ -56,7 +60,7 @@ namespace Fluency
 
         private string Problem(DataRow row)
         {
-            string source = row["source"].ToString(), target = row["target"].ToString();
+            string source = row[_srcColumn].ToString(), target = row[_tarColumn].ToString();
             if (_scanLanguage && (target.Trim() == "" || target.Trim() == source.Trim()))
                 return "Untranslated";
             if (_scanRTF && (_rtfCode.IsMatch(source) || _rtfCode.IsMatch(target)))
@@ -96,8 +100,8 @@ namespace Fluency
                 }
                 else
                 {
-                    List<string> sourceTags = Tags(row["source"].ToString());
-                    row["target"] = FluencyRegEx._regexTagCodesAll.Replace(row["target"].ToString(), m => sourceTags.Remove(m.Value) ? m.Value : "");
+                    List<string> sourceTags = Tags(row[_srcColumn].ToString());
+                    row[_tarColumn] = FluencyRegEx._regexTagCodesAll.Replace(row[_tarColumn].ToString(), m => sourceTags.Remove(m.Value) ? m.Value : "");
                 }
                 lvProblems.Items.RemoveAt(i);
                 _rows.RemoveAt(i);

@@ -67,4 +67,30 @@ public class TMTests
         Assert.Equal("tm1", dr["project"].ToString()); // a merge keeps what the new unit leaves empty
         con.Close();
     }
+
+    [Fact]
+    public void RepairRemovesExtraTagsFromTheTranslation()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        ManageTM manage = (ManageTM)FormatterServices.GetUninitializedObject(typeof(ManageTM));
+        GC.SuppressFinalize(form); // their Dispose needs the constructor
+        GC.SuppressFinalize(manage);
+        foreach (string[] pair in new[] { new[] { "English", "French", "Le #1#chat#2#", "The #1#cat" }, new[] { "German", "French", "Die #1#Katze", "Le #1#chat#2#" } })
+        {
+            System.Data.DataTable tms = new System.Data.DataTable();
+            tms.Columns.Add("source");
+            tms.Columns.Add("target");
+            tms.Rows.Add(pair[2], pair[3]); // English-first pairs are stored with English in target
+            manage.DGVTMs = new DataGridView { BindingContext = new BindingContext(), DataSource = tms };
+            using (TMRepairWizard wizard = new TMRepairWizard(false, false, true, pair[0], pair[1], form, manage))
+            {
+                wizard.Show();
+                foreach (Control control in wizard.Controls)
+                    if (control.Text == "Repair Checked") ((Button)control).PerformClick();
+            }
+            Assert.True(manage._applyRepairChanges);
+            Assert.Equal(pair[0] == "English" ? "Le #1#chat" : "Die #1#Katze", tms.Rows[0]["source"]);
+            Assert.Equal(pair[0] == "English" ? "The #1#cat" : "Le #1#chat", tms.Rows[0]["target"]);
+        }
+    }
 }
