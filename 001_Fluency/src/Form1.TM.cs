@@ -142,7 +142,7 @@ namespace Fluency
 
         #region Match search
         /// <summary>
-        /// Starts the TM search for the current segment: a quick worker for exact matches and a
+        /// Starts the TM search for the current segment: a quick worker for phrase matches and a
         /// long worker for fuzzy matches (only with Use Fuzzy Matching ticked, or on the TM server);
         /// both results are merged into _stdSearchResults.
         /// </summary>
@@ -208,8 +208,8 @@ namespace Fluency
         }
 
         /// <summary>
-        /// Searches the pair table for the query text: exact matches (the text as a phrase) or
-        /// fuzzy ones (units sharing words), each scored, best first.
+        /// Searches the pair table for the query text: units holding it as a phrase or fuzzy ones
+        /// (units sharing words), each scored, best first; both from 50%.
         /// </summary>
         private TMSearchResults SearchTMLite(TransferObject.TMQuery query, BackgroundWorker worker, bool fuzzy)
         {
@@ -240,7 +240,7 @@ namespace Fluency
                     item.header = dr[inverted ? "tarLocale" : "srcLocale"].ToString().ToUpper() + ">" + dr[inverted ? "srcLocale" : "tarLocale"].ToString().ToUpper() + " Changed:" + dr["ChangeDate"] +
                                   (dr["CreationID"].ToString() != "" ? " Creator:" + dr["CreationID"] : "") + (dr["client"].ToString() != "" ? " Client:" + dr["client"] : "");
                     item.rtf = TMrtfHighlighted(true, words, words, item.source, ref item.target, query.SourceText, out item.percent, item.header);
-                    if (item.percent >= (fuzzy ? 50 : 100))
+                    if (item.percent >= 50)
                         result.tmItems.Add(item);
                     if (worker != null && worker.WorkerReportsProgress)
                         worker.ReportProgress(Math.Min(99, ++read / 5));
@@ -550,7 +550,7 @@ namespace Fluency
                 query.SourceText = TMCleaner(FluencyCodeCleaner(seg.Source, lang));
                 query.ResultLimit = 1;
                 TMSearchResults res = SearchTMLite(query, null, false);
-                if (res.tmItems.Count == 0) res = SearchTMLite(query, null, true);
+                if (res.tmItems.Count == 0 || res.tmItems[0].percent < 100) res = SearchTMLite(query, null, true);
                 if (res.tmItems.Count > 0 && res.tmItems[0].percent >= Math.Max(1, percent))
                 {
                     seg.Target = TMFormat.ReplaceCodes(res.tmItems[0].target, "$0");
