@@ -531,7 +531,7 @@ namespace Fluency
 
         #region Pre-translation
         /// <summary>
-        /// Fills the targets of the document from the TM where the best match reaches the percent:
+        /// Fills the targets of the document from the TM where the best match reaches the percent (0 is Off):
         /// empty targets only unless overwrite; with markFinished exact matches count as finished;
         /// with report the number filled is shown.
         /// </summary>
@@ -551,7 +551,7 @@ namespace Fluency
                 query.ResultLimit = 1;
                 TMSearchResults res = SearchTMLite(query, null, false);
                 if (res.tmItems.Count == 0 || res.tmItems[0].percent < 100) res = SearchTMLite(query, null, true);
-                if (res.tmItems.Count > 0 && res.tmItems[0].percent >= Math.Max(1, percent))
+                if (res.tmItems.Count > 0 && res.tmItems[0].percent >= (percent == 0 ? 150 : percent))
                 {
                     seg.Target = TMFormat.ReplaceCodes(res.tmItems[0].target, "$0");
                     seg.tmMatchPercent = res.tmItems[0].percent;
