@@ -679,9 +679,8 @@ namespace Fluency
             try
             {
                 // Column positions follow the "RowID, *" order of the exported TM table, and
-                // indices 3, 9, 12 and 13 are not read. A line with fewer than 15 fields makes an
+                // indices 0, 3, 9, 12 and 13 are not read. A line with fewer than 15 fields makes an
                 // index throw, and null is returned.
-                match.CreationID = arr[0];
                 match.Source = ConvertTabs(arr[1]);
                 match.Target = ConvertTabs(arr[2]);
                 match.SrcLocale = ConvertTabs(arr[4]);
@@ -1400,7 +1399,7 @@ namespace Fluency
             SQLiteCommand com = null;
             SQLiteDataAdapter da = new SQLiteDataAdapter();
             // RowID is selected first, so column 0 of every exported TM row is the SQLite rowid,
-            // which GetTMXFromLine reads back into CreationID. The DataTable is named after the
+            // which GetTMXFromLine skips. The DataTable is named after the
             // table so ExportData can write dt.TableName as the header line.
             string query = string.Format("Select RowID, * from {0}", QuoteLiteIdentifier(tableName));
             try
