@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.SQLite;
 using System.IO;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Fluency;
@@ -66,5 +67,38 @@ public class TMTests
         Assert.True(dr.Read());
         Assert.Equal("tm1", dr["project"].ToString()); // a merge keeps what the new unit leaves empty
         con.Close();
+    }
+
+    [Fact]
+    public void PhraseMatchesShowUntickedAndPrePopulationOffFillsNothing()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        GC.SuppressFinalize(form); // its Dispose needs the constructor
+        form._tmDBLocation = Path.Combine(Path.GetTempPath(), "tmtest-" + Guid.NewGuid() + ".db");
+        form._Documents = new DocumentList();
+        string[] sources = { "Please water the plants in the garden every evening.", "Turn off the lights before leaving.", "The garden door is painted blue." };
+        form.InsertIntoLiteTMDB(null, null, new SaveTUItems { TmList = new List<TMX>(Array.ConvertAll(sources, s =>
+            new TMX { Pair = "enfr", Source = s, Target = "fr " + s, SrcLocale = "en-us", TarLocale = "fr-fr" })) });
+        MethodInfo quick = typeof(Form1).GetMethod("findTMbackgroundWorker_DoWork", BindingFlags.Instance | BindingFlags.NonPublic);
+        Func<string, int> phrase = text =>
+        {
+            DoWorkEventArgs e = new DoWorkEventArgs(new TransferObject.TMQuery { Dict = "enfr", SourceText = text, ResultLimit = 5 });
+            quick.Invoke(form, new object[] { new BackgroundWorker(), e });
+            List<TMSearchItem> items = ((TMSearchResults)e.Result).tmItems;
+            return items.Count == 0 ? 0 : items[0].percent;
+        };
+        Assert.Equal(66, phrase("Water the plants in the garden."));
+        Assert.Equal(99, phrase("Turn off the lights before leaving!"));
+        Assert.Equal(0, phrase("The garden door is painted green.")); // any-words matches only with Use Fuzzy Matching
+
+        Document doc = new Document { LanguagePair = "enfr", SrcLocale = "en-us" };
+        doc.Segments.Add(new SentenceClass(0, 35) { Source = "Turn off the lights before leaving!", Target = "" });
+        doc.Segments.Add(new SentenceClass(36, 33) { Source = "The garden door is painted green.", Target = "" });
+        MethodInfo scan = typeof(Form1).GetMethod("ScanForTMs", BindingFlags.Instance | BindingFlags.NonPublic);
+        scan.Invoke(form, new object[] { 0, doc, false, false, false }); // opening a document with pre-population Off
+        Assert.Equal(new[] { "", "" }, new[] { doc.Segments[0].Target, doc.Segments[1].Target });
+        scan.Invoke(form, new object[] { 90, doc, false, false, false });
+        Assert.Equal(99, doc.Segments[0].tmMatchPercent);
+        Assert.Equal("", doc.Segments[1].Target); // 83% stays below 90%
     }
 }
