@@ -477,16 +477,28 @@ namespace SubSystems.TE.Tern
             if (links.Count == 0) return Plain(rtf, text);
             using (RichTextBox copy = new RichTextBox { Rtf = Plain(rtf, text) })
             {
-                // each link's text between \uE000 and \uE001, which become the field's start and end
+                // each link's text between \uE000 and \uE001, which become the field's start and end; both take the formatting of the
+                // link's first char, so the formatting that holds at the link's start goes before the field's group (its bold, italic
+                // and underline written out: a control word, not text, comes before the group) and what changes after the link after it
+                Font[] fonts = new Font[links.Count];
                 for (int i = links.Count - 1; i >= 0; i--)
                 {
-                    copy.Select(links[i].Start - start + links[i].Length, 0);
-                    copy.SelectedText = "\uE001";
-                    copy.Select(links[i].Start - start, 0);
-                    copy.SelectedText = "\uE000";
+                    copy.Select(links[i].Start - start, 1);
+                    fonts[i] = copy.SelectionFont;
+                    Color color = copy.SelectionColor;
+                    foreach (string mark in new[] { "\uE001", "\uE000" })
+                    {
+                        int at = links[i].Start - start + (mark == "\uE001" ? links[i].Length : 0);
+                        copy.Select(at, 0);
+                        copy.SelectedText = mark;
+                        copy.Select(at, 1);
+                        copy.SelectionFont = fonts[i];
+                        copy.SelectionColor = color;
+                    }
                 }
                 int n = 0;
-                return Regex.Replace(Plain(copy.Rtf, copy.Text), @"\\u-8192\?", x => "{\\field{\\*\\fldinst HYPERLINK \"" + links[n++].Name + "\"}{\\fldrslt ").Replace("\\u-8191?", "}}");
+                return Regex.Replace(Plain(copy.Rtf, copy.Text), @"\\u-8192\?", x => (fonts[n].Bold ? "\\b" : "\\b0") + (fonts[n].Italic ? "\\i" : "\\i0") + (fonts[n].Underline ? "\\ul" : "\\ul0") +
+                    "{\\field{\\*\\fldinst HYPERLINK \"" + links[n++].Name + "\"}{\\fldrslt ").Replace("\\u-8191?", "}}");
             }
         }
 

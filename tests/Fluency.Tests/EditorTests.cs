@@ -89,5 +89,27 @@ namespace Fluency.Tests
                 Assert.Equal("segment text", parser.SelectedText);
             }
         }
+
+        [Fact]
+        public void LinkAfterBoldWordKeepsOneSpaceAndTheFormattingAfterIt()
+        {
+            using (WSTRichTextBox target = new WSTRichTextBox())
+            using (WSTRichTextBox preview = new WSTRichTextBox())
+            using (System.Windows.Forms.RichTextBox read = new System.Windows.Forms.RichTextBox())
+            {
+                target.Rtf = @"{\rtf1\ansi\b Visitez\b0  }";
+                target.Select(8, 0);
+                target.TerInsertHyperlink("le site", "http://example.com/site", 0, true);
+                target.Select(8, 7);
+                target.SetTerCharStyle(2, false, true);
+                target.SetTerCharStyle(4, true, true);
+                preview.Text = "<segment 1> Lisez le guide";
+                preview.ReplaceRtf(0, 11, Rtf.GetRTFHeader(target.Rtf) + Rtf.GetTextAndInlineFormatting(target.Rtf, "") + "}", preview.TextLength);
+                Assert.Equal("Visitez le site Lisez le guide", preview.Text);
+                read.Rtf = preview.Rtf;
+                read.Select(read.Text.IndexOf("Lisez"), 5);
+                Assert.False(read.SelectionFont.Bold || read.SelectionFont.Italic);
+            }
+        }
     }
 }
