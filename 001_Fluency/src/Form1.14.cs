@@ -353,6 +353,7 @@ namespace Fluency
 
 		public void NewProject()
 		{
+			if (!AccountCurrent()) return;
 			//We need to first show the Project Settings and ask the user to
 			//specify source and target files to ensure that we have valid files
 			//at the end of the wizard.

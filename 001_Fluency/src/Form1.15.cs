@@ -147,6 +147,7 @@ namespace Fluency
     /// <param name="files">Document file paths</param>
     private void ProjectFilesOpen(List<string> files)
     {
+      if (!AccountCurrent()) return;
       Document doc;
       string fullpath = "";
 

@@ -162,4 +162,60 @@ public class DocumentsTests
         Assert.True(ui.Join(TimeSpan.FromMinutes(2)));
         Assert.Equal("The text of proj2.", shown.Trim());
     }
+
+    // Runs a window of its own (as ReopenedProjectShowsItsDocument does; the dialogs of the start are closed), does the job once
+    // it shows, answers each dialog of the job with answer and hands back their titles.
+    private static System.Collections.Generic.List<string> WithForm(Action<Form1> job, Action<System.Windows.Forms.Form> answer)
+    {
+        var titles = new System.Collections.Generic.List<string>();
+        bool done = false;
+        Form1 form = null;
+        Thread ui = null;
+        EventHandler idle = (s, e) =>
+        {
+            if (Thread.CurrentThread != ui) return;
+            var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
+            if (dialog != null && !done) dialog.DialogResult = DialogResult.No;
+            else if (dialog != null) { titles.Add(dialog.Text); answer(dialog); }
+            else if (form != null && form.Visible && !done) { done = true; job(form); form.Close(); }
+        };
+        ui = new Thread(() =>
+        {
+            FieldInfo instance = typeof(Form1).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic);
+            instance.SetValue(null, null);
+            Program.gotLock = false;
+            Program.mainThread = Thread.CurrentThread;
+            Application.Idle += idle;
+            try { Application.Run(form = Form1.GetInstance(true)); }
+            finally { Application.Idle -= idle; instance.SetValue(null, null); }
+        });
+        ui.SetApartmentState(ApartmentState.STA);
+        ui.Start();
+        Assert.True(ui.Join(TimeSpan.FromMinutes(2)));
+        return titles;
+    }
+
+    // With the trial ended, File > New > Fluency Project and a project's files are refused before any wizard or load.
+    [Fact]
+    public void NewProjectAndProjectFilesAreBehindTheTrialCheck()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "trial-" + Path.GetRandomFileName());
+        Directory.CreateDirectory(dir);
+        Document doc = new Document { SrcText = "Some text.", LanguagePair = "English -> French", SrcLocale = "en-US", TarLocale = "fr-FR" };
+        using (RichTextBox rtb = new RichTextBox { Text = doc.SrcText }) doc.SrcRtf = rtb.Rtf;
+        doc.Segments.Add(new SentenceClass(0, doc.SrcText.Length) { Source = doc.SrcText });
+        doc.SaveFTF(Path.Combine(dir, "e1.ftf"), false);
+        int segments = -1;
+        var titles = WithForm(form =>
+        {
+            typeof(Form1).GetField("_trialDate", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, DateTime.Now.AddDays(-20));
+            Call(form, "newFluencyProjectToolStripMenuItem_Click", null, EventArgs.Empty);
+            form._Project.ProjectPath = dir;
+            form.ProjectFileOpen(Path.Combine(dir, "e1.ftf"));
+            segments = form._Documents.Sum(d => d.Segments.Count);
+        }, dialog => dialog.DialogResult = DialogResult.Cancel);
+        Assert.Equal(new[] { "Trial Expired", "Trial Expired" }, titles);
+        Assert.Equal(0, segments);
+    }
+
 }
