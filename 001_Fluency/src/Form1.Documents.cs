@@ -72,9 +72,8 @@ namespace Fluency
 				if (isSource)
 				{
 					_loadDoc.CurrentFilename = System.IO.Path.GetFileName(path);
-					// FullPath is rebuilt from the directory and the file name with a backslash
-					// separator.
-					_loadDoc.FullPath = System.IO.Path.GetDirectoryName(path) + "\\" + _loadDoc.CurrentFilename;
+					// FullPath is rebuilt from the directory and the file name.
+					_loadDoc.FullPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), _loadDoc.CurrentFilename);
 					_ldStatus = new LoadStatus("Loading Source Text...", "");
 				}
 				else _ldStatus = new LoadStatus("Loading Text...", "");

@@ -218,4 +218,20 @@ public class DocumentsTests
         Assert.Equal(0, segments);
     }
 
+    // A second start handing over a source that is open switches to it: the source keeps its own path and no second copy opens.
+    [Fact]
+    public void HandedOverOpenSourceIsSwitchedTo()
+    {
+        string path = Path.Combine(Path.GetTempPath(), "src-" + Path.GetRandomFileName(), "b.txt");
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.WriteAllText(path, "The first sentence. The second sentence.");
+        string[] paths = null;
+        WithForm(form =>
+        {
+            Call(form, "OpenFileArgs", path);
+            Call(form, "OpenFileArgs", path);
+            paths = form._Documents.Select(d => d.FullPath).ToArray();
+        }, dialog => { if (dialog.AcceptButton is Button ok) ok.PerformClick(); else dialog.DialogResult = DialogResult.No; });
+        Assert.Equal(new[] { path }, paths);
+    }
 }
