@@ -393,6 +393,7 @@ namespace Fluency
             if (_backupSetting > 0 && ++_backupTime >= _backupSetting && !doc.fileSaved && !saveBackupbackgroundWorker.IsBusy)
             {
                 _backupTime = 0;
+                if (!_renderingPreview) doc.PreviewRTF = WrtbTargetPreview.Rtf;
                 saveBackupbackgroundWorker.RunWorkerAsync(doc);
             }
         }
