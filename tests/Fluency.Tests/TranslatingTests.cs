@@ -1,6 +1,10 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -72,6 +76,69 @@ namespace Fluency.Tests
                 rtb.Rtf = owner.CurrentDoc.Segments[1].Target;
                 Assert.Equal("auto bleue.", rtb.Text.TrimEnd());
             }
+        }
+
+        // Restore after a crash: the timer's backup of a document with a typed target opens with the preview as it stood.
+        [Fact]
+        public void RestoredBackupShowsThePreviewAsItStood()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "bak-" + Path.GetRandomFileName()), backup = Path.Combine(dir, "fluencybackup.tmp"), rtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0\fs20 ";
+            Directory.CreateDirectory(dir);
+            // A saved translation as its preview was rendered: each segment's place in the preview.
+            Document doc = new Document { SrcText = "The river is wide. The bridge is old.", LanguagePair = "English -> French", SrcLocale = "en-US", TarLocale = "fr-FR", TargetGenerated = true };
+            doc.SrcRtf = rtf + doc.SrcText + "\\par}";
+            doc.PreviewRTF = rtf + "<segment 1> <segment 2>\\par}";
+            doc.Segments.Add(new SentenceClass(0, 18) { Source = "The river is wide.", TargetPreviewStart = 0, TargetTextLength = 11 });
+            doc.Segments.Add(new SentenceClass(19, 18) { Source = "The bridge is old.", TargetPreviewStart = 12, TargetTextLength = 11 });
+            doc.SaveFTF(Path.Combine(dir, "river.ftf"), false);
+            string before = null, after = null;
+            int stage = 0;
+            Form1 form = null;
+            Thread ui = null;
+            BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            Func<string, object> get = name => typeof(Form1).GetField(name, flags).GetValue(form);
+            Func<string> preview = () => ((WSTRichTextBox)typeof(Form1).GetProperty("WrtbTargetPreview", flags).GetValue(form)).Text;
+            EventHandler idle = (s, e) =>
+            {
+                if (Thread.CurrentThread != ui) return;
+                var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
+                if (dialog != null) dialog.DialogResult = DialogResult.No;
+                else if (form == null || !form.Visible) return;
+                else if (stage == 0)
+                {
+                    typeof(Form1).GetField("_backupFilename", flags).SetValue(form, backup);
+                    typeof(Form1).GetMethod("recentFIleItem_Click", flags).Invoke(form, new object[] { Path.Combine(dir, "river.ftf"), EventArgs.Empty });
+                    form.WrtbSCTarget.Text = "La riviere est large.";
+                    ((ToolStripButton)get("btnNext")).PerformClick();
+                    form._backupSetting = 1;
+                    stage = 1;
+                }
+                else if (stage == 1 && (bool)get("_backedUp"))
+                {
+                    // The clock wrote the backup; Restore Session (Yes at the next start) loads it.
+                    form._backupSetting = 120;
+                    before = preview();
+                    Call(form, "LoadBackup");
+                    after = preview();
+                    form.Close();
+                    stage = 2;
+                }
+            };
+            ui = new Thread(() =>
+            {
+                FieldInfo instance = typeof(Form1).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic);
+                instance.SetValue(null, null);
+                Program.gotLock = false;
+                Program.mainThread = Thread.CurrentThread;
+                Application.Idle += idle;
+                try { Application.Run(form = Form1.GetInstance(true)); }
+                finally { Application.Idle -= idle; instance.SetValue(null, null); }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(TimeSpan.FromMinutes(2)));
+            Assert.StartsWith("La riviere est large. <segment 2>", before);
+            Assert.Equal(before, after);
         }
     }
 }
