@@ -313,14 +313,11 @@ namespace Fluency
 
                 CheckNetVersion();
 
-                // The splash screen runs on its own thread with its own message pump (see
-                // SplashScreen), so it keeps painting while this thread is busy with the slow
-                // start-up steps below.
-                Thread thrSplash = new Thread(new ThreadStart(SplashScreen));
-                // The 250 ms pause gives the splash thread time to create and show its form before
-                // start-up work begins. A failure to start the splash is ignored, because the
-                // splash is optional.
-                try { thrSplash.Start(); Thread.Sleep(250); } catch { }
+                // The splash screen shows on this thread while the slow start-up steps below run: a
+                // message pump of its own on a second thread (SplashScreen) painted beside them, which
+                // under Mono now and then crashed the start inside libgdiplus. A failure to show the
+                // splash is ignored, because the splash is optional.
+                try { _splash = new Splash(); _splash.Show(); _splash.Refresh(); } catch { }
 
                 InitializeS();
                 CheckComputerSystem();
@@ -350,11 +347,7 @@ namespace Fluency
                 PopulateRecent();
                 try
                 {
-                    // Aborting the splash thread raises ThreadAbortException inside its DoEvents
-                    // loop, and SplashScreen catches that to close and dispose the splash form.
-                    // The sleep gives it time to do so before start-up continues.
-                    thrSplash.Abort();
-                    Thread.Sleep(250);
+                    _splash.Close();
                 }
                 catch (Exception exe)
                 {
