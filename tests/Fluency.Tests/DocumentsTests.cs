@@ -127,11 +127,8 @@ public class DocumentsTests
         p.Save();
         string shown = null;
         bool opened = false, loaded = false;
-        Form1 form = null;
-        Thread ui = null;
-        EventHandler idle = (s, e) =>
+        RunWindow(form =>
         {
-            if (Thread.CurrentThread != ui) return;
             var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
             if (dialog != null) dialog.DialogResult = DialogResult.No;
             else if (form != null && form.Visible && !opened)
@@ -145,10 +142,19 @@ public class DocumentsTests
                 shown = ((WSTRichTextBox)typeof(Form1).GetProperty("WrtbSource", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Text;
                 form.Close();
             }
-        };
+        });
+        Assert.Equal("The text of proj2.", shown.Trim());
+    }
+
+    // Runs a window of its own, started as Program.Main starts it (this process's remote server, if any, stays with the first), and
+    // hands it to onIdle (null while its constructor runs) each time its thread is idle, until onIdle closes it.
+    internal static void RunWindow(Action<Form1> onIdle)
+    {
+        Form1 form = null;
+        Thread ui = null;
+        EventHandler idle = (s, e) => { if (Thread.CurrentThread == ui) onIdle(form); };
         ui = new Thread(() =>
         {
-            // A window of its own, started as Program.Main starts it; this process's remote server, if any, stays with the first.
             FieldInfo instance = typeof(Form1).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic);
             instance.SetValue(null, null);
             Program.gotLock = false;
@@ -160,38 +166,21 @@ public class DocumentsTests
         ui.SetApartmentState(ApartmentState.STA);
         ui.Start();
         Assert.True(ui.Join(TimeSpan.FromMinutes(2)));
-        Assert.Equal("The text of proj2.", shown.Trim());
     }
 
-    // Runs a window of its own (as ReopenedProjectShowsItsDocument does; the dialogs of the start are closed), does the job once
-    // it shows, answers each dialog of the job with answer and hands back their titles.
+    // Runs a window of its own (RunWindow; the dialogs of the start are closed), does the job once it shows, answers each dialog
+    // of the job with answer and hands back their titles.
     private static System.Collections.Generic.List<string> WithForm(Action<Form1> job, Action<System.Windows.Forms.Form> answer)
     {
         var titles = new System.Collections.Generic.List<string>();
         bool done = false;
-        Form1 form = null;
-        Thread ui = null;
-        EventHandler idle = (s, e) =>
+        RunWindow(form =>
         {
-            if (Thread.CurrentThread != ui) return;
             var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
             if (dialog != null && !done) dialog.DialogResult = DialogResult.No;
             else if (dialog != null) { titles.Add(dialog.Text); answer(dialog); }
             else if (form != null && form.Visible && !done) { done = true; job(form); form.Close(); }
-        };
-        ui = new Thread(() =>
-        {
-            FieldInfo instance = typeof(Form1).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic);
-            instance.SetValue(null, null);
-            Program.gotLock = false;
-            Program.mainThread = Thread.CurrentThread;
-            Application.Idle += idle;
-            try { Application.Run(form = Form1.GetInstance(true)); }
-            finally { Application.Idle -= idle; instance.SetValue(null, null); }
         });
-        ui.SetApartmentState(ApartmentState.STA);
-        ui.Start();
-        Assert.True(ui.Join(TimeSpan.FromMinutes(2)));
         return titles;
     }
 

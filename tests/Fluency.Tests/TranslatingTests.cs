@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -94,13 +93,12 @@ namespace Fluency.Tests
             string before = null, after = null;
             int stage = 0;
             Form1 form = null;
-            Thread ui = null;
             BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
             Func<string, object> get = name => typeof(Form1).GetField(name, flags).GetValue(form);
             Func<string> preview = () => ((WSTRichTextBox)typeof(Form1).GetProperty("WrtbTargetPreview", flags).GetValue(form)).Text;
-            EventHandler idle = (s, e) =>
+            DocumentsTests.RunWindow(shown =>
             {
-                if (Thread.CurrentThread != ui) return;
+                form = shown;
                 var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
                 if (dialog != null) dialog.DialogResult = DialogResult.No;
                 else if (form == null || !form.Visible) return;
@@ -123,20 +121,7 @@ namespace Fluency.Tests
                     form.Close();
                     stage = 2;
                 }
-            };
-            ui = new Thread(() =>
-            {
-                FieldInfo instance = typeof(Form1).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic);
-                instance.SetValue(null, null);
-                Program.gotLock = false;
-                Program.mainThread = Thread.CurrentThread;
-                Application.Idle += idle;
-                try { Application.Run(form = Form1.GetInstance(true)); }
-                finally { Application.Idle -= idle; instance.SetValue(null, null); }
             });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            Assert.True(ui.Join(TimeSpan.FromMinutes(2)));
             Assert.StartsWith("La riviere est large. <segment 2>", before);
             Assert.Equal(before, after);
         }
