@@ -1,3 +1,8 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Fluency.Tests
@@ -110,6 +115,42 @@ namespace Fluency.Tests
                 read.Select(read.Text.IndexOf("Lisez"), 5);
                 Assert.False(read.SelectionFont.Bold || read.SelectionFont.Italic);
             }
+        }
+
+        // Split with the second half of a segment selected cuts at the segment's end: it fails and leaves every segment as it was.
+        [Fact]
+        public void FailedSplitLeavesTheSegmentsAsTheyWere()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "split-" + Path.GetRandomFileName()), rtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0\fs20 ";
+            Directory.CreateDirectory(dir);
+            Document doc = new Document { SrcText = "Close the door. Turn on the light, then sit down.", LanguagePair = "English -> French", SrcLocale = "en-US", TarLocale = "fr-FR", TargetGenerated = true };
+            doc.SrcRtf = rtf + doc.SrcText + "\\par}";
+            doc.PreviewRTF = rtf + "<segment 1> <segment 2>\\par}";
+            doc.Segments.Add(new SentenceClass(0, 15) { Source = "Close the door.", TargetPreviewStart = 0, TargetTextLength = 11 });
+            doc.Segments.Add(new SentenceClass(16, 33) { Source = "Turn on the light, then sit down.", TargetPreviewStart = 12, TargetTextLength = 11 });
+            doc.SaveFTF(Path.Combine(dir, "rep.ftf"), false);
+            BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            string before = null, after = null, error = null;
+            int stage = 0;
+            DocumentsTests.RunWindow(form =>
+            {
+                Func<string> segments = () => string.Join("|", form.CurrentDoc.Segments.Select(s => s.Start + "," + s.Length + "," + s.TargetPreviewStart + "," + s.TargetTextLength + "," + s.Source));
+                var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
+                if (dialog != null) { if (stage == 1) error = error ?? dialog.Text; dialog.DialogResult = DialogResult.No; }
+                else if (form != null && form.Visible && stage == 0)
+                {
+                    stage = 1;
+                    typeof(Form1).GetMethod("recentFIleItem_Click", flags).Invoke(form, new object[] { Path.Combine(dir, "rep.ftf"), EventArgs.Empty });
+                    ((ToolStripButton)typeof(Form1).GetField("btnNext", flags).GetValue(form)).PerformClick();
+                    ((WSTRichTextBox)typeof(Form1).GetProperty("WrtbSource", flags).GetValue(form)).Select(35, 14);
+                    before = segments();
+                    ((ToolStripButton)typeof(Form1).GetField("btnSplit", flags).GetValue(form)).PerformClick();
+                    after = segments();
+                    form.Close();
+                }
+            });
+            Assert.Equal("Split Error", error);
+            Assert.Equal(before, after);
         }
     }
 }

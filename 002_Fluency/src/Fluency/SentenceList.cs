@@ -536,6 +536,12 @@ namespace Fluency
                 // Text between StartCurr and StartNew belongs to neither piece. The new segment
                 // runs from StartNew to the old end. For example, with Start=10, Length=30,
                 // StartCurr=20 and StartNew=22, the pieces are 10..20 and 22..40.
+                // The source is cut at the split point, measured relative to the segment start,
+                // before the list changes, so a cut that fails leaves the segment as it was. The
+                // new segment gets the remainder, which includes any characters between the two
+                // split points.
+                string temps = this[_sentenceCurr].Source;
+                string first = temps.Remove(StartCurr - this[_sentenceCurr].Start);
                 Insert(_sentenceCurr + 1, new SentenceClass(StartNew, this[_sentenceCurr].Start + this[_sentenceCurr].Length - StartNew));
                 this[_sentenceCurr].Length = StartCurr - this[_sentenceCurr].Start;
 
@@ -549,11 +555,7 @@ namespace Fluency
                 this[_sentenceCurr + 1].TargetTextLength = textLen - this[_sentenceCurr].TargetTextLength;
 
                 // this is untargetted sentences, so these dictionary sentences need setting here
-                string temps = this[_sentenceCurr].Source;
-                // The source is cut at the split point, measured relative to the segment start.
-                // The new segment gets the remainder, which includes any characters between the
-                // two split points.
-                this[_sentenceCurr].Source = this[_sentenceCurr].Source.Remove(StartCurr - this[_sentenceCurr].Start);
+                this[_sentenceCurr].Source = first;
                 this[_sentenceCurr + 1].Source = temps.Remove(0, this[_sentenceCurr].Source.Length);
 
                 if (this[_sentenceCurr].Unfinished)
