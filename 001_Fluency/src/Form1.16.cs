@@ -521,6 +521,7 @@ namespace Fluency
                         catch { }
                     }
                     _segmentsChangedDuringRender = new List<int>();
+                    _Documents[_curDoc].PreviewRTF = WrtbTargetPreview.Rtf; // Store the rendered preview, as Final Edit and Final Spell Check open with it
 
                     WrtbTargetPreview.TerSetFlags(true, 0x0100);// TER_PRINT_COLORS
                     HighlightDaggers(WrtbTargetPreview, false);

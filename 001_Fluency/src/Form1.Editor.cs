@@ -151,7 +151,7 @@ namespace Fluency
         {
             if (WrtbSource.IsTextEmpty) return;
             Document doc = CurrentDoc;
-            MultiEdit.CreateFinalEdit(this, doc.SrcRtf, WrtbTargetPreview.Rtf, Path.GetExtension(doc.CurrentFilename), doc.CurrentFilename, doc.TarLocale, _enterpriseSettings, _fsRes).Show(this);
+            MultiEdit.CreateFinalEdit(this, doc.SrcRtf, !string.IsNullOrEmpty(doc.PreviewRTF) ? doc.PreviewRTF : WrtbTargetPreview.Rtf, Path.GetExtension(doc.CurrentFilename), doc.CurrentFilename, doc.TarLocale, _enterpriseSettings, _fsRes).Show(this);
         }
     }
 }
