@@ -653,7 +653,7 @@ namespace Fluency
             {
                 if (worker != null && worker.CancellationPending) { if (e != null) e.Cancel = true; break; }
                 bool update = items.UpdateList != null && items.UpdateList.Contains(unit);
-                string key = unit.Source;
+                string key = unit.Pair.ToLower().EndsWith("tm") ? unit.Target : unit.Source; // a row of a stored table ("...TM") is looked up as an English-first unit
                 TMX tmx = TranslationMemory.TMInverter(unit);
                 string keyColumn = tmx.Source == key ? "source" : "target"; // English-first pairs are stored inverted
                 string table = QuoteIdentifier(tmx.Pair + "TM");

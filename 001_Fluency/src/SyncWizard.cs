@@ -1195,8 +1195,8 @@ namespace Fluency
                             tmx.CreationID = tmpTable.Rows[j]["CreationID"].ToString();
                             tmx.Domain = tmpTable.Rows[j]["Domain"].ToString();
                             tmx.Note = tmpTable.Rows[j]["Note"].ToString();
-                            // Pair is the table name with every "TM" removed.
-                            tmx.Pair = tableList[i].Replace("TM", "");
+                            // Pair is the table name, so the row is looked up as one of a stored table.
+                            tmx.Pair = tableList[i];
                             tmx.Project = tmpTable.Rows[j]["Project"].ToString();
                             tmx.PropertyType = tmpTable.Rows[j]["PropertyType"].ToString();
                             tmx.Source = tmpTable.Rows[j]["Source"].ToString();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.SQLite;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
@@ -126,5 +127,39 @@ public class TMTests
         scan.Invoke(form, new object[] { 90, doc, false, false, false });
         Assert.Equal(99, doc.Segments[0].tmMatchPercent);
         Assert.Equal("", doc.Segments[1].Target); // 83% stays below 90%
+    }
+
+    // A .sync import (rows in their table's orientation, English last) keeps English units that share a translation and updates a unit whose translation changed.
+    [Fact]
+    public void SyncImportKeepsUnitsThatShareATranslation()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        SyncWizard sync = (SyncWizard)FormatterServices.GetUninitializedObject(typeof(SyncWizard));
+        GC.SuppressFinalize(form); // their Dispose needs the constructor
+        GC.SuppressFinalize(sync);
+        form._tmDBLocation = Path.Combine(Path.GetTempPath(), "tmtest-" + Guid.NewGuid() + ".db");
+        BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+        typeof(SyncWizard).GetField("_mainForm", flags).SetValue(sync, form);
+        typeof(SyncWizard).GetField("_tmChecked", flags).SetValue(sync, true);
+        Func<string, string, string> row = (fr, en) => string.Join("\t", "1", fr, en, "", "fr-fr", "en-us", "", "", "", "10000", "", "2026-01-01", "", "", "");
+        Action<string[]> import = rows =>
+        {
+            string file = Path.Combine(Path.GetTempPath(), "sync-" + Guid.NewGuid() + ".sync");
+            typeof(SyncWizard).GetField("_filename", flags).SetValue(sync, file);
+            File.WriteAllLines(file, new[] { "True", "frenTM" }.Concat(rows).Concat(new[] { rows.Length.ToString() }));
+            typeof(SyncWizard).GetMethod("ImportData", flags).Invoke(sync, new object[] { new BackgroundWorker { WorkerReportsProgress = true }, new DoWorkEventArgs(null) });
+        };
+        import(new[] { row("La voiture est rouge.", "The car is red."), row("La voiture est rouge.", "The automobile is red.") });
+        import(new[] { row("L'automobile est rouge.", "The automobile is red.") });
+
+        SQLiteConnection con = form.GetTMConLite();
+        con.Open();
+        SQLiteDataReader dr = new SQLiteCommand("SELECT source, target FROM frenTM ORDER BY target", con).ExecuteReader();
+        Assert.True(dr.Read());
+        Assert.Equal("L'automobile est rouge.|The automobile is red.", dr["source"] + "|" + dr["target"]);
+        Assert.True(dr.Read());
+        Assert.Equal("La voiture est rouge.|The car is red.", dr["source"] + "|" + dr["target"]);
+        Assert.False(dr.Read());
+        con.Close();
     }
 }
