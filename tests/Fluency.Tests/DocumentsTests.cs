@@ -168,6 +168,21 @@ public class DocumentsTests
         Assert.True(ui.Join(TimeSpan.FromMinutes(2)));
     }
 
+    // Saves name in a folder of its own: an English -> French translation of two untranslated segments as its preview was rendered
+    // (each segment's place in the preview), and hands back its path.
+    internal static string SavedTranslation(string name, string first, string second)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "ftf-" + Path.GetRandomFileName()), rtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0\fs20 ";
+        Directory.CreateDirectory(dir);
+        Document doc = new Document { SrcText = first + " " + second, LanguagePair = "English -> French", SrcLocale = "en-US", TarLocale = "fr-FR", TargetGenerated = true };
+        doc.SrcRtf = rtf + doc.SrcText + "\\par}";
+        doc.PreviewRTF = rtf + "<segment 1> <segment 2>\\par}";
+        doc.Segments.Add(new SentenceClass(0, first.Length) { Source = first, TargetPreviewStart = 0, TargetTextLength = 11 });
+        doc.Segments.Add(new SentenceClass(first.Length + 1, second.Length) { Source = second, TargetPreviewStart = 12, TargetTextLength = 11 });
+        doc.SaveFTF(Path.Combine(dir, name), false);
+        return Path.Combine(dir, name);
+    }
+
     // Runs a window of its own (RunWindow; the dialogs of the start are closed), does the job once it shows, answers each dialog
     // of the job with answer and hands back their titles.
     private static System.Collections.Generic.List<string> WithForm(Action<Form1> job, Action<System.Windows.Forms.Form> answer)

@@ -121,14 +121,7 @@ namespace Fluency.Tests
         [Fact]
         public void FailedSplitLeavesTheSegmentsAsTheyWere()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "split-" + Path.GetRandomFileName()), rtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0\fs20 ";
-            Directory.CreateDirectory(dir);
-            Document doc = new Document { SrcText = "Close the door. Turn on the light, then sit down.", LanguagePair = "English -> French", SrcLocale = "en-US", TarLocale = "fr-FR", TargetGenerated = true };
-            doc.SrcRtf = rtf + doc.SrcText + "\\par}";
-            doc.PreviewRTF = rtf + "<segment 1> <segment 2>\\par}";
-            doc.Segments.Add(new SentenceClass(0, 15) { Source = "Close the door.", TargetPreviewStart = 0, TargetTextLength = 11 });
-            doc.Segments.Add(new SentenceClass(16, 33) { Source = "Turn on the light, then sit down.", TargetPreviewStart = 12, TargetTextLength = 11 });
-            doc.SaveFTF(Path.Combine(dir, "rep.ftf"), false);
+            string path = DocumentsTests.SavedTranslation("rep.ftf", "Close the door.", "Turn on the light, then sit down.");
             BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
             string before = null, after = null, error = null;
             int stage = 0;
@@ -140,7 +133,7 @@ namespace Fluency.Tests
                 else if (form != null && form.Visible && stage == 0)
                 {
                     stage = 1;
-                    typeof(Form1).GetMethod("recentFIleItem_Click", flags).Invoke(form, new object[] { Path.Combine(dir, "rep.ftf"), EventArgs.Empty });
+                    typeof(Form1).GetMethod("recentFIleItem_Click", flags).Invoke(form, new object[] { path, EventArgs.Empty });
                     ((ToolStripButton)typeof(Form1).GetField("btnNext", flags).GetValue(form)).PerformClick();
                     ((WSTRichTextBox)typeof(Form1).GetProperty("WrtbSource", flags).GetValue(form)).Select(35, 14);
                     before = segments();

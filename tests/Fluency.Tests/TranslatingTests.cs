@@ -81,15 +81,7 @@ namespace Fluency.Tests
         [Fact]
         public void RestoredBackupShowsThePreviewAsItStood()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "bak-" + Path.GetRandomFileName()), backup = Path.Combine(dir, "fluencybackup.tmp"), rtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0\fs20 ";
-            Directory.CreateDirectory(dir);
-            // A saved translation as its preview was rendered: each segment's place in the preview.
-            Document doc = new Document { SrcText = "The river is wide. The bridge is old.", LanguagePair = "English -> French", SrcLocale = "en-US", TarLocale = "fr-FR", TargetGenerated = true };
-            doc.SrcRtf = rtf + doc.SrcText + "\\par}";
-            doc.PreviewRTF = rtf + "<segment 1> <segment 2>\\par}";
-            doc.Segments.Add(new SentenceClass(0, 18) { Source = "The river is wide.", TargetPreviewStart = 0, TargetTextLength = 11 });
-            doc.Segments.Add(new SentenceClass(19, 18) { Source = "The bridge is old.", TargetPreviewStart = 12, TargetTextLength = 11 });
-            doc.SaveFTF(Path.Combine(dir, "river.ftf"), false);
+            string path = DocumentsTests.SavedTranslation("river.ftf", "The river is wide.", "The bridge is old."), backup = Path.Combine(Path.GetDirectoryName(path), "fluencybackup.tmp");
             string before = null, after = null;
             int stage = 0;
             Form1 form = null;
@@ -105,7 +97,7 @@ namespace Fluency.Tests
                 else if (stage == 0)
                 {
                     typeof(Form1).GetField("_backupFilename", flags).SetValue(form, backup);
-                    typeof(Form1).GetMethod("recentFIleItem_Click", flags).Invoke(form, new object[] { Path.Combine(dir, "river.ftf"), EventArgs.Empty });
+                    typeof(Form1).GetMethod("recentFIleItem_Click", flags).Invoke(form, new object[] { path, EventArgs.Empty });
                     form.WrtbSCTarget.Text = "La riviere est large.";
                     ((ToolStripButton)get("btnNext")).PerformClick();
                     form._backupSetting = 1;
