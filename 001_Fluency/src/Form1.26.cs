@@ -216,7 +216,7 @@ namespace Fluency
                                 //look for segments before
 
                                 while (
-                                       _Documents[_curDoc].Segments._sentenceCurr - 1 > 0 &&
+                                       _Documents[_curDoc].Segments._sentenceCurr - 1 >= 0 &&
                                        WrtbSource.SelectionStart < _Documents[_curDoc].Segments[_Documents[_curDoc].Segments._sentenceCurr - 1].Start + _Documents[_curDoc].Segments[_Documents[_curDoc].Segments._sentenceCurr - 1].Length &&
                                        WrtbSource.SelectionStart + WrtbSource.SelectedText.Length > _Documents[_curDoc].Segments[_Documents[_curDoc].Segments._sentenceCurr].Start &&
                                        !_Documents[_curDoc].Segments[_Documents[_curDoc].Segments._sentenceCurr].Source.Contains(WrtbSource.SelectedText) &&
@@ -359,8 +359,9 @@ namespace Fluency
                                 // and may nest further.
                                 if (result == DialogResult.OK && WrtbSource.SelectedText.Length > 10 && !_Documents[_curDoc].Segments[_Documents[_curDoc].Segments._sentenceCurr].Source.Contains(WrtbSource.SelectedText))
                                 {
-                                    int searchstart = WrtbSource.SelectionStart;
-                                    _Documents[_curDoc].Segments._sentenceCurr = _Documents[_curDoc].Segments.GetWhichSentence(searchstart);
+                                    int searchstart = WrtbSource.SelectionStart, searchlength = WrtbSource.SelectionLength;
+                                    GoToSegmentAt(searchstart, false); // loads that segment's target, which the call below stores back
+                                    WrtbSource.Select(searchstart, searchlength);
                                     btnMerge_Click(sender, e);
                                 }
                                 else if (result == DialogResult.OK)

@@ -653,7 +653,7 @@ namespace Fluency
             {
                 if (worker != null && worker.CancellationPending) { if (e != null) e.Cancel = true; break; }
                 bool update = items.UpdateList != null && items.UpdateList.Contains(unit);
-                string key = unit.Pair.ToLower().EndsWith("tm") ? unit.Target : unit.Source; // a row of a stored table ("...TM") is looked up as an English-first unit
+                string key = unit.Pair.ToLower().EndsWith("entm") ? unit.Target : unit.Source; // a row of a table storing English last ("..enTM") is looked up by its English, as an English-first unit
                 TMX tmx = TranslationMemory.TMInverter(unit);
                 string keyColumn = tmx.Source == key ? "source" : "target"; // English-first pairs are stored inverted
                 string table = QuoteIdentifier(tmx.Pair + "TM");
@@ -683,7 +683,7 @@ namespace Fluency
                     cmd.Parameters.AddWithValue("@note", tmx.Note ?? "");
                     cmd.Parameters.AddWithValue("@client", tmx.Client ?? "");
                     cmd.Parameters.AddWithValue("@creationdate", Utilities.SQLDate(tmx.CreationDate > DateTime.MinValue ? tmx.CreationDate.Value : DateTime.Now));
-                    cmd.Parameters.AddWithValue("@changedate", Utilities.SQLDate(DateTime.Now));
+                    cmd.Parameters.AddWithValue("@changedate", Utilities.SQLDate(tmx.ChangeDate > DateTime.MinValue ? tmx.ChangeDate.Value : DateTime.Now));
                     cmd.Parameters.AddWithValue("@propertytype", tmx.PropertyType ?? "");
                     cmd.Parameters.AddWithValue("@creationid", tmx.CreationID ?? "");
                     cmd.Parameters.AddWithValue("@rowid", rowid);

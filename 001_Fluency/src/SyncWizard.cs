@@ -1186,7 +1186,7 @@ namespace Fluency
                         {
                             tmx = new TMX();
                             // When the server value does not parse, TryParse leaves dateTime at
-                            // DateTime.MinValue, and that value is stored.
+                            // DateTime.MinValue, and the unit is stored with the time of saving.
                             DateTime.TryParse(tmpTable.Rows[j]["ChangeDate"].ToString(), out dateTime);
                             tmx.ChangeDate = dateTime;
                             tmx.Client = tmpTable.Rows[j]["Client"].ToString();

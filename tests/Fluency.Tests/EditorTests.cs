@@ -145,5 +145,31 @@ namespace Fluency.Tests
             Assert.Equal("Split Error", error);
             Assert.Equal(before, after);
         }
+
+        // Merge with the second segment current and a selection that starts in the first joins both translations, in order, in the merged segment.
+        [Fact]
+        public void BackwardMergeKeepsBothTranslations()
+        {
+            string path = DocumentsTests.SavedTranslation("merge.ftf", "Close the door.", "Turn on the light.");
+            BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            string[] targets = null;
+            DocumentsTests.RunWindow(form =>
+            {
+                var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
+                if (dialog != null) dialog.DialogResult = DialogResult.No;
+                else if (form != null && form.Visible && targets == null)
+                {
+                    typeof(Form1).GetMethod("recentFIleItem_Click", flags).Invoke(form, new object[] { path, EventArgs.Empty });
+                    form.WrtbSCTarget.Text = "Fermez la porte.";
+                    ((ToolStripButton)typeof(Form1).GetField("btnNext", flags).GetValue(form)).PerformClick();
+                    form.WrtbSCTarget.Text = "Allumez la lumiere.";
+                    ((WSTRichTextBox)typeof(Form1).GetProperty("WrtbSource", flags).GetValue(form)).Select(6, 15);
+                    ((ToolStripButton)typeof(Form1).GetField("btnMerge", flags).GetValue(form)).PerformClick();
+                    targets = form.CurrentDoc.Segments.Select(s => { using (RichTextBox rtb = new RichTextBox { Rtf = s.Target }) return rtb.Text; }).ToArray();
+                    form.Close();
+                }
+            });
+            Assert.Equal(new[] { "Fermez la porte.Allumez la lumiere." }, targets);
+        }
     }
 }

@@ -56,6 +56,7 @@ public class TMTests
 
         List<TMX> import = units(new[] { "Un seul chat", "Deux chats", "Trois chats" });
         import[1].Project = "";
+        import[1].ChangeDate = new DateTime(2020, 5, 1);
         using (ImpExpTMs impExp = new ImpExpTMs { _mainForm = form })
             Assert.True(impExp.CheckCeTMExists(import));
         DoWorkEventArgs e = new DoWorkEventArgs(null);
@@ -67,6 +68,7 @@ public class TMTests
         SQLiteDataReader dr = new SQLiteCommand(form.GetTMQuery(false, "enfr", "Two cats", 0, 1, new Document()), con).ExecuteReader();
         Assert.True(dr.Read());
         Assert.Equal("tm1", dr["project"].ToString()); // a merge keeps what the new unit leaves empty
+        Assert.Equal("2020-05-01 00:00:00", dr["ChangeDate"].ToString()); // and takes the unit's own change date
         con.Close();
     }
 
@@ -129,7 +131,8 @@ public class TMTests
         Assert.Equal("", doc.Segments[1].Target); // 83% stays below 90%
     }
 
-    // A .sync import (rows in their table's orientation, English last) keeps English units that share a translation and updates a unit whose translation changed.
+    // A .sync import (rows in their table's orientation, English last) keeps English units that share a translation and updates a unit whose translation changed;
+    // German units sharing a French translation stay apart too (a table without English is looked up by its source).
     [Fact]
     public void SyncImportKeepsUnitsThatShareATranslation()
     {
@@ -142,15 +145,16 @@ public class TMTests
         typeof(SyncWizard).GetField("_mainForm", flags).SetValue(sync, form);
         typeof(SyncWizard).GetField("_tmChecked", flags).SetValue(sync, true);
         Func<string, string, string> row = (fr, en) => string.Join("\t", "1", fr, en, "", "fr-fr", "en-us", "", "", "", "10000", "", "2026-01-01", "", "", "");
-        Action<string[]> import = rows =>
+        Action<string, string[]> import = (table, rows) =>
         {
             string file = Path.Combine(Path.GetTempPath(), "sync-" + Guid.NewGuid() + ".sync");
             typeof(SyncWizard).GetField("_filename", flags).SetValue(sync, file);
-            File.WriteAllLines(file, new[] { "True", "frenTM" }.Concat(rows).Concat(new[] { rows.Length.ToString() }));
+            File.WriteAllLines(file, new[] { "True", table }.Concat(rows).Concat(new[] { rows.Length.ToString() }));
             typeof(SyncWizard).GetMethod("ImportData", flags).Invoke(sync, new object[] { new BackgroundWorker { WorkerReportsProgress = true }, new DoWorkEventArgs(null) });
         };
-        import(new[] { row("La voiture est rouge.", "The car is red."), row("La voiture est rouge.", "The automobile is red.") });
-        import(new[] { row("L'automobile est rouge.", "The automobile is red.") });
+        import("frenTM", new[] { row("La voiture est rouge.", "The car is red."), row("La voiture est rouge.", "The automobile is red.") });
+        import("frenTM", new[] { row("L'automobile est rouge.", "The automobile is red.") });
+        import("defrTM", new[] { row("Das Auto ist rot.", "La voiture est rouge."), row("Der Wagen ist rot.", "La voiture est rouge.") });
 
         SQLiteConnection con = form.GetTMConLite();
         con.Open();
@@ -160,6 +164,7 @@ public class TMTests
         Assert.True(dr.Read());
         Assert.Equal("La voiture est rouge.|The car is red.", dr["source"] + "|" + dr["target"]);
         Assert.False(dr.Read());
+        Assert.Equal(2L, new SQLiteCommand("SELECT count(*) FROM defrTM", con).ExecuteScalar());
         con.Close();
     }
 }

@@ -468,13 +468,13 @@ namespace Fluency
                             }
                             if (mytargetBox.Text.Trim() != "") // don't load and resave the original text unless it has content
                             {
-                                // Unlike the forward branch, this writes to this[sentToMerge]
-                                // rather than the new segment at sentToMerge+1, and no closing
-                                // brace is added back.
+                                // As in the forward branch, the joined target goes to the new
+                                // segment (here at sentToMerge+1), and the closing brace cut with
+                                // the trailing \par is added back.
                                 if (mytargetBox.Rtf.LastIndexOf("\\par") > -1)  // trailing \par will cumulatively add a line everytime segments are merged. Not what we want if task isn't done...
-                                    this[sentToMerge].Target = mytargetBox.Rtf.Remove(mytargetBox.Rtf.LastIndexOf("\\par"));
+                                    this[sentToMerge + 1].Target = mytargetBox.Rtf.Remove(mytargetBox.Rtf.LastIndexOf("\\par")) + "}";
                                 else
-                                    this[sentToMerge].Target = mytargetBox.Rtf;
+                                    this[sentToMerge + 1].Target = mytargetBox.Rtf;
                             }
 
                             // add a TargetPreviewStart now for drawing in target preview, otherwise it might not reload ini time w/out the rest of the code, so it doesn't get saved.
