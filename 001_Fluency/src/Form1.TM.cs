@@ -722,7 +722,7 @@ namespace Fluency
                 tm.PropertyType = tmx.PropertyType;
                 tm.CreationID = tmx.CreationID;
                 tm.CreationDate = Utilities.SQLDate(tmx.CreationDate > DateTime.MinValue ? tmx.CreationDate.Value : DateTime.Now);
-                tm.ChangeDate = Utilities.SQLDate(DateTime.Now);
+                tm.ChangeDate = Utilities.SQLDate(tmx.ChangeDate > DateTime.MinValue ? tmx.ChangeDate.Value : DateTime.Now);
                 tm.Username = _enterpriseSettings.UserName;
                 to.TmList.Add(tm);
             }
