@@ -663,11 +663,12 @@ namespace Fluency
                 {
                     if (!update && items.CheckExisting)
                     {
-                        SQLiteCommand find = new SQLiteCommand("SELECT rowid, " + keyColumn + " FROM " + table + " WHERE " + keyColumn + " MATCH @m", con);
+                        SQLiteCommand find = new SQLiteCommand("SELECT rowid, source, target FROM " + table + " WHERE " + keyColumn + " MATCH @m", con);
                         find.Parameters.AddWithValue("@m", "\"" + string.Join(" ", TMQueryWords(key)) + "\"");
                         SQLiteDataReader dr = find.ExecuteReader();
+                        bool same = false; // a row holding this very unit (same source and target) is taken before any other with the same key
                         while (dr.Read())
-                            if (dr[keyColumn].ToString() == key) rowid = Convert.ToInt64(dr["rowid"]);
+                            if (!same && dr[keyColumn].ToString() == key) { rowid = Convert.ToInt64(dr["rowid"]); same = dr["source"].ToString() == tmx.Source && dr["target"].ToString() == tmx.Target; }
                         dr.Close();
                         if (rowid > -1 && !items.MergeDuplicate) { done++; continue; }
                     }

@@ -131,7 +131,7 @@ namespace StandIns
                 string.Join(", ", columns.Select(c => c + " TEXT COLLATE NOCASE")) + ")", new Dictionary<string, string>());
         }
 
-        /// <summary>A save replaces the target of the user's unit with the same source; an import adds every unit,
+        /// <summary>A save replaces the translation of the user's unit with the same source (English in a "..enTM" table); an import adds every unit,
         /// an import with check only those not yet stored with the same source and target. A unit that carries the
         /// GlobalID of a stored one (read from the server, as Manage TMs does) replaces that one.</summary>
         private static void SaveTM(SQLiteConnection con, Dictionary<string, string> tm, string request)
@@ -146,7 +146,9 @@ namespace StandIns
                 Execute(con, "UPDATE " + table + " SET " + string.Join(", ", TMColumns.Select(c => c + " = @" + c)) + " WHERE DictID = @DictID", tm);
                 return;
             }
-            string match = request == "TM_SAVE" ? "Source = @Source AND Username = @Username" : "Source = @Source AND Target = @Target";
+            // A table storing English last ("..enTM") holds the user's unit, the English, in Target; the other side is replaced.
+            string[] sides = table.ToLower().EndsWith("entm]") ? new[] { "Target", "Source", "SrcLocale" } : new[] { "Source", "Target", "TarLocale" };
+            string match = request == "TM_SAVE" ? sides[0] + " = @" + sides[0] + " AND Username = @Username" : "Source = @Source AND Target = @Target";
             using (SQLiteCommand cmd = new SQLiteCommand("SELECT DictID FROM " + table + " WHERE " + match, con))
             {
                 cmd.Parameters.AddWithValue("@Source", tm["Source"]);
@@ -157,8 +159,8 @@ namespace StandIns
                 if (id != null && request == "TM_SAVE")
                 {
                     tm["DictID"] = id.ToString();
-                    Execute(con, "UPDATE " + table + " SET Target = @Target, TarLocale = @TarLocale, ChangeDate = @ChangeDate, Note = @Note WHERE DictID = @DictID",
-                        tm.Where(p => "DictID Target TarLocale ChangeDate Note".Split(' ').Contains(p.Key)).ToDictionary(p => p.Key, p => p.Value));
+                    Execute(con, "UPDATE " + table + " SET " + sides[1] + " = @" + sides[1] + ", " + sides[2] + " = @" + sides[2] + ", ChangeDate = @ChangeDate, Note = @Note WHERE DictID = @DictID",
+                        tm.Where(p => ("DictID ChangeDate Note " + sides[1] + " " + sides[2]).Split(' ').Contains(p.Key)).ToDictionary(p => p.Key, p => p.Value));
                     return;
                 }
             }

@@ -132,7 +132,7 @@ public class TMTests
     }
 
     // A .sync import (rows in their table's orientation, English last) keeps English units that share a translation and updates a unit whose translation changed;
-    // German units sharing a French translation stay apart too (a table without English is looked up by its source).
+    // German units sharing a French translation stay apart too (a table without English is looked up by its source); a Thai table keeps its name.
     [Fact]
     public void SyncImportKeepsUnitsThatShareATranslation()
     {
@@ -153,8 +153,11 @@ public class TMTests
             typeof(SyncWizard).GetMethod("ImportData", flags).Invoke(sync, new object[] { new BackgroundWorker { WorkerReportsProgress = true }, new DoWorkEventArgs(null) });
         };
         import("frenTM", new[] { row("La voiture est rouge.", "The car is red."), row("La voiture est rouge.", "The automobile is red.") });
+        // accepting an unchanged match while translating French -> English saves that unit, not the other one sharing its French
+        form.InsertIntoLiteTMDB(null, null, new SaveTUItems { CheckExisting = true, MergeDuplicate = true, TmList = new List<TMX> { new TMX { Pair = "fren", Source = "La voiture est rouge.", Target = "The car is red." } } });
         import("frenTM", new[] { row("L'automobile est rouge.", "The automobile is red.") });
         import("defrTM", new[] { row("Das Auto ist rot.", "La voiture est rouge."), row("Der Wagen ist rot.", "La voiture est rouge.") });
+        import("thaienTM", new[] { row("สวัสดีตอนเช้า", "Good morning.") }); // English -> Thai units are stored Thai first and found there again
 
         SQLiteConnection con = form.GetTMConLite();
         con.Open();
@@ -165,6 +168,9 @@ public class TMTests
         Assert.Equal("La voiture est rouge.|The car is red.", dr["source"] + "|" + dr["target"]);
         Assert.False(dr.Read());
         Assert.Equal(2L, new SQLiteCommand("SELECT count(*) FROM defrTM", con).ExecuteScalar());
+        dr = new SQLiteCommand(form.GetTMQuery(false, "enth", "Good morning.", 0, 1, new Document()), con).ExecuteReader();
+        Assert.True(dr.Read());
+        Assert.Equal("สวัสดีตอนเช้า", dr["source"].ToString());
         con.Close();
     }
 }

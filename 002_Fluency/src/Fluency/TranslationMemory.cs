@@ -32,7 +32,7 @@ namespace Fluency
             if (tmx.Pair.Length == 6)
             {
                 //Considered a valid Lang Pair, now invert it if needed
-                if (LanguagePairNeedsInvert(tmx.Pair))
+                if (LanguagePairNeedsInvert(tmx.Pair) && tmx.Pair != "thaien") // "thaien" is this method's own name for Thai with English last
                 {
                     // Swaps the two halves, for example "fraeng" becomes "engfra". Source, target
                     // and the two locales are swapped with it so the pair still describes the
