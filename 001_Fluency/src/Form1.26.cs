@@ -184,6 +184,7 @@ namespace Fluency
             // from this snapshot in the finally block. This includes the recursive call below,
             // whose own backup is taken after this one.
             var backupDoc = this.CurrentDoc.ToString();
+            var backupSegment = this.CurrentSegment; // the snapshot does not carry the current segment
             var restorePreMergeDoc = false;
             try
             {
@@ -479,7 +480,10 @@ namespace Fluency
             finally
             {
                 if (restorePreMergeDoc)
+                {
                     CurrentDoc = Document.FromXMLString(backupDoc);
+                    CurrentSegment = backupSegment;
+                }
             }
         }
 

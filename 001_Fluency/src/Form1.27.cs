@@ -22,6 +22,7 @@ namespace Fluency
 		private void findTMbackgroundWorker2_RunWorkerCompleted(object sender,
 		System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
+			bool cancelled = _cancelledTMSearches.Remove(sender as System.ComponentModel.BackgroundWorker); // its result belongs to an older search
 			if (e.Error != null)
 			{
 				MessageBox.Show(Form.ActiveForm ?? this, e.Error.Message);
@@ -36,7 +37,7 @@ namespace Fluency
 				try
 				{
 					TMSearchResults tmResult = (TMSearchResults)e.Result;
-					if (tmResult != null && _Documents[_curDoc].Segments._sentenceCurr == tmResult.IntendedSegment)
+					if (tmResult != null && !cancelled && _Documents[_curDoc].Segments._sentenceCurr == tmResult.IntendedSegment)
 					{
 						_stdSearchResults._autoPopPercent = tmResult._autoPopPercent;
 						_stdSearchResults._client = _Documents[_curDoc].Client;

@@ -152,7 +152,7 @@ namespace Fluency
                 return;
             Document doc = _Documents[_curDoc];
             foreach (BackgroundWorker w in new[] { _searchTMQuickOne, _searchTMQuickTwo, _searchTMLongOne, _searchTMLongTwo })
-                if (w.IsBusy) w.CancelAsync();
+                if (w.IsBusy) { w.CancelAsync(); _cancelledTMSearches.Add(w); }
 
             TransferObject.TMQuery query = new TransferObject.TMQuery();
             query.Dict = GetAbbreviatedFromDoc(doc);

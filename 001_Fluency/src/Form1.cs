@@ -999,6 +999,8 @@ namespace Fluency
 		/// Each of these workers must finish or be cancelled before it is started again.
 		/// </summary>
 		private BackgroundWorker _searchTMQuickOne, _searchTMLongOne, _searchTMQuickTwo, _searchTMLongTwo;
+		/// <summary>Search workers cancelled by a newer search, also after their search had finished.</summary>
+		private readonly List<BackgroundWorker> _cancelledTMSearches = new List<BackgroundWorker>();
 
 		private BackgroundWorker _saveTUBackgroundWorker;
 		private TMSearchResults _stdSearchResults, _concSearchResult;

@@ -171,5 +171,28 @@ namespace Fluency.Tests
             });
             Assert.Equal(new[] { "Fermez la porte.Allumez la lumiere." }, targets);
         }
+
+        // Merge with the last segment current and nothing selected fails (Merge Error) and leaves that segment current.
+        [Fact]
+        public void FailedMergeKeepsTheCurrentSegment()
+        {
+            string path = DocumentsTests.SavedTranslation("mergefail.ftf", "Close the door.", "Turn on the light.");
+            BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            int current = -1;
+            DocumentsTests.RunWindow(form =>
+            {
+                var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
+                if (dialog != null) dialog.DialogResult = DialogResult.No;
+                else if (form != null && form.Visible && current == -1)
+                {
+                    typeof(Form1).GetMethod("recentFIleItem_Click", flags).Invoke(form, new object[] { path, EventArgs.Empty });
+                    ((ToolStripButton)typeof(Form1).GetField("btnNext", flags).GetValue(form)).PerformClick();
+                    ((ToolStripButton)typeof(Form1).GetField("btnMerge", flags).GetValue(form)).PerformClick();
+                    current = form.CurrentSegment;
+                    form.Close();
+                }
+            });
+            Assert.Equal(1, current);
+        }
     }
 }
