@@ -180,7 +180,8 @@ namespace Fluency
 
         private void btnMerge_Click(object sender, EventArgs e)
         {
-            // Serializes the whole document before anything changes. Every failure path restores
+            // Serializes the whole document before anything changes, and again once the target box
+            // is stored (below). Every failure path restores
             // from this snapshot in the finally block. This includes the recursive call below,
             // whose own backup is taken after this one.
             var backupDoc = this.CurrentDoc.ToString();
@@ -201,6 +202,7 @@ namespace Fluency
                     {
                         UpdateTargetPreview(_Documents[_curDoc].Segments._sentenceCurr);
                     }
+                    backupDoc = this.CurrentDoc.ToString(); // with the stored target and its place in the preview
                     bool sentenceMerged = false;
                     try
                     {

@@ -27,9 +27,9 @@ namespace Fluency
 			{
 				MessageBox.Show(Form.ActiveForm ?? this, e.Error.Message);
 			}
-			else if (e.Cancelled)
+			else if (e.Cancelled || cancelled)
 			{
-				if (rtbPhraseTM.Text == SEARCHING) // Stick with the most recent result.
+				if (rtbPhraseTM.Text.StartsWith(SEARCHING) && !_searchTMQuickOne.IsBusy && !_searchTMQuickTwo.IsBusy && !_searchTMLongOne.IsBusy && !_searchTMLongTwo.IsBusy) // no newer search is left to show its result
 					btnRefreshTMs_Click(sender, e);
 			}
 			else
@@ -37,7 +37,7 @@ namespace Fluency
 				try
 				{
 					TMSearchResults tmResult = (TMSearchResults)e.Result;
-					if (tmResult != null && !cancelled && _Documents[_curDoc].Segments._sentenceCurr == tmResult.IntendedSegment)
+					if (tmResult != null && _Documents[_curDoc].Segments._sentenceCurr == tmResult.IntendedSegment)
 					{
 						_stdSearchResults._autoPopPercent = tmResult._autoPopPercent;
 						_stdSearchResults._client = _Documents[_curDoc].Client;

@@ -1000,7 +1000,7 @@ namespace Fluency
 		/// </summary>
 		private BackgroundWorker _searchTMQuickOne, _searchTMLongOne, _searchTMQuickTwo, _searchTMLongTwo;
 		/// <summary>Search workers cancelled by a newer search, also after their search had finished.</summary>
-		private readonly List<BackgroundWorker> _cancelledTMSearches = new List<BackgroundWorker>();
+		private readonly HashSet<BackgroundWorker> _cancelledTMSearches = new HashSet<BackgroundWorker>();
 
 		private BackgroundWorker _saveTUBackgroundWorker;
 		private TMSearchResults _stdSearchResults, _concSearchResult;

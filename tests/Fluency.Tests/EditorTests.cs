@@ -172,13 +172,14 @@ namespace Fluency.Tests
             Assert.Equal(new[] { "Fermez la porte.Allumez la lumiere." }, targets);
         }
 
-        // Merge with the last segment current and nothing selected fails (Merge Error) and leaves that segment current.
+        // Merge with the last segment current and nothing selected fails (Merge Error) and leaves that segment current, with the translation typed there in place.
         [Fact]
         public void FailedMergeKeepsTheCurrentSegment()
         {
             string path = DocumentsTests.SavedTranslation("mergefail.ftf", "Close the door.", "Turn on the light.");
             BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
             int current = -1;
+            string preview = null;
             DocumentsTests.RunWindow(form =>
             {
                 var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
@@ -187,12 +188,16 @@ namespace Fluency.Tests
                 {
                     typeof(Form1).GetMethod("recentFIleItem_Click", flags).Invoke(form, new object[] { path, EventArgs.Empty });
                     ((ToolStripButton)typeof(Form1).GetField("btnNext", flags).GetValue(form)).PerformClick();
+                    form.WrtbSCTarget.Text = "Allumez la lumiere.";
                     ((ToolStripButton)typeof(Form1).GetField("btnMerge", flags).GetValue(form)).PerformClick();
                     current = form.CurrentSegment;
+                    ((ToolStripButton)typeof(Form1).GetField("btnPrevious", flags).GetValue(form)).PerformClick();
+                    preview = ((WSTRichTextBox)typeof(Form1).GetProperty("WrtbTargetPreview", flags).GetValue(form)).Text;
                     form.Close();
                 }
             });
             Assert.Equal(1, current);
+            Assert.EndsWith(" Allumez la lumiere.", preview.TrimEnd());
         }
     }
 }
