@@ -187,6 +187,7 @@ namespace Fluency
             var backupDoc = this.CurrentDoc.ToString();
             var backupSegment = this.CurrentSegment; // the snapshot does not carry the current segment
             var restorePreMergeDoc = false;
+            bool storedChanged = false; // the target box differed from the stored target
             try
             {
                 if (!_Documents[_curDoc].DisableFlexibility)
@@ -197,7 +198,7 @@ namespace Fluency
                         initializeTranPreviewbackgroundWorker.CancelAsync();
                     }
                     int count = _Documents[_curDoc].Segments.Count;
-                    var updatedSentences = _Documents[_curDoc].Segments.UpdateTranslation(WrtbSCTarget.Text, WrtbSCTarget.Rtf, rtbComments.Rtf, WrtbTargetPreview.Text, _Documents[_curDoc].Segments._sentenceCurr, _Documents[_curDoc].TarLocale);
+                    var updatedSentences = _Documents[_curDoc].Segments.UpdateTranslation(WrtbSCTarget.Text, WrtbSCTarget.Rtf, rtbComments.Rtf, WrtbTargetPreview.Text, _Documents[_curDoc].Segments._sentenceCurr, _Documents[_curDoc].TarLocale, out storedChanged);
                     if (updatedSentences.Count > 0)
                     {
                         UpdateTargetPreview(_Documents[_curDoc].Segments._sentenceCurr);
@@ -485,6 +486,7 @@ namespace Fluency
                 {
                     CurrentDoc = Document.FromXMLString(backupDoc);
                     CurrentSegment = backupSegment;
+                    if (storedChanged && _saveTUsImmediately) SaveSegmentTU(CurrentDoc, backupSegment); // as moving away would have done
                 }
             }
         }
