@@ -29,7 +29,8 @@ namespace Fluency
 			}
 			else if (e.Cancelled || cancelled)
 			{
-				if (rtbPhraseTM.Text.StartsWith(SEARCHING) && !_searchTMQuickOne.IsBusy && !_searchTMQuickTwo.IsBusy && !_searchTMLongOne.IsBusy && !_searchTMLongTwo.IsBusy) // no newer search is left to show its result
+				if (rtbPhraseTM.Text.StartsWith(SEARCHING) && !_searchTMQuickOne.IsBusy && !_searchTMQuickTwo.IsBusy && !_searchTMLongOne.IsBusy && !_searchTMLongTwo.IsBusy // no newer search is left to show its result
+					|| _tmSearchNotStarted && _cancelledTMSearches.Count == 0) // or a wanted search could not start until now
 					btnRefreshTMs_Click(sender, e);
 			}
 			else

@@ -151,7 +151,22 @@ namespace Fluency
         {
             if (WrtbSource.IsTextEmpty) return;
             Document doc = CurrentDoc;
-            MultiEdit.CreateFinalEdit(this, doc.SrcRtf, !string.IsNullOrEmpty(doc.PreviewRTF) ? doc.PreviewRTF : WrtbTargetPreview.Rtf, Path.GetExtension(doc.CurrentFilename), doc.CurrentFilename, doc.TarLocale, _enterpriseSettings, _fsRes).Show(this);
+            MultiEdit.CreateFinalEdit(this, doc.SrcRtf, WrtbTargetPreview.Rtf, Path.GetExtension(doc.CurrentFilename), doc.CurrentFilename, doc.TarLocale, _enterpriseSettings, _fsRes).Show(this);
+        }
+
+        /// <summary>Final Edit's Save Changes and Return: the target preview takes the RTF it kept. The places of the
+        /// segments after the edited stretch, and the length of a segment holding it, follow the change of length.</summary>
+        internal void KeepFinalEdit(string rtf)
+        {
+            string before = WrtbTargetPreview.Text;
+            WrtbTargetPreview.Rtf = rtf;
+            string after = WrtbTargetPreview.Text;
+            int head = 0, tail = 0, shortest = Math.Min(before.Length, after.Length), delta = after.Length - before.Length;
+            while (head < shortest && before[head] == after[head]) head++;
+            while (tail < shortest - head && before[before.Length - 1 - tail] == after[after.Length - 1 - tail]) tail++;
+            foreach (SentenceClass seg in CurrentDoc.Segments)
+                if (seg.TargetPreviewStart >= before.Length - tail) seg.TargetPreviewStart += delta;
+                else if (seg.TargetPreviewStart <= head && seg.TargetPreviewStart + seg.TargetTextLength >= before.Length - tail) seg.TargetTextLength += delta;
         }
     }
 }

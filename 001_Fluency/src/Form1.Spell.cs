@@ -149,7 +149,7 @@ namespace Fluency
             else
             {
                 Document doc = CurrentDoc;
-                MultiEdit final = MultiEdit.CreateFinalEdit(this, doc.SrcRtf, !string.IsNullOrEmpty(doc.PreviewRTF) ? doc.PreviewRTF : WrtbTargetPreview.Rtf, Path.GetExtension(doc.CurrentFilename), doc.CurrentFilename, doc.TarLocale, _enterpriseSettings, _fsRes);
+                MultiEdit final = MultiEdit.CreateFinalEdit(this, doc.SrcRtf, WrtbTargetPreview.Rtf, Path.GetExtension(doc.CurrentFilename), doc.CurrentFilename, doc.TarLocale, _enterpriseSettings, _fsRes);
                 final.Show(this);
                 new MultiEditFinalSpellCheck(this, final, final.TargetText).Show(final);
             }

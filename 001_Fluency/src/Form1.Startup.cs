@@ -452,9 +452,17 @@ namespace Fluency
             recentFilesToolStripMenuItem.Enabled = _recentDocs.Count > 0;
         }
 
-        // A file handed over by another start opens like a Recent Files entry (source, .ftf or .fpf).
+        // A file handed over by another start opens like a Recent Files entry (source, .ftf or .fpf),
+        // once the preview's render and the text analysis of the current document have finished.
         private void OpenFileArgs(string path)
         {
+            if (initializeTranPreviewbackgroundWorker.IsBusy || parseTextBackgroundWorker.IsBusy)
+            {
+                Timer wait = new Timer { Interval = 500 };
+                wait.Tick += delegate { wait.Dispose(); OpenFileArgs(path); };
+                wait.Start();
+                return;
+            }
             recentFIleItem_Click(path, EventArgs.Empty);
         }
 

@@ -167,6 +167,7 @@ namespace Fluency
             rtbPhraseTM.Text = SEARCHING;
             BackgroundWorker quick = !_searchTMQuickOne.IsBusy ? _searchTMQuickOne : _searchTMQuickTwo;
             BackgroundWorker slow = !_searchTMLongOne.IsBusy ? _searchTMLongOne : _searchTMLongTwo;
+            _tmSearchNotStarted = quick.IsBusy && !_enterpriseSettings._tmAndTermServer || slow.IsBusy && (chkFuzzy.Checked || _enterpriseSettings._tmAndTermServer);
             if (!quick.IsBusy && !_enterpriseSettings._tmAndTermServer) quick.RunWorkerAsync(query);
             if (!slow.IsBusy && (chkFuzzy.Checked || _enterpriseSettings._tmAndTermServer)) slow.RunWorkerAsync(query);
         }

@@ -1001,6 +1001,8 @@ namespace Fluency
 		private BackgroundWorker _searchTMQuickOne, _searchTMLongOne, _searchTMQuickTwo, _searchTMLongTwo;
 		/// <summary>Search workers cancelled by a newer search, also after their search had finished.</summary>
 		private readonly HashSet<BackgroundWorker> _cancelledTMSearches = new HashSet<BackgroundWorker>();
+		/// <summary>A search wanted by the last SearchTMStandard found both its workers busy with cancelled searches.</summary>
+		private bool _tmSearchNotStarted;
 
 		private BackgroundWorker _saveTUBackgroundWorker;
 		private TMSearchResults _stdSearchResults, _concSearchResult;

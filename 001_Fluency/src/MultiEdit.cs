@@ -1154,9 +1154,10 @@ namespace Fluency
             {
                 if (this._saveChanges)
                 {
-                    // The reviewed RTF goes back into the current document's PreviewRTF, bookmarks
-                    // included.
+                    // The reviewed RTF goes back into the current document's PreviewRTF and its target
+                    // preview, bookmarks included.
                     this._masterForm._Documents[this._masterForm._curDoc].PreviewRTF = this.wrtbTarget.Rtf;
+                    this._masterForm.KeepFinalEdit(this.wrtbTarget.Rtf);
                     result = DialogResult.Yes;
                 }
                 else

@@ -437,6 +437,7 @@ namespace SubSystems.TE.Tern
                 int at = SelectionStart, removed = SelectedText.Length, before = TextLength;
                 _marks.RemoveAll(m => m.Kind == MarkLink && m.Start >= at && m.Start + m.Length <= at + removed);
                 _own = true;
+                if (removed > 0) SelectedText = ""; // Mono inserts at the old end when the deletion re-flows a wrapped line
                 base.SelectedRtf = rtf;
                 _own = false;
                 ShiftMarks(at, removed, TextLength - before + removed);

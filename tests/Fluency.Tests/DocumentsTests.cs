@@ -168,17 +168,17 @@ public class DocumentsTests
         Assert.True(ui.Join(TimeSpan.FromMinutes(2)));
     }
 
-    // Saves name in a folder of its own: an English -> French translation of two untranslated segments as its preview was rendered
+    // Saves name in a folder of its own: an English -> French translation of untranslated segments as its preview was rendered
     // (each segment's place in the preview), and hands back its path.
-    internal static string SavedTranslation(string name, string first, string second)
+    internal static string SavedTranslation(string name, params string[] sentences)
     {
         string dir = Path.Combine(Path.GetTempPath(), "ftf-" + Path.GetRandomFileName()), rtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0\fs20 ";
         Directory.CreateDirectory(dir);
-        Document doc = new Document { SrcText = first + " " + second, LanguagePair = "English -> French", SrcLocale = "en-US", TarLocale = "fr-FR", TargetGenerated = true };
+        Document doc = new Document { SrcText = string.Join(" ", sentences), LanguagePair = "English -> French", SrcLocale = "en-US", TarLocale = "fr-FR", TargetGenerated = true };
         doc.SrcRtf = rtf + doc.SrcText + "\\par}";
-        doc.PreviewRTF = rtf + "<segment 1> <segment 2>\\par}";
-        doc.Segments.Add(new SentenceClass(0, first.Length) { Source = first, TargetPreviewStart = 0, TargetTextLength = 11 });
-        doc.Segments.Add(new SentenceClass(first.Length + 1, second.Length) { Source = second, TargetPreviewStart = 12, TargetTextLength = 11 });
+        doc.PreviewRTF = rtf + string.Join(" ", sentences.Select((s, i) => "<segment " + (i + 1) + ">")) + "\\par}";
+        for (int i = 0, start = 0; i < sentences.Length; start += sentences[i].Length + 1, i++)
+            doc.Segments.Add(new SentenceClass(start, sentences[i].Length) { Source = sentences[i], TargetPreviewStart = doc.PreviewRTF.IndexOf("<segment " + (i + 1) + ">") - rtf.Length, TargetTextLength = ("<segment " + (i + 1) + ">").Length });
         doc.SaveFTF(Path.Combine(dir, name), false);
         return Path.Combine(dir, name);
     }

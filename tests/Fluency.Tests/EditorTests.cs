@@ -199,5 +199,72 @@ namespace Fluency.Tests
             Assert.Equal(1, current);
             Assert.EndsWith(" Allumez la lumiere.", preview.TrimEnd());
         }
+        // File > Final Edit opens with the translation stored a moment before; Save Changes and Return puts its edit in the target
+        // preview, where a later segment translated after it lands in its own place.
+        [Fact]
+        public void FinalEditOpensWithStoredTranslationsAndReturnsItsChanges()
+        {
+            string path = DocumentsTests.SavedTranslation("final.ftf", "Close the door.", "Turn on the light.");
+            BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            string opened = null, preview = null;
+            DocumentsTests.RunWindow(form =>
+            {
+                var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
+                if (dialog != null) dialog.DialogResult = DialogResult.No;
+                else if (form != null && form.Visible && opened == null)
+                {
+                    typeof(Form1).GetMethod("recentFIleItem_Click", flags).Invoke(form, new object[] { path, EventArgs.Empty });
+                    form.WrtbSCTarget.Text = "Fermez la porte.";
+                    ((ToolStripButton)typeof(Form1).GetField("btnNext", flags).GetValue(form)).PerformClick();
+                    ((ToolStripMenuItem)typeof(Form1).GetField("editAndSaveAsToolStripMenuItem", flags).GetValue(form)).PerformClick();
+                    MultiEdit final = Application.OpenForms.OfType<MultiEdit>().Single();
+                    WSTRichTextBox target = (WSTRichTextBox)typeof(MultiEdit).GetField("wrtbTarget", flags).GetValue(final);
+                    opened = target.Text;
+                    target.Select(opened.IndexOf("porte"), 5);
+                    target.SelectedText = "fenetre";
+                    final.Menu.MenuItems[0].MenuItems.Cast<MenuItem>().Single(m => m.Text == "Save Changes and Return").PerformClick();
+                    form.WrtbSCTarget.Text = "Allumez la lampe.";
+                    ((ToolStripButton)typeof(Form1).GetField("btnPrevious", flags).GetValue(form)).PerformClick();
+                    preview = ((WSTRichTextBox)typeof(Form1).GetProperty("WrtbTargetPreview", flags).GetValue(form)).Text;
+                    form.Close();
+                }
+            });
+            Assert.Equal("Fermez la porte. <segment 2>", opened.TrimEnd());
+            Assert.Equal("Fermez la fenetre. Allumez la lampe.", preview.TrimEnd());
+        }
+
+        // A translation stored where its place ends flush with the preview's right edge, as the line wraps after it, lands in that
+        // place: each translation once, in order.
+        [Fact]
+        public void StoredTranslationAtTheLineWrapLandsInItsPlace()
+        {
+            string path = DocumentsTests.SavedTranslation("wrap.ftf", "Close the door.", "Turn on the light.", "Sit down.");
+            BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            string lead = "", preview = null;
+            DocumentsTests.RunWindow(form =>
+            {
+                var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
+                if (dialog != null) dialog.DialogResult = DialogResult.No;
+                else if (form != null && form.Visible && preview == null)
+                {
+                    // the longest first translation that keeps "<segment 2>" on the first line of the preview
+                    WSTRichTextBox box = (WSTRichTextBox)typeof(Form1).GetProperty("WrtbTargetPreview", flags).GetValue(form);
+                    for (int n = 1; ; n++)
+                    {
+                        box.Rtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0\fs20 " + new string('i', n) + " <segment 2> <segment 3>\\par}";
+                        if (box.GetLineFromCharIndex(n + 11) > 0) break;
+                        lead = new string('i', n);
+                    }
+                    typeof(Form1).GetMethod("recentFIleItem_Click", flags).Invoke(form, new object[] { path, EventArgs.Empty });
+                    form.WrtbSCTarget.Text = lead;
+                    ((ToolStripButton)typeof(Form1).GetField("btnNext", flags).GetValue(form)).PerformClick();
+                    form.WrtbSCTarget.Text = "Allumez la lumiere.";
+                    ((ToolStripButton)typeof(Form1).GetField("btnNext", flags).GetValue(form)).PerformClick();
+                    preview = box.Text;
+                    form.Close();
+                }
+            });
+            Assert.Equal(lead + " Allumez la lumiere. <segment 3>", preview.TrimEnd());
+        }
     }
 }
