@@ -154,19 +154,75 @@ namespace Fluency
             MultiEdit.CreateFinalEdit(this, doc.SrcRtf, WrtbTargetPreview.Rtf, Path.GetExtension(doc.CurrentFilename), doc.CurrentFilename, doc.TarLocale, _enterpriseSettings, _fsRes).Show(this);
         }
 
-        /// <summary>Final Edit's Save Changes and Return: the target preview takes the RTF it kept. The places of the
-        /// segments after the edited stretch, and the length of a segment holding it, follow the change of length.</summary>
+        /// <summary>Final Edit's Save Changes and Return: the target preview takes the RTF it kept, and each segment's place
+        /// follows the edits. A segment found unchanged (with the text before it) after the last placed one keeps its text;
+        /// the edited ones between two found ones share the new text between them: a place inside the common head or tail
+        /// of the old and new stretch keeps its distance to that end, another one moves in proportion. An edited translated
+        /// segment takes its edited text as its target, so storing it unchanged later (moving on, a save) keeps the edit.</summary>
         internal void KeepFinalEdit(string rtf)
         {
             string before = WrtbTargetPreview.Text;
             WrtbTargetPreview.Rtf = rtf;
             string after = WrtbTargetPreview.Text;
-            int head = 0, tail = 0, shortest = Math.Min(before.Length, after.Length), delta = after.Length - before.Length;
-            while (head < shortest && before[head] == after[head]) head++;
-            while (tail < shortest - head && before[before.Length - 1 - tail] == after[after.Length - 1 - tail]) tail++;
-            foreach (SentenceClass seg in CurrentDoc.Segments)
-                if (seg.TargetPreviewStart >= before.Length - tail) seg.TargetPreviewStart += delta;
-                else if (seg.TargetPreviewStart <= head && seg.TargetPreviewStart + seg.TargetTextLength >= before.Length - tail) seg.TargetTextLength += delta;
+            SentenceList segs = CurrentDoc.Segments;
+            int n = segs.Count, oldAt = 0, at = 0, first = 0; // the last placed segment ends at oldAt before, at now; first: first not placed
+            int[] starts = new int[n], ends = new int[n];
+            for (int i = 0; i < n; i++) { starts[i] = segs[i].TargetPreviewStart; ends[i] = Math.Min(before.Length, starts[i] + segs[i].TargetTextLength); }
+            string trail = n == 0 ? "" : before.Substring(ends[n - 1]);
+            for (int i = 0; i <= n; i++)
+            {
+                string piece = i == n ? trail : before.Substring(oldAt, ends[i] - oldAt); // the text before segment i, and its own
+                int found = i == n ? (after.EndsWith(trail, StringComparison.Ordinal) ? after.Length - trail.Length : after.Length)
+                    : first == i ? (string.CompareOrdinal(after, at, piece, 0, piece.Length) == 0 && at + piece.Length <= after.Length ? at : -1)
+                    : after.IndexOf(before.Substring(ends[i - 1], ends[i] - ends[i - 1]), at, StringComparison.Ordinal);
+                if (found < 0) continue;
+                int oldFound = i == n ? before.Length - trail.Length : first == i ? oldAt : ends[i - 1];
+                int head = 0, tail = 0, oldLen = oldFound - oldAt, newLen = found - at;
+                while (head < Math.Min(oldLen, newLen) && before[oldAt + head] == after[at + head]) head++;
+                while (tail < Math.Min(oldLen, newLen) - head && before[oldFound - 1 - tail] == after[found - 1 - tail]) tail++;
+                Func<int, int> map = i - first > 1 ? WordMap(before.Substring(oldAt, oldLen), after.Substring(at, newLen), oldAt, at) : null;
+                if (map == null) map = p => p - oldAt <= head ? at + p - oldAt : oldFound - p <= tail ? found - (oldFound - p)
+                    : at + head + (int)((long)(p - oldAt - head) * (newLen - head - tail) / Math.Max(1, oldLen - head - tail));
+                for (int k = first; k < i; k++) // the edited segments
+                {
+                    segs[k].TargetPreviewStart = map(starts[k]);
+                    segs[k].TargetTextLength = Math.Max(0, map(ends[k]) - segs[k].TargetPreviewStart);
+                    if (string.IsNullOrEmpty(segs[k].Target)) continue;
+                    WrtbTargetPreview.Select(segs[k].TargetPreviewStart, segs[k].TargetTextLength);
+                    segs[k].Target = WrtbTargetPreview.SelectedRtf;
+                    WrtbTargetPreview.Select(0, 0);
+                    if (k == CurrentSegment) WrtbSCTarget.Rtf = segs[k].Target;
+                }
+                if (i == n) break;
+                segs[i].TargetPreviewStart = starts[i] + (found - oldFound);
+                at = found + (ends[i] - oldFound);
+                oldAt = ends[i];
+                first = i + 1;
+            }
+        }
+
+        /// <summary>Maps places of an old stretch of text (starting at oldAt) to the edited one (starting at newAt) by the longest
+        /// common run of words (each with the spaces after it): a place goes with the first word after it that both keep. Null
+        /// for stretches too long to compare.</summary>
+        static Func<int, int> WordMap(string oldText, string newText, int oldAt, int newAt)
+        {
+            MatchCollection a = Regex.Matches(oldText, @"\S+\s*|\s+"), b = Regex.Matches(newText, @"\S+\s*|\s+");
+            if ((long)a.Count * b.Count > 4000000) return null;
+            int[,] len = new int[a.Count + 1, b.Count + 1];
+            for (int i = a.Count - 1; i >= 0; i--)
+                for (int j = b.Count - 1; j >= 0; j--)
+                    len[i, j] = a[i].Value == b[j].Value ? len[i + 1, j + 1] + 1 : Math.Max(len[i + 1, j], len[i, j + 1]);
+            List<int> oldKept = new List<int>(), newKept = new List<int>(); // starts of the kept words
+            for (int i = 0, j = 0; i < a.Count && j < b.Count; )
+                if (a[i].Value == b[j].Value) { oldKept.Add(a[i].Index); newKept.Add(b[j].Index); i++; j++; }
+                else if (len[i + 1, j] >= len[i, j + 1]) i++; else j++;
+            oldKept.Add(oldText.Length); newKept.Add(newText.Length);
+            return p =>
+            {
+                int k = 0;
+                while (oldKept[k] < p - oldAt) k++;
+                return newAt + Math.Max(k == 0 ? 0 : newKept[k - 1], newKept[k] - (oldKept[k] - (p - oldAt)));
+            };
         }
     }
 }

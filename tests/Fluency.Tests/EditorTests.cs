@@ -199,14 +199,15 @@ namespace Fluency.Tests
             Assert.Equal(1, current);
             Assert.EndsWith(" Allumez la lumiere.", preview.TrimEnd());
         }
-        // File > Final Edit opens with the translation stored a moment before; Save Changes and Return puts its edit in the target
-        // preview, where a later segment translated after it lands in its own place.
+        // File > Final Edit opens with the translations stored a moment before; Save Changes and Return puts its edits of two
+        // neighbouring segments in the target preview, where they stay when those segments are visited and left unchanged, and a
+        // later translation lands in its own place.
         [Fact]
         public void FinalEditOpensWithStoredTranslationsAndReturnsItsChanges()
         {
-            string path = DocumentsTests.SavedTranslation("final.ftf", "Close the door.", "Turn on the light.");
+            string path = DocumentsTests.SavedTranslation("final.ftf", "Close the door.", "Turn on the light.", "Sit down.");
             BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
-            string opened = null, preview = null;
+            string opened = null, kept = null, preview = null;
             DocumentsTests.RunWindow(form =>
             {
                 var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
@@ -214,23 +215,36 @@ namespace Fluency.Tests
                 else if (form != null && form.Visible && opened == null)
                 {
                     typeof(Form1).GetMethod("recentFIleItem_Click", flags).Invoke(form, new object[] { path, EventArgs.Empty });
+                    ToolStripButton next = (ToolStripButton)typeof(Form1).GetField("btnNext", flags).GetValue(form), previous = (ToolStripButton)typeof(Form1).GetField("btnPrevious", flags).GetValue(form);
+                    WSTRichTextBox box = (WSTRichTextBox)typeof(Form1).GetProperty("WrtbTargetPreview", flags).GetValue(form);
                     form.WrtbSCTarget.Text = "Fermez la porte.";
-                    ((ToolStripButton)typeof(Form1).GetField("btnNext", flags).GetValue(form)).PerformClick();
+                    next.PerformClick();
+                    form.WrtbSCTarget.Text = "Allumez la lumiere.";
+                    next.PerformClick();
+                    form.WrtbSCTarget.Text = "Asseyez-vous.";
                     ((ToolStripMenuItem)typeof(Form1).GetField("editAndSaveAsToolStripMenuItem", flags).GetValue(form)).PerformClick();
                     MultiEdit final = Application.OpenForms.OfType<MultiEdit>().Single();
                     WSTRichTextBox target = (WSTRichTextBox)typeof(MultiEdit).GetField("wrtbTarget", flags).GetValue(final);
                     opened = target.Text;
                     target.Select(opened.IndexOf("porte"), 5);
                     target.SelectedText = "fenetre";
+                    target.Select(target.Text.IndexOf("lumiere"), 7);
+                    target.SelectedText = "lampe du salon";
                     final.Menu.MenuItems[0].MenuItems.Cast<MenuItem>().Single(m => m.Text == "Save Changes and Return").PerformClick();
-                    form.WrtbSCTarget.Text = "Allumez la lampe.";
-                    ((ToolStripButton)typeof(Form1).GetField("btnPrevious", flags).GetValue(form)).PerformClick();
-                    preview = ((WSTRichTextBox)typeof(Form1).GetProperty("WrtbTargetPreview", flags).GetValue(form)).Text;
+                    previous.PerformClick();
+                    previous.PerformClick();
+                    next.PerformClick();
+                    next.PerformClick();
+                    kept = box.Text;
+                    form.WrtbSCTarget.Text = "Levez-vous.";
+                    previous.PerformClick();
+                    preview = box.Text;
                     form.Close();
                 }
             });
-            Assert.Equal("Fermez la porte. <segment 2>", opened.TrimEnd());
-            Assert.Equal("Fermez la fenetre. Allumez la lampe.", preview.TrimEnd());
+            Assert.Equal("Fermez la porte. Allumez la lumiere. <segment 3>", opened.TrimEnd());
+            Assert.Equal("Fermez la fenetre. Allumez la lampe du salon. Asseyez-vous.", kept.TrimEnd());
+            Assert.Equal("Fermez la fenetre. Allumez la lampe du salon. Levez-vous.", preview.TrimEnd());
         }
 
         // A translation stored where its place ends flush with the preview's right edge, as the line wraps after it, lands in that
