@@ -163,6 +163,7 @@ namespace Fluency
         {
             string before = WrtbTargetPreview.Text;
             WrtbTargetPreview.Rtf = rtf;
+            CurrentDoc.fileSaved = false; // the kept edit is unsaved: a close asks, and the backup tick writes it
             string after = WrtbTargetPreview.Text;
             SentenceList segs = CurrentDoc.Segments;
             int n = segs.Count, oldAt = 0, at = 0, first = 0; // the last placed segment ends at oldAt before, at now; first: first not placed
