@@ -150,6 +150,7 @@ namespace Fluency
         private void editAndSaveAsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (WrtbSource.IsTextEmpty) return;
+            if (initializeTranPreviewbackgroundWorker.IsBusy) { ShowMessageBox("Please wait until Target Preview has finished rendering.", "Please Wait", MessageBoxButtons.OK, MessageBoxIcon.Warning); return; }
             Document doc = CurrentDoc;
             MultiEdit.CreateFinalEdit(this, doc.SrcRtf, WrtbTargetPreview.Rtf, Path.GetExtension(doc.CurrentFilename), doc.CurrentFilename, doc.TarLocale, _enterpriseSettings, _fsRes).Show(this);
         }
@@ -203,8 +204,8 @@ namespace Fluency
         }
 
         /// <summary>Maps places of an old stretch of text (starting at oldAt) to the edited one (starting at newAt) by the longest
-        /// common run of words (each with the spaces after it): a place goes with the first word after it that both keep. Null
-        /// for stretches too long to compare.</summary>
+        /// common run of words (each with the spaces after it): a place inside or at the end of a word that both keep stays with it,
+        /// another goes with the first word after it that both keep. Null for stretches too long to compare.</summary>
         static Func<int, int> WordMap(string oldText, string newText, int oldAt, int newAt)
         {
             MatchCollection a = Regex.Matches(oldText, @"\S+\s*|\s+"), b = Regex.Matches(newText, @"\S+\s*|\s+");
@@ -213,16 +214,16 @@ namespace Fluency
             for (int i = a.Count - 1; i >= 0; i--)
                 for (int j = b.Count - 1; j >= 0; j--)
                     len[i, j] = a[i].Value == b[j].Value ? len[i + 1, j + 1] + 1 : Math.Max(len[i + 1, j], len[i, j + 1]);
-            List<int> oldKept = new List<int>(), newKept = new List<int>(); // starts of the kept words
+            List<int> oldKept = new List<int>(), newKept = new List<int>(), keptLength = new List<int>(); // starts and lengths of the kept words
             for (int i = 0, j = 0; i < a.Count && j < b.Count; )
-                if (a[i].Value == b[j].Value) { oldKept.Add(a[i].Index); newKept.Add(b[j].Index); i++; j++; }
+                if (a[i].Value == b[j].Value) { oldKept.Add(a[i].Index); newKept.Add(b[j].Index); keptLength.Add(a[i].Length); i++; j++; }
                 else if (len[i + 1, j] >= len[i, j + 1]) i++; else j++;
             oldKept.Add(oldText.Length); newKept.Add(newText.Length);
             return p =>
             {
                 int k = 0;
                 while (oldKept[k] < p - oldAt) k++;
-                return newAt + Math.Max(k == 0 ? 0 : newKept[k - 1], newKept[k] - (oldKept[k] - (p - oldAt)));
+                return newAt + Math.Max(k == 0 ? 0 : newKept[k - 1] + Math.Min(p - oldAt - oldKept[k - 1], keptLength[k - 1]), newKept[k] - (oldKept[k] - (p - oldAt)));
             };
         }
     }

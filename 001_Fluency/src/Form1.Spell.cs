@@ -146,6 +146,8 @@ namespace Fluency
                 ShowMessageBox("Please open a document first", "Spellcheck", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             else if (LanguageConversion.GetHunspellFile(CurrentDoc.TarLocale) == "")
                 ShowMessageBox("Spell Check unavailable in target language", "Spellcheck", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            else if (initializeTranPreviewbackgroundWorker.IsBusy)
+                ShowMessageBox("Please wait until Target Preview has finished rendering.", "Please Wait", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             else
             {
                 Document doc = CurrentDoc;

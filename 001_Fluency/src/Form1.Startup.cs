@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Data.SqlServerCe;
 
@@ -453,10 +454,10 @@ namespace Fluency
         }
 
         // A file handed over by another start opens like a Recent Files entry (source, .ftf or .fpf),
-        // once the preview's render and the text analysis of the current document have finished.
+        // once the preview's render, the text analysis of the current document and a shown dialog of the program have finished.
         private void OpenFileArgs(string path)
         {
-            if (initializeTranPreviewbackgroundWorker.IsBusy || parseTextBackgroundWorker.IsBusy)
+            if (initializeTranPreviewbackgroundWorker.IsBusy || parseTextBackgroundWorker.IsBusy || Application.OpenForms.Cast<System.Windows.Forms.Form>().Any(f => f.Modal && f.Visible))
             {
                 Timer wait = new Timer { Interval = 500 };
                 wait.Tick += delegate { wait.Dispose(); OpenFileArgs(path); };

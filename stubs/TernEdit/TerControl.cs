@@ -118,7 +118,7 @@ namespace SubSystems.TE.Tern
         {
             switch (id)
             {
-                case 625: SelectAll(); break;
+                case 625: Select(0, TextLength); break;
                 case 648: SetTerCharStyle(BOLD, !HasStyle(BOLD), true); break;
                 case 649: SetTerCharStyle(ULINE, !HasStyle(ULINE), true); break;
                 case 650: SetTerCharStyle(ITALIC, !HasStyle(ITALIC), true); break;

@@ -238,4 +238,53 @@ public class DocumentsTests
         }, dialog => { if (dialog.AcceptButton is Button ok) ok.PerformClick(); else dialog.DialogResult = DialogResult.No; });
         Assert.Equal(new[] { path }, paths);
     }
+
+    // A file handed over while an opening's dialog is up opens once the opening is done: both documents are kept.
+    [Fact]
+    public void FileHandedOverDuringAnOpeningsDialogOpensAfterIt()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "src-" + Path.GetRandomFileName()), first = Path.Combine(dir, "a.txt"), second = Path.Combine(dir, "b.txt");
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(first, "The first sentence. The second sentence.");
+        File.WriteAllText(second, "Another sentence.");
+        string[] paths = null;
+        bool handed = false;
+        DateTime started = DateTime.MaxValue;
+        WindowsFormsSynchronizationContext.AutoInstall = false; // a dialog's loop would put Mono's own context back
+        try
+        {
+            RunWindow(form =>
+            {
+                var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && f.Visible && !f.InvokeRequired);
+                if (dialog != null && started == DateTime.MaxValue) dialog.DialogResult = DialogResult.No;
+                else if (dialog != null)
+                {
+                    if (dialog is SelectEncoding && !handed) { handed = true; Call(form, "OpenFileArgs", second); }
+                    if (dialog.AcceptButton is Button ok) ok.PerformClick(); else dialog.DialogResult = DialogResult.No;
+                }
+                else if (form != null && form.Visible && started == DateTime.MaxValue)
+                {
+                    started = DateTime.Now;
+                    SynchronizationContext.SetSynchronizationContext(new WindowContext(form));
+                    Call(form, "OpenFileArgs", first);
+                }
+                else if (form != null && form.Visible && (form._Documents.Count(d => d.Segments.Count > 0) == 2 || DateTime.Now > started.AddSeconds(20)))
+                {
+                    paths = form._Documents.Select(d => d.FullPath).ToArray();
+                    form.Close();
+                }
+            });
+        }
+        finally { WindowsFormsSynchronizationContext.AutoInstall = true; }
+        Assert.Equal(new[] { first, second }, paths);
+    }
+
+    // Runs a worker's completion on the window's thread: Mono's own context runs it on the thread that made its first control,
+    // another test's thread here.
+    private sealed class WindowContext : SynchronizationContext
+    {
+        private readonly Control _window;
+        public WindowContext(Control window) { _window = window; }
+        public override void Post(SendOrPostCallback d, object state) { _window.BeginInvoke(d, state); }
+    }
 }

@@ -200,8 +200,8 @@ namespace Fluency.Tests
             Assert.EndsWith(" Allumez la lumiere.", preview.TrimEnd());
         }
         // File > Final Edit opens with the translations stored a moment before; Save Changes and Return puts its edits of two
-        // neighbouring segments in the target preview, where they stay when those segments are visited and left unchanged, and a
-        // later translation lands in its own place.
+        // neighbouring segments, the later rewritten with none of its words, in the target preview, where they stay when those
+        // segments are visited and left unchanged, and each keeps its own text: translating the later again changes only its place.
         [Fact]
         public void FinalEditOpensWithStoredTranslationsAndReturnsItsChanges()
         {
@@ -226,25 +226,26 @@ namespace Fluency.Tests
                     MultiEdit final = Application.OpenForms.OfType<MultiEdit>().Single();
                     WSTRichTextBox target = (WSTRichTextBox)typeof(MultiEdit).GetField("wrtbTarget", flags).GetValue(final);
                     opened = target.Text;
-                    target.Select(opened.IndexOf("porte"), 5);
-                    target.SelectedText = "fenetre";
-                    target.Select(target.Text.IndexOf("lumiere"), 7);
-                    target.SelectedText = "lampe du salon";
+                    target.Select(opened.IndexOf("la porte"), 0);
+                    target.SelectedText = "vite ";
+                    target.Select(target.Text.IndexOf("Allumez la lumiere."), 19);
+                    target.SelectedText = "Merci.";
                     final.Menu.MenuItems[0].MenuItems.Cast<MenuItem>().Single(m => m.Text == "Save Changes and Return").PerformClick();
                     previous.PerformClick();
                     previous.PerformClick();
                     next.PerformClick();
                     next.PerformClick();
                     kept = box.Text;
-                    form.WrtbSCTarget.Text = "Levez-vous.";
                     previous.PerformClick();
+                    form.WrtbSCTarget.Text = "Merci bien.";
+                    next.PerformClick();
                     preview = box.Text;
                     form.Close();
                 }
             });
             Assert.Equal("Fermez la porte. Allumez la lumiere. <segment 3>", opened.TrimEnd());
-            Assert.Equal("Fermez la fenetre. Allumez la lampe du salon. Asseyez-vous.", kept.TrimEnd());
-            Assert.Equal("Fermez la fenetre. Allumez la lampe du salon. Levez-vous.", preview.TrimEnd());
+            Assert.Equal("Fermez vite la porte. Merci. Asseyez-vous.", kept.TrimEnd());
+            Assert.Equal("Fermez vite la porte. Merci bien. Asseyez-vous.", preview.TrimEnd());
         }
 
         // A translation stored where its place ends flush with the preview's right edge, as the line wraps after it, lands in that
