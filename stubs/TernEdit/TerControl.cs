@@ -118,7 +118,7 @@ namespace SubSystems.TE.Tern
         {
             switch (id)
             {
-                case 625: Select(0, TextLength); break;
+                case 625: Select(0, 0); Select(0, TextLength); break; // Mono's SelectAll, and a Select whose old end is on the last line, can leave nothing selected on a text ending in a paragraph mark
                 case 648: SetTerCharStyle(BOLD, !HasStyle(BOLD), true); break;
                 case 649: SetTerCharStyle(ULINE, !HasStyle(ULINE), true); break;
                 case 650: SetTerCharStyle(ITALIC, !HasStyle(ITALIC), true); break;
@@ -169,7 +169,7 @@ namespace SubSystems.TE.Tern
                 _ignore = false;
                 Preprocess?.Invoke(this, 1, id);
                 if (_ignore) { e.Handled = true; e.SuppressKeyPress = true; return; }
-                if (id >= 648 && id <= 650) { RunCommand(id); e.Handled = e.SuppressKeyPress = true; return; }
+                if (id == 625 || (id >= 648 && id <= 650)) { RunCommand(id); e.Handled = e.SuppressKeyPress = true; return; }
             }
             base.OnKeyDown(e);
         }
