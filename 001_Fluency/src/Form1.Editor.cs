@@ -204,8 +204,9 @@ namespace Fluency
         }
 
         /// <summary>Maps places of an old stretch of text (starting at oldAt) to the edited one (starting at newAt) by the longest
-        /// common run of words (each with the spaces after it): a place inside or at the end of a word that both keep stays with it,
-        /// another goes with the first word after it that both keep. Null for stretches too long to compare.</summary>
+        /// common run of words (each with the spaces after it; of equal runs, the one keeping the earlier old words): a place inside or
+        /// at the end of a word that both keep stays with it, another goes with the first word after it that both keep. Null for
+        /// stretches too long to compare.</summary>
         static Func<int, int> WordMap(string oldText, string newText, int oldAt, int newAt)
         {
             MatchCollection a = Regex.Matches(oldText, @"\S+\s*|\s+"), b = Regex.Matches(newText, @"\S+\s*|\s+");
@@ -217,7 +218,7 @@ namespace Fluency
             List<int> oldKept = new List<int>(), newKept = new List<int>(), keptLength = new List<int>(); // starts and lengths of the kept words
             for (int i = 0, j = 0; i < a.Count && j < b.Count; )
                 if (a[i].Value == b[j].Value) { oldKept.Add(a[i].Index); newKept.Add(b[j].Index); keptLength.Add(a[i].Length); i++; j++; }
-                else if (len[i + 1, j] >= len[i, j + 1]) i++; else j++;
+                else if (len[i + 1, j] > len[i, j + 1]) i++; else j++;
             oldKept.Add(oldText.Length); newKept.Add(newText.Length);
             return p =>
             {
