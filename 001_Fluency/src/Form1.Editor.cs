@@ -157,8 +157,8 @@ namespace Fluency
 
         /// <summary>Final Edit's Save Changes and Return: the target preview takes the RTF it kept, and each segment's place
         /// follows the edits. A segment found unchanged (with the text before it) after the last placed one keeps its text;
-        /// the edited ones between two found ones share the new text between them: a place inside the common head or tail
-        /// of the old and new stretch keeps its distance to that end, another one moves in proportion. An edited translated
+        /// the edited ones between two found ones share the new text between them: several by WordMap, else a place inside the
+        /// common head or tail of the old and new stretch keeps its distance to that end, another one moves in proportion. An edited translated
         /// segment takes its edited text as its target, so storing it unchanged later (moving on, a save) keeps the edit.</summary>
         internal void KeepFinalEdit(string rtf)
         {
