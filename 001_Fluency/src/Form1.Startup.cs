@@ -454,10 +454,10 @@ namespace Fluency
         }
 
         // A file handed over by another start opens like a Recent Files entry (source, .ftf or .fpf),
-        // once the preview's render, the text analysis of the current document and a shown dialog of the program have finished.
+        // once an opening (from its dialogs to the parse), the preview's render, the text analysis of the current document and a shown dialog of the program have finished.
         private void OpenFileArgs(string path)
         {
-            if (initializeTranPreviewbackgroundWorker.IsBusy || parseTextBackgroundWorker.IsBusy || Application.OpenForms.Cast<System.Windows.Forms.Form>().Any(f => f.Modal && f.Visible))
+            if (_loadingDocument || initializeTranPreviewbackgroundWorker.IsBusy || parseTextBackgroundWorker.IsBusy || Application.OpenForms.Cast<System.Windows.Forms.Form>().Any(f => f.Modal && f.Visible))
             {
                 Timer wait = new Timer { Interval = 500 };
                 wait.Tick += delegate { wait.Dispose(); OpenFileArgs(path); };

@@ -26,7 +26,7 @@ namespace WSLanguages
 
 		private static readonly Dictionary<string, HashSet<string>> _commonWords = new Dictionary<string, HashSet<string>>
 		{
-			{ "en-US", Words("the of and to in is that for it with as was on are be this by not or have from at which but") },
+			{ "en-US", Words("a the of and to in is that for it with as was on are be this by not or have from at which but") },
 			{ "fr-FR", Words("le la les de des et est un une du en que qui pour dans pas sur au avec ce il sont par plus") },
 			{ "es-ES", Words("el la los las de del y en que es un una por con para se no al lo como su más pero") },
 			{ "de-DE", Words("der die das und ist nicht zu den mit von sich des ein eine auf für im dem auch es wird") },

@@ -707,6 +707,7 @@ namespace SubSystems.TE.Tern
         /// <summary>Finds from line/col the next char that has (found) or lacks (!found) the style bits.</summary>
         public bool TerLocateStyleChar(int style, bool found, ref int line, ref int col, bool repaint)
         {
+            if (found && (style & (ULINE | BOLD | ITALIC | STRIKE | SUPSCR | SUBSCR | HIDDEN)) == 0) return false; // no font here has other bits
             int s = SelectionStart, l = SelectionLength;
             for (int pos = TerRowColToAbs(line, col); pos < TextLength; pos++)
             {

@@ -67,6 +67,7 @@ public class DocumentsTests
         WSLanguages.NGramLangID id = new WSLanguages.NGramLangID();
         Assert.Equal("fr-FR", id.Detect("Le chat est sur la table et il ne veut pas descendre pour le dîner."));
         Assert.Equal("ru-RU", id.Detect("Кошка сидит на столе."));
+        Assert.Equal("en-US", id.Detect("A boy found a coin. A dog ran after a ball."));
     }
 
     [Fact]

@@ -200,14 +200,14 @@ namespace Fluency.Tests
             Assert.EndsWith(" Allumez la lumiere.", preview.TrimEnd());
         }
         // File > Final Edit opens with the translations stored a moment before; Save Changes and Return puts its edits of two
-        // neighbouring segments, the later rewritten with none of its words, in the target preview, where they stay when those
-        // segments are visited and left unchanged, and each keeps its own text: translating the later again changes only its place.
+        // neighbouring segments, the later rewritten with none of its words (then each keeping one), in the target preview, where they
+        // stay when those segments are visited and left unchanged, and each keeps its own text: translating the later again changes only its place.
         [Fact]
         public void FinalEditOpensWithStoredTranslationsAndReturnsItsChanges()
         {
             string path = DocumentsTests.SavedTranslation("final.ftf", "Close the door.", "Turn on the light.", "Sit down.");
             BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
-            string opened = null, kept = null, preview = null;
+            string opened = null, kept = null, preview = null, rewritten = null, retranslated = null;
             DocumentsTests.RunWindow(form =>
             {
                 var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
@@ -222,30 +222,45 @@ namespace Fluency.Tests
                     form.WrtbSCTarget.Text = "Allumez la lumiere.";
                     next.PerformClick();
                     form.WrtbSCTarget.Text = "Asseyez-vous.";
-                    ((ToolStripMenuItem)typeof(Form1).GetField("editAndSaveAsToolStripMenuItem", flags).GetValue(form)).PerformClick();
-                    MultiEdit final = Application.OpenForms.OfType<MultiEdit>().Single();
-                    WSTRichTextBox target = (WSTRichTextBox)typeof(MultiEdit).GetField("wrtbTarget", flags).GetValue(final);
-                    opened = target.Text;
-                    target.Select(opened.IndexOf("la porte"), 0);
-                    target.SelectedText = "vite ";
-                    target.Select(target.Text.IndexOf("Allumez la lumiere."), 19);
-                    target.SelectedText = "Merci.";
-                    final.Menu.MenuItems[0].MenuItems.Cast<MenuItem>().Single(m => m.Text == "Save Changes and Return").PerformClick();
-                    previous.PerformClick();
-                    previous.PerformClick();
-                    next.PerformClick();
-                    next.PerformClick();
+                    Func<string[], string> finalEdit = edits => // Final Edit replaces each text by the next one; returns the text it opened with
+                    {
+                        ((ToolStripMenuItem)typeof(Form1).GetField("editAndSaveAsToolStripMenuItem", flags).GetValue(form)).PerformClick();
+                        MultiEdit final = Application.OpenForms.OfType<MultiEdit>().Last();
+                        WSTRichTextBox target = (WSTRichTextBox)typeof(MultiEdit).GetField("wrtbTarget", flags).GetValue(final);
+                        string text = target.Text;
+                        for (int e = 0; e < edits.Length; e += 2)
+                        {
+                            target.Select(target.Text.IndexOf(edits[e]), edits[e].Length);
+                            target.SelectedText = edits[e + 1];
+                        }
+                        final.Menu.MenuItems[0].MenuItems.Cast<MenuItem>().Single(m => m.Text == "Save Changes and Return").PerformClick();
+                        previous.PerformClick();
+                        previous.PerformClick();
+                        next.PerformClick();
+                        next.PerformClick();
+                        return text;
+                    };
+                    opened = finalEdit(new[] { "la porte", "vite la porte", "Allumez la lumiere.", "Merci." });
                     kept = box.Text;
                     previous.PerformClick();
                     form.WrtbSCTarget.Text = "Merci bien.";
                     next.PerformClick();
                     preview = box.Text;
+                    // each rewritten keeping one word, the earlier its last one
+                    finalEdit(new[] { "Fermez vite la", "Puis ouvrez", "Merci bien.", "Encore Merci beaucoup." });
+                    rewritten = box.Text;
+                    previous.PerformClick();
+                    form.WrtbSCTarget.Text = "Merci encore.";
+                    next.PerformClick();
+                    retranslated = box.Text;
                     form.Close();
                 }
             });
             Assert.Equal("Fermez la porte. Allumez la lumiere. <segment 3>", opened.TrimEnd());
             Assert.Equal("Fermez vite la porte. Merci. Asseyez-vous.", kept.TrimEnd());
             Assert.Equal("Fermez vite la porte. Merci bien. Asseyez-vous.", preview.TrimEnd());
+            Assert.Equal("Puis ouvrez porte. Encore Merci beaucoup. Asseyez-vous.", rewritten.TrimEnd());
+            Assert.Equal("Puis ouvrez porte. Merci encore. Asseyez-vous.", retranslated.TrimEnd());
         }
 
         // A translation stored where its place ends flush with the preview's right edge, as the line wraps after it, lands in that
