@@ -205,8 +205,8 @@ namespace Fluency
 
         /// <summary>Maps places of an old stretch of text (starting at oldAt) to the edited one (starting at newAt) by the longest
         /// common run of words (each with the spaces after it; of equal runs, the one keeping the earlier old words): a place inside or
-        /// at the end of a word that both keep stays with it, another goes with the first word after it that both keep. Null for
-        /// stretches too long to compare.</summary>
+        /// at the end of a word that both keep stays with it, the stretch's start stays its start, another goes with the first word
+        /// after it that both keep. Null for stretches too long to compare.</summary>
         static Func<int, int> WordMap(string oldText, string newText, int oldAt, int newAt)
         {
             MatchCollection a = Regex.Matches(oldText, @"\S+\s*|\s+"), b = Regex.Matches(newText, @"\S+\s*|\s+");
@@ -224,6 +224,7 @@ namespace Fluency
             {
                 int k = 0;
                 while (oldKept[k] < p - oldAt) k++;
+                if (p == oldAt) return newAt; // the stretch's start stays its start
                 if (k > 0 && p - oldAt - oldKept[k - 1] <= keptLength[k - 1]) return newAt + newKept[k - 1] + p - oldAt - oldKept[k - 1];
                 return newAt + Math.Max(k == 0 ? 0 : newKept[k - 1] + Math.Min(p - oldAt - oldKept[k - 1], keptLength[k - 1]), newKept[k] - (oldKept[k] - (p - oldAt)));
             };

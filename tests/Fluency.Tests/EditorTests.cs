@@ -201,13 +201,13 @@ namespace Fluency.Tests
         }
         // File > Final Edit opens with the translations stored a moment before; Save Changes and Return puts its edits of two
         // neighbouring segments, the later rewritten with none of its words (then each keeping one), in the target preview, where they
-        // stay when those segments are visited and left unchanged, and each keeps its own text: translating the later again changes only its place.
+        // stay when those segments are visited and left unchanged, and each keeps its own text: translating one again changes only its place.
         [Fact]
         public void FinalEditOpensWithStoredTranslationsAndReturnsItsChanges()
         {
             string path = DocumentsTests.SavedTranslation("final.ftf", "Close the door.", "Turn on the light.", "Sit down.");
             BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
-            string opened = null, kept = null, preview = null, rewritten = null, retranslated = null;
+            string opened = null, kept = null, preview = null, rewritten = null, firstTarget = null, retranslated = null;
             DocumentsTests.RunWindow(form =>
             {
                 var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
@@ -247,9 +247,13 @@ namespace Fluency.Tests
                     next.PerformClick();
                     preview = box.Text;
                     // each rewritten keeping one word, the earlier its last one
-                    finalEdit(new[] { "Fermez vite la", "Puis ouvrez", "Merci bien.", "Encore Merci beaucoup." });
+                    finalEdit(new[] { "Fermez vite la", "Ensuite ouvrez toute grande", "Merci bien.", "Encore Merci beaucoup." });
                     rewritten = box.Text;
                     previous.PerformClick();
+                    previous.PerformClick();
+                    firstTarget = form.WrtbSCTarget.Text;
+                    form.WrtbSCTarget.Text = "Ouvrez.";
+                    next.PerformClick();
                     form.WrtbSCTarget.Text = "Merci encore.";
                     next.PerformClick();
                     retranslated = box.Text;
@@ -259,8 +263,9 @@ namespace Fluency.Tests
             Assert.Equal("Fermez la porte. Allumez la lumiere. <segment 3>", opened.TrimEnd());
             Assert.Equal("Fermez vite la porte. Merci. Asseyez-vous.", kept.TrimEnd());
             Assert.Equal("Fermez vite la porte. Merci bien. Asseyez-vous.", preview.TrimEnd());
-            Assert.Equal("Puis ouvrez porte. Encore Merci beaucoup. Asseyez-vous.", rewritten.TrimEnd());
-            Assert.Equal("Puis ouvrez porte. Merci encore. Asseyez-vous.", retranslated.TrimEnd());
+            Assert.Equal("Ensuite ouvrez toute grande porte. Encore Merci beaucoup. Asseyez-vous.", rewritten.TrimEnd());
+            Assert.Equal("Ensuite ouvrez toute grande porte.", firstTarget.TrimEnd());
+            Assert.Equal("Ouvrez. Merci encore. Asseyez-vous.", retranslated.TrimEnd());
         }
 
         // A translation stored where its place ends flush with the preview's right edge, as the line wraps after it, lands in that
