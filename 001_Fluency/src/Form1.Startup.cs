@@ -453,8 +453,8 @@ namespace Fluency
             recentFilesToolStripMenuItem.Enabled = _recentDocs.Count > 0;
         }
 
-        // A file handed over by another start opens like a Recent Files entry (source, .ftf or .fpf),
-        // once an opening (from its dialogs to the parse), the preview's render, the text analysis of the current document and a shown dialog of the program have finished.
+        // A file handed over by another start opens like a Recent Files entry (source, .ftf or .fpf), once an opening (from its
+        // dialogs to the parse), the preview's render, the text analysis of the current document and a shown dialog of the program have finished.
         private void OpenFileArgs(string path)
         {
             if (_loadingDocument || initializeTranPreviewbackgroundWorker.IsBusy || parseTextBackgroundWorker.IsBusy || Application.OpenForms.Cast<System.Windows.Forms.Form>().Any(f => f.Modal && f.Visible))
