@@ -226,7 +226,7 @@ namespace Fluency
                 while (oldKept[k] < p - oldAt) k++;
                 if (p == oldAt) return newAt; // the stretch's start stays its start
                 if (k > 0 && p - oldAt - oldKept[k - 1] <= keptLength[k - 1]) return newAt + newKept[k - 1] + p - oldAt - oldKept[k - 1];
-                return newAt + Math.Max(k == 0 ? 0 : newKept[k - 1] + Math.Min(p - oldAt - oldKept[k - 1], keptLength[k - 1]), newKept[k] - (oldKept[k] - (p - oldAt)));
+                return newAt + Math.Max(k == 0 ? 0 : newKept[k - 1] + keptLength[k - 1], newKept[k] - (oldKept[k] - (p - oldAt)));
             };
         }
     }
