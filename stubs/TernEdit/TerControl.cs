@@ -177,6 +177,7 @@ namespace SubSystems.TE.Tern
         protected override void OnMouseDown(MouseEventArgs e)
         {
             Preprocess?.Invoke(this, 4, 0);
+            if (!Focused) Focus();
             base.OnMouseDown(e);
         }
 
