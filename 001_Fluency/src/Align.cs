@@ -1105,7 +1105,7 @@ namespace Fluency
                 // Moves this column's cells below the split down by one to free row whichRow + 1.
                 // When the last cell is occupied, a new row is appended to hold it, and i++ makes
                 // the loop go on from the old last row.
-                for (int i = AlignDoc.Count - 1; i > whichRow + 1; i--)
+                for (int i = AlignDoc.Count - 1; i > whichRow; i--)
                 {
                     if (i == AlignDoc.Count - 1)
                     {
@@ -1288,7 +1288,7 @@ namespace Fluency
                 {
                     for (int i = 0; i < dgvAlign.SelectedCells.Count; i++)
                     {
-                        if (dgvAlign.SelectedCells[i].RowIndex != AlignDoc.Count - 1)
+                        if (dgvAlign.SelectedCells[i].RowIndex >= 0)
                             if (dgvAlign.SelectedCells[i].RowIndex < AlignDoc.Count)
                                 _selection[i] = AlignDoc[dgvAlign.SelectedCells[i].RowIndex, side];
                     }
@@ -1932,11 +1932,18 @@ namespace Fluency
                     action != ACTION_REPLACE)
                     _ldStatus.Show(this);
 
-                changeSet.Clear(); changeSet.ChangeType = action; _inGroupOperation = true; method.Invoke();
-                if (changeSet.Count > 0) changes.PushUndo(changeSet.Flush());
-                _inGroupOperation = false; _currentOperation = "";
+                changeSet.Clear(); changeSet.ChangeType = action; _inGroupOperation = true;
+                try
+                {
+                    method.Invoke();
+                }
+                finally
+                {
+                    if (changeSet.Count > 0) changes.PushUndo(changeSet.Flush());
+                    _inGroupOperation = false; _currentOperation = "";
+                    HeaderText();
+                }
             }
-            HeaderText();
         }
 
         private void menuDisabledWhenContextMenuItem_Click(object sender, EventArgs e)
