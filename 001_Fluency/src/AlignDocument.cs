@@ -179,7 +179,7 @@ namespace Fluency
 			{
 				AlignDocument doc;
 				using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read))
-					doc = (AlignDocument)new BinaryFormatter().Deserialize(stream);
+					doc = (AlignDocument)new BinaryFormatter { Binder = new AlignProject.ProjectBinder() }.Deserialize(stream);
 				doc.Segments.TableNewRow += doc.Segments_TableNewRow;
 				doc.Segments.DefaultView.Sort = "ID";
 				// Rows read back count as added, so a deleted row leaves the table at once.

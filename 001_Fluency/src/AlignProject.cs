@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Collections.Generic;
@@ -66,6 +67,7 @@ namespace Fluency
 
                     BinaryFormatter bFormatter = new BinaryFormatter();
 
+                    bFormatter.Binder = new ProjectBinder();
                     alignProject = (AlignProject)bFormatter.Deserialize(fileStream);
                     fileStream.Close();
 
@@ -96,6 +98,7 @@ namespace Fluency
 
                 BinaryFormatter bFormatter = new BinaryFormatter();
 
+                bFormatter.Binder = new ProjectBinder();
                 alignProject = (AlignProject)bFormatter.Deserialize(fileStream);
                 fileStream.Close();
 
@@ -106,6 +109,35 @@ namespace Fluency
                 alignProject = null;
             }
             return alignProject;
+        }
+
+        internal sealed class ProjectBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !IsAllowed(type))
+                    throw new SerializationException("Unexpected type in project file: " + typeName);
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                    return IsAllowed(type.GetElementType());
+                if (type.IsGenericType)
+                {
+                    foreach (Type arg in type.GetGenericArguments())
+                        if (!IsAllowed(arg))
+                            return false;
+                    type = type.GetGenericTypeDefinition();
+                }
+                if (type.Assembly == typeof(AlignProject).Assembly || type == typeof(System.Data.DataTable))
+                    return true;
+                return type.Assembly == typeof(object).Assembly && type.IsVisible &&
+                       !typeof(Delegate).IsAssignableFrom(type) &&
+                       (type.Namespace == "System" || type.Namespace == "System.Collections.Generic");
+            }
         }
 
         public Boolean isValid()
