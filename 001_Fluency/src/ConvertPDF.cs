@@ -83,10 +83,13 @@ namespace Fluency
       // gets back the original filename.
       try
       {
-        FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
-        BinaryReader br = new BinaryReader(fs);
-        long fileSize = new FileInfo(filename).Length;
-        byte[] fileblob = br.ReadBytes((int)fileSize);
+        byte[] fileblob;
+        using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
+        using (BinaryReader br = new BinaryReader(fs))
+        {
+          long fileSize = new FileInfo(filename).Length;
+          fileblob = br.ReadBytes((int)fileSize);
+        }
         using (System.IO.MemoryStream ms = new System.IO.MemoryStream(fileblob))
         {
           ms.Position = 0;
