@@ -47,7 +47,7 @@ namespace Fluency
 
             foreach (_Worksheet sheet in worksheets)
             {
-                sheet.Activate();
+                if (sheet.Visible == XlSheetVisibility.xlSheetVisible) sheet.Activate();
                 string hidden = "";
                 if (sheet.Visible == XlSheetVisibility.xlSheetHidden ||
                     sheet.Visible == XlSheetVisibility.xlSheetVeryHidden) hidden = " - Hidden";

@@ -81,7 +81,7 @@ namespace Fluency
             int count = 0;
             foreach (NetOffice.ExcelApi.Worksheet worksheet in b.Worksheets)
             {
-                worksheet.Activate();
+                if (worksheet.Visible == XlSheetVisibility.xlSheetVisible) worksheet.Activate();
                 // A used range with a single cell counts as an empty sheet and is skipped. The
                 // same test is applied on import and on insert so the sheet lists stay in step.
                 if (worksheet.UsedRange.Count > 1)
@@ -420,7 +420,7 @@ namespace Fluency
 
                 foreach (NetOffice.ExcelApi.Worksheet workSheet in worksheet)
                 {
-                    workSheet.Activate();
+                    if (workSheet.Visible == XlSheetVisibility.xlSheetVisible) workSheet.Activate();
                     _officeStatus.UpdateProgressBar(nWorksheet);
 
                     if (workSheet.UsedRange.Count > 1 && worksheets.Contains(workSheet.Name))
@@ -548,7 +548,7 @@ namespace Fluency
 
                 foreach (NetOffice.ExcelApi.Worksheet workSheet in worksheet)
                 {
-                    workSheet.Activate();
+                    if (workSheet.Visible == XlSheetVisibility.xlSheetVisible) workSheet.Activate();
 
                     if (workSheet.UsedRange.Count > 1 && worksheets.Contains(workSheet.Name))
                     {
@@ -787,10 +787,10 @@ namespace Fluency
                 }
             }
             int nWorksheet = 0;
-            // Only the first sheet is activated, so the saved workbook opens on it.
+            // Only the first visible sheet is activated, so the saved workbook opens on it.
             foreach (NetOffice.ExcelApi.Worksheet wrkSheet in workBook.Worksheets)
             {
-                if (nWorksheet == 0)
+                if (nWorksheet == 0 && wrkSheet.Visible == XlSheetVisibility.xlSheetVisible)
                 {
                     wrkSheet.Activate();
                     nWorksheet++;

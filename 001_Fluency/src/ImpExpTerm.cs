@@ -382,7 +382,7 @@ namespace Fluency
                        _terms.Clear();
                        break;
                    }
-                   sheet.Activate();
+                   if (sheet.Visible == ExcelApi.Enums.XlSheetVisibility.xlSheetVisible) sheet.Activate();
                    sheet.Columns.Hidden = false;
                    sheet.Rows.Hidden = false;
                    if (sheet.UsedRange.Count > 1)
@@ -509,7 +509,7 @@ namespace Fluency
                         {
                             _terms.Clear(); break;
                         }
-                        sheet.Activate();
+                        if (sheet.Visible == ExcelApi.Enums.XlSheetVisibility.xlSheetVisible) sheet.Activate();
                         sheet.Columns.Hidden = false;
                         sheet.Rows.Hidden = false;
                         if (sheet.UsedRange.Count > 1)
