@@ -60,6 +60,12 @@ namespace Fluency.FileFormats
         /// </summary>
         private void Completed(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Cancelled || e.Error != null)
+            {
+                MessageBox.Show(Form.ActiveForm ?? this, "Download failed. Please try again later.", "Download Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Close();
+                return;
+            }
             //Run the downloader
             if (MessageBox.Show(Form.ActiveForm ?? this, "Download completed. Would you like to install\nthe update now?", "Install the Update?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
