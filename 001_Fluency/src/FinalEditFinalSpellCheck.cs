@@ -28,12 +28,26 @@ namespace Fluency
             _mainForm = mainForm;
             _text = text;
             _whichWord = 0;
-            RunFinalSpellCheck();          
+            Shown += (sender, e) => RunFinalSpellCheck();
         }
+
+        private static readonly char[] _separators = new char[] { ' ', '"', '(', ')', '{', '}', ';', ':', '[', ']', '!', '‡', '@', '#', '$', '%', '^', '&', '*', '+', '=', '|', ',', '.', ',', '\n', '”', '.', '。', '\t', '?', '¿', '¡', '\\', '/', '-' };
 
         private void UpdateWords()
         {
-            _words = _text.Split(new char[] { ' ', '"', '(', ')', '{', '}', ';', ':', '[', ']', '!', '‡', '@', '#', '$', '%', '^', '&', '*', '+', '=', '|', ',', '.', ',', '\n', '”', '.', '。', '\t', '?', '¿', '¡', '\\', '/', '-' });
+            _words = _text.Split(_separators);
+        }
+
+        // Finds word in _text from startIndex where it stands whole between separators or the text ends.
+        private int IndexOfWord(string word, int startIndex)
+        {
+            int i = _text.IndexOf(word, startIndex);
+            while (i > -1 && ((i > 0 && Array.IndexOf(_separators, _text[i - 1]) < 0)
+                || (i + word.Length < _text.Length && Array.IndexOf(_separators, _text[i + word.Length]) < 0)))
+            {
+                i = _text.IndexOf(word, i + 1);
+            }
+            return i;
         }
         private void RunFinalSpellCheck()
         {
@@ -56,10 +70,10 @@ namespace Fluency
                         // ignore-once list and its position is in the position list.
                         if (!found && !_mainForm._Documents[_mainForm._curDoc].IgnoredWords.Contains(check.Trim())
                             && (!_mainForm._Documents[_mainForm._curDoc].IgnoreOnce.Contains(check.Trim()) ||
-                                        !_mainForm._Documents[_mainForm._curDoc].IgOncePosition.Contains(_text.IndexOf(check, _approxIndex))))
+                                        !_mainForm._Documents[_mainForm._curDoc].IgOncePosition.Contains(IndexOfWord(check, _approxIndex))))
                         {
                             _whichWord = i + 1;
-                            _start = _text.IndexOf(check, _approxIndex);
+                            _start = IndexOfWord(check, _approxIndex);
                             _end = _start + check.Length;
                             // Words are found in the text by searching forward from here, so
                             // repeats of a word map to later positions and not back to the first
@@ -208,7 +222,7 @@ namespace Fluency
             int current = 0;
             while (i > -1)
             {
-                i = _text.IndexOf(rtbCheckWord.Text, current);
+                i = IndexOfWord(rtbCheckWord.Text, current);
                 if (i > -1)
                 {
                     x = i + rtbCheckWord.Text.Length;

@@ -43,10 +43,19 @@ namespace Fluency
             _suggestions.DoubleClick += Replace;
             Controls.AddRange(new Control[] { new Label { Text = "Not in dictionary:", Left = 10, Top = 8, AutoSize = true }, _checkWord,
                 new Label { Text = "Change to:", Left = 10, Top = 53, AutoSize = true }, _replace, _suggestions });
-            RunFinalSpellCheck();
+            Shown += (s, e) => RunFinalSpellCheck();
         }
 
         Document CurDoc { get { return _mainForm._Documents[_mainForm._curDoc]; } }
+
+        /// <summary>Where word stands whole, between separators or the ends of the text, from start on; -1 if nowhere.</summary>
+        int IndexOfWord(string word, int start)
+        {
+            int at = _text.IndexOf(word, start);
+            while (at > -1 && ((at > 0 && Array.IndexOf(Separators, _text[at - 1]) < 0) || (at + word.Length < _text.Length && Array.IndexOf(Separators, _text[at + word.Length]) < 0)))
+                at = _text.IndexOf(word, at + 1);
+            return at;
+        }
 
         /// <summary>Finds the next unknown word from the last one; closes when there is none left.</summary>
         void RunFinalSpellCheck()
@@ -58,7 +67,7 @@ namespace Fluency
             {
                 string check = words[i].Trim();
                 if (check == "" || _mainForm.SpellCheckWord(check, _dictionary)) continue;
-                int at = _text.IndexOf(words[i], _approxIndex);
+                int at = IndexOfWord(words[i], _approxIndex);
                 if (CurDoc.IgnoredWords.Contains(check) || (CurDoc.IgnoreOnce.Contains(check) && CurDoc.IgOncePosition.Contains(at))) continue;
                 _whichWord = i + 1;
                 _start = at;
@@ -93,7 +102,7 @@ namespace Fluency
         void ReplaceAll(object sender, EventArgs e)
         {
             string word = _text.Substring(_start, _end - _start);
-            for (int i = _text.IndexOf(word); i > -1; i = _text.IndexOf(word, i + _replace.Text.Length))
+            for (int i = IndexOfWord(word, 0); i > -1; i = IndexOfWord(word, i + _replace.Text.Length))
             {
                 _text = _text.Substring(0, i) + _replace.Text + _text.Substring(i + word.Length);
                 _editor.UpdateTranForSpell(i, word.Length, _replace.Text);
