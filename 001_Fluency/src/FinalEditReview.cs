@@ -516,7 +516,7 @@ namespace Fluency
             if (wrtbTarget.SelectedText.Trim() != "")
             {
                 ColorDialog predefinedColorDlg = new ColorDialog();
-                predefinedColorDlg.ShowDialog(this);
+                if (predefinedColorDlg.ShowDialog(this) != DialogResult.OK) return;
                 Color _cr = predefinedColorDlg.Color;
                 wrtbTarget.SetTerColor(_cr, true);
             }
@@ -529,7 +529,7 @@ namespace Fluency
             if (wrtbTarget.SelectedText.Trim() != "")
             {
                 ColorDialog predefinedColorDlg = new ColorDialog();
-                predefinedColorDlg.ShowDialog(this);
+                if (predefinedColorDlg.ShowDialog(this) != DialogResult.OK) return;
                 Color _cr = predefinedColorDlg.Color;
                 wrtbTarget.SetTerBkColor(_cr, true);
             }
@@ -847,9 +847,10 @@ namespace Fluency
                 Match tempMatch = search.Match(text);
                 while (tempMatch.Success)
                 {
-                    newText = search.Replace(newText, replaceWith, 1);//do one replace at a a time (since the selection changes after each replacement)
+                    string replacedPart = tempMatch.Result(replaceWith);
+                    newText = search.Replace(newText, replaceWith, 1, tempMatch.Index);//do one replace at a a time (since the selection changes after each replacement)
 
-                    tempMatch = search.Match(newText);//re-match since the selection is different after each replacement
+                    tempMatch = search.Match(newText, tempMatch.Index + replacedPart.Length);//re-match since the selection is different after each replacement
 
                     count++;
                     _findReplace.UpdateReplacementCount(count);
@@ -877,12 +878,13 @@ namespace Fluency
                     // Each match is replaced inside its own character range, and the end of that
                     // range is inclusive: a 5-character match at index 10 covers 10 to 14. Result
                     // expands group references such as $1 in replaceWith against this match.
-                    Int32 results = wrtbTarget.TerSearchReplace2(tempMatch.Value, tempMatch.Result(replaceWith),
+                    string replacement = tempMatch.Result(replaceWith);
+                    Int32 results = wrtbTarget.TerSearchReplace2(tempMatch.Value, replacement,
                         20, tempMatch.Index, (tempMatch.Index + tempMatch.Length -1));
 
-                    // The whole text is searched again from the start after every replacement,
-                    // because offsets after the replaced span shift when the two lengths differ.
-                    tempMatch = search.Match(wrtbTarget.Text);
+                    // The whole text is searched again after every replacement, from the end of the
+                    // inserted text, because offsets after the replaced span shift when the two lengths differ.
+                    tempMatch = search.Match(wrtbTarget.Text, tempMatch.Index + replacement.Length);
 
                     count++;
                     _findReplace.UpdateReplacementCount(count);
