@@ -113,7 +113,9 @@ namespace Fluency
             {
                 if (e.Error != null)
                 {
-                    return;
+                    _mainForm._installPatch = false;
+                    try { Close(); }
+                    catch { }
                 }
                 else
                 {
@@ -212,7 +214,7 @@ namespace Fluency
                 outFile.Close();
                 FilePermissions.SetAccess(filename);
             }
-            catch { }
+            catch { throw; }
         }
 
         private void WriteOutNotes(
