@@ -463,7 +463,7 @@ namespace Fluency
             }
             catch
             {
-                base.Dispose();
+                base.Dispose(disposing);
             }
             if (Program.gotLock) Program.mutex.Close();
         }
@@ -474,7 +474,7 @@ namespace Fluency
             {
                 return ProgrammedKeys(ref msg, keyData);
             }
-            return false;
+            return base.ProcessCmdKey(ref msg, keyData);
         }
     }
 }
