@@ -912,7 +912,7 @@ namespace Fluency
 					// text; an unpaired opening character ends the loop.
 					while (WrtbTemp.TerLocateFieldChar((int)TerFieldCharType.Default, null, true, ref startLine, ref startCol, true))
 					{
-						tempStart = startLine+1;
+						tempStart = startLine;
 						tempEnd = startCol+1;
 						if (WrtbTemp.TerLocateFieldChar((int)TerFieldCharType.Default, null, true, ref tempStart, ref tempEnd, true))
 						{
