@@ -193,9 +193,9 @@ namespace Fluency
           {
             MessageBox.Show(Form.ActiveForm ?? this, "Fluency was unable to open " + Path.GetFileName(fullpath).ToString());
           }
-          // This runs even when loading fails. doc may then be null (if LoadFTF returned null) or
-          // a blank Document.
-          AddToDocumentList(doc.FullPath, false);
+          // This runs even when loading fails, unless LoadFTF returned null; doc may then be a
+          // blank Document.
+          if (doc != null) AddToDocumentList(doc.FullPath, false);
           #endregion
         }
       }
@@ -719,7 +719,7 @@ namespace Fluency
           // On cancel, the editor is only filled if the user has not typed anything, so manual
           // input is kept.
           if (WrtbSCTarget.Text.Trim() == "")
-            WrtbSCTarget.Rtf = _Documents[_curDoc].Segments[(int)e.Result].Target;
+            WrtbSCTarget.Rtf = _Documents[_curDoc].Segments[_Documents[_curDoc].Segments._sentenceCurr].Target;
         }
         else
         {
