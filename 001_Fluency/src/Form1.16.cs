@@ -197,7 +197,7 @@ namespace Fluency
                                     // Chop off any non-styles
                                     paraText = paraText.Substring(0, paraText.IndexOf('}'));
 
-                                    if (transText.IndexOf("$FT$", k) > (-1) && transText.IndexOf("$FT$", transText.IndexOf("$FT$", k)) > (-1))
+                                    if (transText.IndexOf("$FT$", k) > (-1) && transText.IndexOf("$FT$", transText.IndexOf("$FT$", k) + 4) > (-1))
                                     {
                                         int ftStart = transText.IndexOf("$FT$", k) + 4;
                                         // Replacing paratext. chopping off marker for footnote text 
@@ -526,7 +526,10 @@ namespace Fluency
                     WrtbTargetPreview.TerSetFlags(true, 0x0100);// TER_PRINT_COLORS
                     HighlightDaggers(WrtbTargetPreview, false);
                 }
-                catch { }
+                catch
+                {
+                    _renderingPreview = false;
+                }
             }
         }
 
@@ -550,7 +553,7 @@ namespace Fluency
                 }
                 if (targetText.Length == _Documents[_curDoc].Segments[x].TargetTextLength || (_Documents[_curDoc].Segments[x].Target == "" && _Documents[_curDoc].Segments[x].TargetTextLength == ("<segment " + (x + 1) + ">").Length))
                 {
-                    WrtbTargetPreview.Select(_Documents[_curDoc].Segments[x].TargetPreviewStart, _Documents[_curDoc].Segments[x].TargetPreviewStart + _Documents[_curDoc].Segments[x].TargetTextLength);
+                    WrtbTargetPreview.Select(_Documents[_curDoc].Segments[x].TargetPreviewStart, _Documents[_curDoc].Segments[x].TargetTextLength);
                     int delta = 0;
 
                     bool fail = false;
@@ -579,7 +582,7 @@ namespace Fluency
                         }
                         delta++;
                         _Documents[_curDoc].Segments[x].TargetPreviewStart++;
-                        WrtbTargetPreview.Select(_Documents[_curDoc].Segments[x].TargetPreviewStart, _Documents[_curDoc].Segments[x].TargetTextLength + _Documents[_curDoc].Segments[x].TargetPreviewStart);
+                        WrtbTargetPreview.Select(_Documents[_curDoc].Segments[x].TargetPreviewStart, _Documents[_curDoc].Segments[x].TargetTextLength);
                     }
                     if (!fail && delta != 0)
                     {
