@@ -238,9 +238,8 @@ namespace Fluency
                         {
                             ListBox templist = new ListBox();
 
-                            // Items are de-duplicated by display text, so a list index lines up
-                            // with _wheelSuggest only while no duplicates are dropped before that
-                            // index.
+                            // Items are de-duplicated by display text, so a list index need not
+                            // line up with _wheelSuggest; TermtempList_Click looks the text up.
                             for (int i = 0; i < _wheelSuggest.Count; i++)
                             {
                                 if (!templist.Items.Contains(_wheelSuggest[i].Second))
@@ -284,9 +283,9 @@ namespace Fluency
                         // time until the trimmed text ends with it, and that tail is then replaced
                         // by Second.
                         WrtbSCTarget.BeginUpdate();
-                        string txt = WrtbSCTarget.Text.Trim();
                         int startPos; int startPosY = -1;
                         WrtbSCTarget.GetTerCursorPos(out startPos, ref startPosY);
+                        string txt = WrtbSCTarget.Text.Substring(0, startPos).TrimEnd();
 
                         // If First was empty from the start, the loop never runs and nothing is
                         // replaced.
@@ -357,9 +356,9 @@ namespace Fluency
                 // Only the text before the caret is checked, so the term is matched where the user
                 // is typing.
                 string txt = WrtbSCTarget.Text.Substring(0, startPos);
-                // SelectedIndex indexes _wheelSuggest directly. This holds only while the popup
-                // kept every entry in the same order.
-                int selIDX = templist.SelectedIndex;
+                // The selected item is looked up in _wheelSuggest by its display text, because the
+                // popup drops entries with duplicate display text.
+                int selIDX = _wheelSuggest.FindIndex(p => p.Second == (string)templist.SelectedItem);
 
                 // Each shortening step changes the stored First in place, so the entry keeps its
                 // shortened text afterwards.
@@ -1123,8 +1122,8 @@ namespace Fluency
         {
             //column const is "Term"
             string tempGlossRef = "";
-            // A separate connection is opened for each call. If the phrase is empty or the
-            // terminology setting is off, that connection is never closed.
+            // A separate connection is opened for each call and closed before the method
+            // returns.
             SqlCeConnection tDbCon = GetDictConCE(dict);
             tDbCon.Open();
             phrase = phrase.Trim();
@@ -1145,10 +1144,10 @@ namespace Fluency
                     myReader.Dispose();
                 }
                 catch { }
-                tDbCon.Close();
-                tDbCon.Dispose();
                 token.Dispose();
             }
+            tDbCon.Close();
+            tDbCon.Dispose();
             return tempGlossRef;
         }
 
