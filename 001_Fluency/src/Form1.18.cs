@@ -35,6 +35,8 @@ namespace Fluency
 
     public partial class Form1 : Form, IDualDocSerchable
     {
+        private int _pendingTermDoc = -1;
+
         private bool CheckHighlightTerm(int start, string term)
         {
             bool flag = false;
@@ -229,7 +231,7 @@ namespace Fluency
                     {
                         box.Rtf = this._Documents[this._curDoc].Segments[this._Documents[this._curDoc].Segments._sentenceCurr].Target;
                         str5 = this._Documents[this._curDoc].Segments[this._Documents[this._curDoc].Segments._sentenceCurr].Source;
-                        str3 = box.Rtf;
+                        str3 = box.Text;
                     }
                     else
                     {
@@ -463,6 +465,7 @@ namespace Fluency
             {
                 if (this.GetTerminologybackgroundWorker.IsBusy)
                 {
+                    this._pendingTermDoc = docNumber;
                     this.GetTerminologybackgroundWorker.CancelAsync();
                     Thread.Sleep(0);
                 }
@@ -514,7 +517,14 @@ namespace Fluency
 
         private void GetTerminologybackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Result != null)
+            if (this._pendingTermDoc >= 0)
+            {
+                int pending = this._pendingTermDoc;
+                this._pendingTermDoc = -1;
+                this.GetUserTerminology(pending);
+                return;
+            }
+            if ((e.Error == null) && (e.Result != null))
             {
                 try
                 {
@@ -727,8 +737,9 @@ namespace Fluency
                         openCon.Close();
                         command.Dispose();
                     }
-                    catch (Exception)
+                    catch (Exception exception)
                     {
+                        MessageBox.Show(Form.ActiveForm != null ? Form.ActiveForm : this, exception.Message, "Error");
                     }
                     openCon.Dispose();
                 }
