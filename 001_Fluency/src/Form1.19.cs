@@ -54,8 +54,10 @@ namespace Fluency
                         // With no resolver, a DOCTYPE pointing at a DTD fails here, and the catch
                         // below turns that into the "Missing DTD" message.
                         reader.XmlResolver = null;
-                        while (reader.Read())
+                        bool onNextNode = false;
+                        while (onNextNode || reader.Read())
                         {
+                            onNextNode = false;
                             // Read the next node.
                             XmlNodeType nType = reader.NodeType;
                             if (nType == XmlNodeType.Element)
@@ -103,6 +105,7 @@ namespace Fluency
                                     // elements are never seen by this loop. Units holding
                                     // translate="no" anywhere in their markup are skipped.
                                     inText = reader.ReadOuterXml();
+                                    onNextNode = true;
                                     if (!inText.Contains("translate=\"no\""))
                                     {
                                         // The count is bumped before processing and passed by ref.
@@ -623,8 +626,8 @@ namespace Fluency
                 if (start < end && start > -1 && end > -1) // split out
                 {
                     // This builds the full new target element. It keeps an existing target's
-                    // attributes and bumps its version, or it is only the bare text when the unit
-                    // has no target.
+                    // attributes and bumps its version, or it is a plain target element when the
+                    // unit has no target.
                     target = XliffProcessSaveTargetPiece(inPiece, target);
 
 
@@ -695,6 +698,7 @@ namespace Fluency
         private string XliffProcessSaveTargetPiece(string text, string target)
         {
             int start = text.IndexOf("<target", 0);
+            if (start < 0) return "<target>" + target + "</target>";
             int end = text.IndexOf("</target", start);
             string verStr = "";
             int verNum = 0;
@@ -705,7 +709,7 @@ namespace Fluency
                 // tag.
                 text = text.Substring(start, end - start + 9);
                 start = text.IndexOf(">", 0) + 1;
-                end = text.IndexOf("</", start);
+                end = text.LastIndexOf("</target");
 
                 text = text.Remove(start, end - start);
                 text = text.Insert(start, target);
