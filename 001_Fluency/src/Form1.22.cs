@@ -45,9 +45,9 @@ namespace Fluency
                 ColorDialog clrDialog = new ColorDialog();
 
                 //Show Dialog box for color changes
-                clrDialog.ShowDialog(this);
-                // The colour is applied even if the dialog is cancelled; it is then the dialog's
-                // current colour.
+                // The colour is applied only when the dialog is confirmed with OK.
+                if (clrDialog.ShowDialog(this) != DialogResult.OK)
+                    return;
                 Color clrDialogColor = clrDialog.Color;
 
                 //Set text color
@@ -75,7 +75,8 @@ namespace Fluency
                 ColorDialog clrDialog = new ColorDialog();
 
                 //Show Dialog box for background color changes
-                clrDialog.ShowDialog(this);
+                if (clrDialog.ShowDialog(this) != DialogResult.OK)
+                    return;
                 Color clrDialogColor = clrDialog.Color;
 
                 //Set text background color
@@ -494,7 +495,8 @@ namespace Fluency
             {
                 //Show Dialog box for color changes
                 ColorDialog clrDialog = new ColorDialog();
-                clrDialog.ShowDialog(this);
+                if (clrDialog.ShowDialog(this) != DialogResult.OK)
+                    return;
                 Color clrDialogColor = clrDialog.Color;
 
                 //Set text color
@@ -515,7 +517,8 @@ namespace Fluency
             {
                 //Show Dialog box for background color changes
                 ColorDialog clrDialog = new ColorDialog();
-                clrDialog.ShowDialog(this);
+                if (clrDialog.ShowDialog(this) != DialogResult.OK)
+                    return;
                 Color clrDialogColor = clrDialog.Color;
 
                 //Set text background color
@@ -872,9 +875,9 @@ namespace Fluency
 
                     // The number is normalised to the comma-thousands, dot-decimal form.
                     // "1.234,56" has its dot before its comma and becomes "1,234.56". "1.234.567"
-                    // has more dots than commas and becomes "1,234,567". "#" holds the dots while
-                    // the commas are swapped.
-                    if (currency.IndexOf(".") < currency.IndexOf(",") && currency.IndexOf(".") > -1 && currency.IndexOf(",") > -1 || cDot > cComma)
+                    // has several dots, more than its commas, and becomes "1,234,567". "#" holds
+                    // the dots while the commas are swapped.
+                    if (currency.IndexOf(".") < currency.IndexOf(",") && currency.IndexOf(".") > -1 && currency.IndexOf(",") > -1 || (cDot > 1 && cDot > cComma))
                     {
                         currency = currency.Replace(".", "#");
                         currency = currency.Replace(",", ".");
