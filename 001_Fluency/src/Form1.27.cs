@@ -100,6 +100,8 @@ namespace Fluency
 			}
 		}		
 
+		private TransferObject.TMQuery _pendingConcordanceQuery = null;
+
 		private void SearchTMConcordance(bool invert)
 		{
 			string language = "";
@@ -131,6 +133,8 @@ namespace Fluency
 			if (findConcordancebackgroundWorker.IsBusy)
 			{
 				findConcordancebackgroundWorker.CancelAsync();
+				if (showOtherResourcestoolStripMenuItem.Checked && showAllResourcesToolStripMenuItem.Checked)
+					_pendingConcordanceQuery = queryParams;
 			}
 
 			try
@@ -490,6 +494,13 @@ namespace Fluency
 			string content;
 			int count = 1;
 			int start = count;
+			if (_pendingConcordanceQuery != null)
+			{
+				TransferObject.TMQuery pending = _pendingConcordanceQuery;
+				_pendingConcordanceQuery = null;
+				findConcordancebackgroundWorker.RunWorkerAsync(pending);
+				return;
+			}
 			if (e.Error != null)
 			{
 				MessageBox.Show(Form.ActiveForm ?? this, e.Error.Message);
@@ -574,7 +585,7 @@ namespace Fluency
 			if (text.Length > 250) text = text.Substring(0, 250);
 
 			string url = _myMemoryUrl + "?q=" +
-						 text + "&" +
+						 Uri.EscapeDataString(text) + "&" +
 						 "langpair=" + query.SrcLang.Replace("zh", "zh-CN") + "|" + query.TarLang.Replace("zh", "zh-CN") +
 						 "&of=tmx" +
 						 "&ip=203.0.113.10" +
@@ -592,10 +603,12 @@ namespace Fluency
 
 			try
 			{
-				WebResponse httpResponse = httpMyMemoryRequest.GetResponse();
-				System.IO.Stream streamMyMemoryRespons = httpResponse.GetResponseStream();
-				System.IO.StreamReader readStream = new StreamReader(streamMyMemoryRespons);
-				mmResponse = readStream.ReadToEnd();
+				using (WebResponse httpResponse = httpMyMemoryRequest.GetResponse())
+				using (System.IO.Stream streamMyMemoryRespons = httpResponse.GetResponseStream())
+				using (System.IO.StreamReader readStream = new StreamReader(streamMyMemoryRespons))
+				{
+					mmResponse = readStream.ReadToEnd();
+				}
 			}
 			catch (Exception exMemory)
 			{
