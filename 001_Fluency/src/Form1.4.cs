@@ -210,15 +210,15 @@ namespace Fluency {
                     // The span ends at whichever marker comes first, "\t\t\t\n" (4 characters) or
                     // "\n\t\t\t\n" (5 characters). nextSkip is set to that marker's length so the
                     // cursor can step past it.
-                    int nextstart = (wrtbTargetPreview.Text.IndexOf("\t\t\t\n", currNum) < wrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum)) ? wrtbTargetPreview.Text.IndexOf("\t\t\t\n", currNum) : wrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum);
-                    if (wrtbTargetPreview.Text.IndexOf("\t\t\t\n", currNum) < wrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum))
+                    int nextstart = (wrtbTargetPreview.Text.IndexOf("\t\t\t\n", currNum) != -1 && (wrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum) == -1 || wrtbTargetPreview.Text.IndexOf("\t\t\t\n", currNum) < wrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum))) ? wrtbTargetPreview.Text.IndexOf("\t\t\t\n", currNum) : wrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum);
+                    if (wrtbTargetPreview.Text.IndexOf("\t\t\t\n", currNum) != -1 && (wrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum) == -1 || wrtbTargetPreview.Text.IndexOf("\t\t\t\n", currNum) < wrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum)))
                         nextSkip--;
                     // If the cursor is sitting on a marker, it steps past the marker and looks for
                     // the following one. This keeps the selection from being empty.
                     if (currNum == nextstart) {
                         currNum = nextstart + nextSkip; //move past the \n\t in tag
-                        nextstart = (wrtbTargetPreview.Text.IndexOf("\t\t\t\n", currNum) < wrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum)) ? wrtbTargetPreview.Text.IndexOf("\t\t\t\n", currNum) : wrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum);
-                        if (wrtbTargetPreview.Text.IndexOf("\t\t\t\n", currNum) < wrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum))
+                        nextstart = (wrtbTargetPreview.Text.IndexOf("\t\t\t\n", currNum) != -1 && (wrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum) == -1 || wrtbTargetPreview.Text.IndexOf("\t\t\t\n", currNum) < wrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum))) ? wrtbTargetPreview.Text.IndexOf("\t\t\t\n", currNum) : wrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum);
+                        if (wrtbTargetPreview.Text.IndexOf("\t\t\t\n", currNum) != -1 && (wrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum) == -1 || wrtbTargetPreview.Text.IndexOf("\t\t\t\n", currNum) < wrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum)))
                             nextSkip--;
                     }
                     WrtbTargetPreview.SelectTerText(currNum, -1, nextstart, -1);
@@ -373,7 +373,7 @@ namespace Fluency {
                     }
                     // pptversion must be set before InsertPowerPointText, because the paragraph
                     // writes depend on it.
-                    pptversion = double.Parse(objApp.Version);
+                    pptversion = double.Parse(objApp.Version, System.Globalization.CultureInfo.InvariantCulture);
                     InsertPowerPointText(objPres);
                     SavePowerPoint(objPres, suggestedFilename);
                 }
@@ -466,7 +466,7 @@ namespace Fluency {
 
             objApp = new NetOffice.PowerPointApi.Application();
             objPress = objApp.Presentations;
-            pptversion = double.Parse(objApp.Version);
+            pptversion = double.Parse(objApp.Version, System.Globalization.CultureInfo.InvariantCulture);
 
             if (File.Exists(_Documents[_curDoc].PPTFile)) {
                 objPres = objPress.Open(_Documents[_curDoc].PPTFile, NetOffice.OfficeApi.Enums.MsoTriState.msoFalse, NetOffice.OfficeApi.Enums.MsoTriState.msoTrue, NetOffice.OfficeApi.Enums.MsoTriState.msoFalse);
