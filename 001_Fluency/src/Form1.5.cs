@@ -456,13 +456,11 @@ namespace Fluency
                     {
                         foreach (Microsoft.Office.Interop.Publisher.Shape subShap in curShap.GroupItems)
                         {
-                            if (Convert.ToDouble(subShap.Height) == 21.75)
-                                gotGroup = false;
+                            // The flag is set before each item, so no item of a group has its
+                            // table cells written, matching extraction.
+                            gotGroup = true;
 
                             insertPublisherShapeText(subShap,  ref currNum, ref whichSent, docW , ref sourceBoxTemp);
-                            // The flag is set after each item, so only the first item of a group
-                            // has its table cells written.
-                            gotGroup = true;
                         }
                         gotGroup = false;
                     }
@@ -528,7 +526,7 @@ namespace Fluency
                                         targetText += sourceBoxTemp.Rtf.Remove(sourceBoxTemp.Rtf.LastIndexOf('}'));
                                     }
                                 } while (//there is another sentence and you are not at the end of cell and not at the end of the paragraph
-                                         (currNum <= _Documents[_curDoc].Segments.Count - 2
+                                         (whichSent <= _Documents[_curDoc].Segments.Count - 2
                                          && WrtbTargetPreview.Text.Substring(_Documents[_curDoc].Segments[whichSent].TargetPreviewStart + _Documents[_curDoc].Segments[whichSent].TargetTextLength,
                                                                              _Documents[_curDoc].Segments[whichSent + 1].TargetPreviewStart - (_Documents[_curDoc].Segments[whichSent].TargetPreviewStart + _Documents[_curDoc].Segments[whichSent].TargetTextLength)).Contains("\n\t\t\t\n") == false
                                          && !(shap.TextEffect.Text.Replace("\uF0E8", "è").Replace(" ", " ").IndexOf(_Documents[_curDoc].Segments[whichSent + 1].Source, coelesceIndex) == -1)));
@@ -540,7 +538,7 @@ namespace Fluency
                             if (targetText != "")
                             {
                                 translatedBox.Rtf = targetText + "}";
-                                currNum = (int)(_Documents[_curDoc].Segments[whichSent].TargetPreviewStart);
+                                currNum = (int)(_Documents[_curDoc].Segments[whichSent].TargetPreviewStart + _Documents[_curDoc].Segments[whichSent].TargetTextLength);
 
                                 if (currNum < WrtbTargetPreview.Text.Length && whichSent + 1 < _Documents[_curDoc].Segments.Count
                                     && WrtbTargetPreview.Text.IndexOf("\n\t\t\t\n", currNum) < _Documents[_curDoc].Segments[whichSent + 1].TargetPreviewStart)
