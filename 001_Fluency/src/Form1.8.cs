@@ -53,7 +53,7 @@ namespace Fluency
                 return "";
 
             int i = _filename.Length - 1;
-            while (_filename[i] != Convert.ToChar("\\"))
+            while (i >= 0 && _filename[i] != Convert.ToChar("\\"))
             {
                 i--;
             }
@@ -1045,6 +1045,8 @@ namespace Fluency
 						saveDoc.GeneralFile = _openFileDialog.FileName;
 						newSource = true;
                     }
+					else
+						return;
                 }
                 DecompressIDML(saveDoc.GeneralFile);
 
