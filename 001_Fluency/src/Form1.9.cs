@@ -28,7 +28,6 @@ namespace Fluency
         public string ConvertXMLEntities(string _xmlText)
         {
             _xmlText = _xmlText.Replace("&quot;", "\"");
-            _xmlText = _xmlText.Replace("&amp;", "&");
             _xmlText = _xmlText.Replace("&apos;", "'");
             _xmlText = _xmlText.Replace("&lt;", "<");
             _xmlText = _xmlText.Replace("&gt;", ">");
@@ -279,6 +278,7 @@ namespace Fluency
             _xmlText = _xmlText.Replace("&hearts;", "♥");
             _xmlText = _xmlText.Replace("&diams;", "♦");
             _xmlText = _xmlText.Replace("&equals;", "=");
+            _xmlText = _xmlText.Replace("&amp;", "&");
 
             return _xmlText;
         }
@@ -295,7 +295,6 @@ namespace Fluency
             try
             {
                 FileInfo outFile = new FileInfo(_fileName);
-                StreamWriter outPut = outFile.CreateText();
 
                 cleanText = docOut.Text;
                 // Line breaks that come just before a placeholder are removed, so the restored tag
@@ -369,8 +368,11 @@ namespace Fluency
 
                     //restore &symbols to help keep file valid
                     cleanText = XMLUtilities.SanitizeXmlStringNoIntervention(cleanText);
-                    outPut.WriteLine(cleanText.TrimEnd('\n'));
-                    outPut.Close();
+                    using (StreamWriter outPut = outFile.CreateText())
+                    {
+                        outPut.WriteLine(cleanText.TrimEnd('\n'));
+                        outPut.Close();
+                    }
                 }
                 else
                 {
@@ -427,7 +429,16 @@ namespace Fluency
             if (_Documents[_curDoc].xslPath != "")
             {
                 System.Xml.Xsl.XslTransform xslt = new System.Xml.Xsl.XslTransform();
-                xslt.Load(_Documents[_curDoc].xslPath);
+                try
+                {
+                    xslt.Load(_Documents[_curDoc].xslPath);
+                }
+                catch
+                {
+                    _Documents[_curDoc].xslPath = "";
+                    MessageBox.Show(Form.ActiveForm ?? (IWin32Window)this, "Error loading the XSL file.", "XML error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
 
 
                 //generate the source templates
