@@ -446,10 +446,10 @@ namespace Fluency
 				#region process source file into working area
 				if (isSource)
 				{
-					// .ftf, .ftfx and .fpf go through LoadDocument or LoadProject instead of an
+					// .ftf, .ftfx, .fpf and .fpfx go through LoadDocument or LoadProject instead of an
 					// importer that fills WrtbTemp, so copying WrtbTemp into the source editor is
 					// skipped for them.
-					if (!_Documents[_curDoc].TargetGenerated && ext != ".fpf" && ext != ".ftf" && ext != ".ftfx")
+					if (!_Documents[_curDoc].TargetGenerated && ext != ".fpf" && ext != ".fpfx" && ext != ".ftf" && ext != ".ftfx")
 					{
 						int attempts = 0;
 						string rtftext = "";
