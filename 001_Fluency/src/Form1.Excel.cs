@@ -109,16 +109,19 @@ namespace Fluency
                     }
                 }
             }
+            b.Close(false, missing, missing); //Close read only file
+            ExcelApp.Quit();
+            ExcelApp.Dispose();
+
             if (columns.Count > 0)
             {
                 // NOTE: copy all contents of read file
                 string filename = doc.ExcelFile.Substring(doc.ExcelFile.LastIndexOf('\\') + 1);
                 string tempFilename = ExcelEncodeNewFileName(filename, worksheets, columns, excludeRows, biType);
 
-                // The copy goes to the path part of the encoded name, before the first '/', with
-                // the default format added once more. doc.ExcelFile then stores the full encoded
-                // name.
-                File.Copy(doc.ExcelFile, tempFilename.Substring(0, tempFilename.IndexOf('/')) + doc.DefaultFileFormat);
+                // The copy goes to the path part of the encoded name, before the first '/'.
+                // doc.ExcelFile then stores the full encoded name.
+                File.Copy(doc.ExcelFile, tempFilename.Substring(0, tempFilename.IndexOf('/')), true);
                 doc.ExcelFile = tempFilename;
             }
             else
@@ -231,7 +234,12 @@ namespace Fluency
                     }
                 }
                 else
+                {
+                    b.Close(false, missing, missing); //Close read only file
+                    ExcelApp.Quit();
+                    ExcelApp.Dispose();
                     ret = "CANCELED";
+                }
 
                 f.Dispose();
 
@@ -272,7 +280,12 @@ namespace Fluency
                         }
                     }
                     else
+                    {
+                        b.Close(false, missing, missing); //Close read only file
+                        ExcelApp.Quit();
+                        ExcelApp.Dispose();
                         ret = "CANCELED";
+                    }
 
                     f.Dispose();
                 }
@@ -589,9 +602,10 @@ namespace Fluency
                                     if (shp.TextFrame2.HasText == MsoTriState.msoTrue && shp.TextFrame2.TextRange.Text.Trim() != "")
                                     {
                                         if (GetExcelInsertText(ref currSent, ref excelTargetInsert, ref excelSourceInsert, shp.TextFrame2.TextRange.Text, sourceBoxTemp))
+                                        {
                                             shp.TextFrame2.TextRange.Text = excelTargetInsert;
-
-                                        currSent++;
+                                            currSent++;
+                                        }
                                     }
                                 }
                                 catch
@@ -617,8 +631,8 @@ namespace Fluency
                                             }
                                             catch { }
 
+                                            currSent++;
                                         }
-                                        currSent++;
                                     }
                                 }
                                 catch
@@ -630,9 +644,10 @@ namespace Fluency
                                     if (shp.TextEffect.Text.Trim() != "")
                                     {
                                         if (GetExcelInsertText(ref currSent, ref excelTargetInsert, ref excelSourceInsert, shp.TextEffect.Text, sourceBoxTemp))
+                                        {
                                             shp.TextEffect.Text = excelTargetInsert;
-
-                                        currSent++;
+                                            currSent++;
+                                        }
                                     }
                                 }
                                 catch
