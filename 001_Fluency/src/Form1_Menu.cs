@@ -408,9 +408,8 @@ namespace Fluency
         {
             StopAllThreads();
             string DialogCaption, DialogMessage;
-            // A non-null project with a null name still takes the project branch, because only the
-            // empty name is excluded.
-            if (_Project != null && _Project.ProjectName != "")
+            // Only a project with a non-null, non-empty name takes the project branch.
+            if (_Project != null && !string.IsNullOrEmpty(_Project.ProjectName))
             {
                 DialogCaption = "Save Project";
                 DialogMessage = "Do you want to save your project?";
@@ -503,7 +502,7 @@ namespace Fluency
 
         /// <summary>
         /// Offers to save the project, closes its documents and hides project menu items. The
-        /// project name is cleared even when the user cancels.
+        /// project name is kept when the user cancels.
         /// </summary>
         private void closeProjectToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -539,9 +538,9 @@ namespace Fluency
                     }
                 }
 
-                // This runs for Yes, No and Cancel alike, so Cancel still leaves the project
-                // unnamed with its documents open.
-                _Project.ProjectName = "";
+                // This runs for Yes and No. Cancel keeps the project named with its documents open.
+                if (result != DialogResult.Cancel)
+                    _Project.ProjectName = "";
             }
             MemoryCleanup();
         }
