@@ -174,6 +174,11 @@ namespace Fluency
             lbList = new System.Collections.Generic.List<int>();
             _entry = new System.Collections.Generic.List<TMXEntry>();
             lbLangs.Items.Clear();
+            lbLangs.Visible = true;
+            lblImpSrc.Visible = false;
+            lblImpTar.Visible = false;
+            ddlImportSrcLang.Visible = false;
+            ddlImportTarLang.Visible = false;
             _mainForm.MemoryCleanup();
             progressImport.Visible = true;
             progressImport.Value = progressImport.Maximum;
@@ -244,6 +249,7 @@ namespace Fluency
                             ImportWord(fileName);
                         break;
                     case ".ftf":
+                    case ".ftfx":
                         ImportFTF(fileName);
                         break;
                 }
@@ -1727,6 +1733,8 @@ namespace Fluency
             {
                 progressImport.Value = j;
                 progressImport.Update();
+                while (tmxIn.srclocale.Count > 0 && tmxIn.srclocale.Count < tmxIn.tLang.Count)
+                    tmxIn.srclocale.Add(tmxIn.srclocale[0]);
                 for (int count1 = 0; count1 < tmxIn.tLang.Count; count1++)
                 {
                     note = "";
@@ -1796,9 +1804,9 @@ namespace Fluency
                                         tmx.PropertyType = tmxIn.propertyType;
                                         tmx.Source = tmxIn.sSeg;
                                         tmx.Target = tmxIn.tSeg[count1];
-                                        // srclocale is indexed by target position, so each target
-                                        // needs a matching source-locale slot. A missing slot
-                                        // throws, and the empty catch drops only that pair.
+                                        // srclocale is indexed by target position; the loop
+                                        // above pads it with the first source locale, so each
+                                        // target has a matching source-locale slot.
                                         tmx.SrcLocale = tmxIn.srclocale[count1];
                                         tmx.TarLocale = tmxIn.tarlocale[count1];
                                     }
@@ -2360,17 +2368,17 @@ namespace Fluency
                         exEntry.project = dr["project"].ToString();
                         exEntry.client = dr["client"].ToString();
                         // x-domain, x-project and x-client props are added only when the stored
-                        // props lack that word and the value is not blank. Values get only < and >
+                        // props lack that word and the value is not blank. Values get &, < and >
                         // encoded.
                         if (!exEntry.propertyType.ToLower().Contains("domain") && exEntry.domain.Trim() != "")
                             exEntry.propertyType = exEntry.propertyType + @"<prop type=""x-domain"">" +
-                                                   EncodeXMLEntities(exEntry.domain) + @"</prop>" + '\r';
+                                                   EncodeXMLEntities(exEntry.domain.Replace("&", "&amp;")) + @"</prop>" + '\r';
                         if (!exEntry.propertyType.ToLower().Contains("project") && exEntry.project.Trim() != "")
                             exEntry.propertyType = exEntry.propertyType + @"<prop type=""x-project"">" +
-                                                   EncodeXMLEntities(exEntry.project) + @"</prop>" + '\r';
+                                                   EncodeXMLEntities(exEntry.project.Replace("&", "&amp;")) + @"</prop>" + '\r';
                         if (!exEntry.propertyType.ToLower().Contains("client") && exEntry.client.Trim() != "")
                             exEntry.propertyType = exEntry.propertyType + @"<prop type=""x-client"">" +
-                                                   EncodeXMLEntities(exEntry.client) + @"</prop>" + '\r';
+                                                   EncodeXMLEntities(exEntry.client.Replace("&", "&amp;")) + @"</prop>" + '\r';
                         // An empty stored locale falls back to the bare language code.
                         if (exEntry.srclocale[0] == "")
                         {
@@ -2454,7 +2462,7 @@ namespace Fluency
                     // them alone, then turned into prop markup. Text that already contains {{{ or
                     // }}} becomes markup as well.
                     split[i] = split[i].Replace("<t>", "{{{").Replace("<v>", "}}}");
-                    split[i] = XMLUtilities.SanitizeXmlStringNoIntervention(EncodeXMLEntities(split[i]));
+                    split[i] = XMLUtilities.SanitizeXmlStringNoIntervention(EncodeXMLEntities(split[i].Replace("&", "&amp;")));
                     split[i] = split[i].Replace("{{{", "<prop type=\"").Replace("}}}", "\">");
                     text = text + split[i] + "</prop>" + '\r';
                 }
@@ -2545,7 +2553,7 @@ namespace Fluency
                             writer.WriteAttributeString("xml", "lang", "http://www.w3.org/XML/1998/namespace",
                                 entry.srclocale[0]);
                             writer.WriteElementString("seg",
-                                XMLUtilities.SanitizeXmlStringNoIntervention(EncodeXMLEntities(entry.sSeg)));
+                                XMLUtilities.SanitizeXmlStringNoIntervention(entry.sSeg));
                             writer.WriteEndElement();
                             writer.WriteRaw("\r");
                             writer.WriteWhitespace("\t\t");
@@ -2570,7 +2578,7 @@ namespace Fluency
                             if (entry.propertyType != null && entry.propertyType != "")
                                 writer.WriteRaw(entry.propertyType);
                             writer.WriteElementString("seg",
-                                XMLUtilities.SanitizeXmlStringNoIntervention(EncodeXMLEntities(entry.tSeg[0])));
+                                XMLUtilities.SanitizeXmlStringNoIntervention(entry.tSeg[0]));
                         }
                         catch (Exception ex)
                         {
