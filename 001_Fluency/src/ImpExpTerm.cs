@@ -1104,10 +1104,17 @@ namespace Fluency
                 }
                 else
                 {
-                    if (cbImportAll.Checked || (cbDomain.Checked && !cbLocale.Checked && lbDomain.SelectedIndices.Contains(domainLB[TermsAdded])) ||
-                        (cbLocale.Checked && !cbDomain.Checked && lbLocale.SelectedIndices.Contains(localeLB[TermsAdded]))||
-                        (cbDomain.Checked && lbDomain.SelectedIndices.Contains(domainLB[TermsAdded]) && cbLocale.Checked && lbLocale.SelectedIndices.Contains(localeLB[TermsAdded])))
+                    List<TermImportData> selectedTerms = new List<TermImportData>();
+                    for (TermsAdded = 0; TermsAdded < _terms.Count; TermsAdded++)
                     {
+                        if (cbImportAll.Checked || (cbDomain.Checked && !cbLocale.Checked && lbDomain.SelectedIndices.Contains(domainLB[TermsAdded])) ||
+                            (cbLocale.Checked && !cbDomain.Checked && lbLocale.SelectedIndices.Contains(localeLB[TermsAdded]))||
+                            (cbDomain.Checked && lbDomain.SelectedIndices.Contains(domainLB[TermsAdded]) && cbLocale.Checked && lbLocale.SelectedIndices.Contains(localeLB[TermsAdded])))
+                            selectedTerms.Add(_terms[TermsAdded]);
+                    }
+                    if (selectedTerms.Count > 0)
+                    {
+                        _terms = selectedTerms;
                         btnImport.Enabled = false;
                         _mainForm.AddToCommons(_terms);
                         if (_enterprise._tmAndTermServer)
@@ -1170,8 +1177,8 @@ namespace Fluency
             else
             {
                 string term = Utilities.AppDoubler(tid.Term);
-                string srclang = tid.SrcLang != null ? tid.SrcLang : "";
-                string tarlang = tid.TarLang != null ? tid.TarLang : "";
+                string srclang = !string.IsNullOrEmpty(tid.SrcLang) ? tid.SrcLang : LanguageConversion.GetLanguageCode(ddlSourceLang.SelectedItem.ToString());
+                string tarlang = !string.IsNullOrEmpty(tid.SrcLang) ? (tid.TarLang != null ? tid.TarLang : "") : LanguageConversion.GetLanguageCode(ddlTargetLang.SelectedItem.ToString());
                 string proj = txtProjectName.Text != "" ? Utilities.AppDoubler(txtProjectName.Text) : Utilities.AppDoubler(tid.pRoject);
 
                 string lookup = string.Format("Term = '{0}' AND SrcLang = '{1}' AND TarLang = '{2}' AND Project = '{3}'", term, srclang, tarlang, proj);
@@ -1225,7 +1232,7 @@ namespace Fluency
                 gloss = Utilities.TIN(_terms[x].Gloss, 0);
                 definition = Utilities.TIN(_terms[x].Definition, 0);
                 domain = Utilities.TIN((txtDomain.Text != "" ? txtDomain.Text : _terms[x].Domain), 50);
-                locale = Utilities.TIN((locale != "" ? locale : _terms[x].Locale), 50);
+                locale = Utilities.TIN((ddlLocale.SelectedItem != null && ddlLocale.SelectedItem.ToString() != "" ? ddlLocale.SelectedItem.ToString() : _terms[x].Locale), 50);
                 proj = Utilities.TIN((txtProjectName.Text != "" ? txtProjectName.Text : _terms[x].pRoject.ToLower()), 50);
                 pos = Utilities.TIN(_terms[x].PoS, 10);
                 termType = Utilities.TIN(_terms[x].TermType, 15);
