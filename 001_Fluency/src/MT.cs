@@ -170,7 +170,7 @@ namespace Fluency
             string requestUri = "";
 
             EncodeForAJAX(ref text);
-            text = text.Replace("&", "and");
+            text = Uri.EscapeDataString(text);
 
             switch (choice)
             {
@@ -247,6 +247,8 @@ namespace Fluency
                     returnValue = resultText.Substring(startPos, endPos - startPos);
                     returnValue = returnValue.Replace("<br/>", "\r\n");
                 }
+                else if (resultText.StartsWith("Error - "))
+                    returnValue = resultText;
                 returnValue = Utilities.ConvertHexToChars(returnValue);
             }
             return returnValue;
