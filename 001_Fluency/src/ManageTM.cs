@@ -130,11 +130,7 @@ namespace Fluency
             SQLiteDataAdapter sda = new SQLiteDataAdapter();
             LoadStatus loadWin = new LoadStatus("Loading TMs...", "");
             string filter = "";
-            string selCmd = "";
-            if (useLimit)
-                selCmd = "SELECT rowid, * FROM {0} LIMIT 750000";
-            else
-                selCmd = "SELECT rowid, * FROM {0}";
+            string selCmd = "SELECT rowid, * FROM {0}";
 
             if (ddlSourceLang.SelectedIndex > 0 && ddlTargetLang.SelectedIndex > 0 && _currLang != null)
             {
@@ -172,6 +168,8 @@ namespace Fluency
                     selCmd += " WHERE" + filter.Remove(0, 4);
                 else
                     selCmd += filter;
+                if (useLimit)
+                    selCmd += " LIMIT 750000";
 
                 string sql = string.Format(selCmd, _currLang);
                 try
@@ -224,7 +222,7 @@ namespace Fluency
             LoadStatus loadWin = new LoadStatus("Loading TMs...", "");
             loadWin.Show(this);
             loadWin.Refresh();
-            if (ddlSourceLang.SelectedIndex > -1 && ddlTargetLang.SelectedIndex > -1)
+            if (ddlSourceLang.SelectedIndex > -1 && ddlTargetLang.SelectedIndex > -1 && _currLang != null)
             {
                 string selCmd = "";
                 if (_currLang.ToLower() == "cucutm")
@@ -296,7 +294,11 @@ namespace Fluency
                     autoSizeRowsToolStripMenuItem_Click(this, EventArgs.Empty);
             }
             else
+            {
+                loadWin.Close();
+                loadWin.Dispose();
                 MessageBox.Show(ActiveForm ?? this, "Please select a language pair from the dropdowns first.", "Select Languages", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
 
         }
 
@@ -347,7 +349,15 @@ namespace Fluency
 
                         }
                     }
-                    catch { }
+                    catch
+                    {
+                        if (row.RowState != DataRowState.Deleted)
+                        {
+                            con.Close();
+                            con.Dispose();
+                            throw;
+                        }
+                    }
                 }
 
                 foreach (DataRow row in _newRows)
@@ -549,10 +559,16 @@ namespace Fluency
                     else
                         SaveLiteTMs();
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    saving.Close();
+                    MessageBox.Show(ActiveForm ?? this, "The changes could not be saved.\n\n" + ex.Message, "Save Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 _changedRows = new List<DataRow>();
                 _newRows = new List<DataRow>();
                 _deletedRows = new List<int>();
+                _clearAll = false;
                 saving.Close();
                 if (message)
                     MessageBox.Show(ActiveForm ?? this, "Changes saved.", "Changes Saved", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -590,6 +606,11 @@ namespace Fluency
 
         private void _tms_RowDeleting(object sender, DataRowChangeEventArgs e)
         {
+            if (e.Row[0].ToString() == "")
+            {
+                _newRows.RemoveAll(r => r == e.Row);
+                return;
+            }
             int num = Convert.ToInt32(e.Row[0].ToString());
             if (!_deletedRows.Contains(num))
                 _deletedRows.Add(num);
@@ -598,7 +619,8 @@ namespace Fluency
         private void btnClearAll_Click(object sender, System.EventArgs e)
         {
             _loading = true;
-            _tms.Clear();
+            if (_tms != null)
+                _tms.Clear();
             _clearAll = true;
             if (_tms != null)
             {
