@@ -869,13 +869,12 @@ namespace Fluency
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void ddlSourceLang_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Filters are fetched only when both lists hold a real language. _currLang is set here
-            // in the full-name form and stays that way until Go converts it.
+            // Filters are fetched only when both lists hold a real language. _currLang keeps the
+            // pair Go loaded, since pending edits belong to that table.
             if (this.ddlSourceLang.SelectedIndex > 0 && this.ddlTargetLang.SelectedIndex > 0)
             {
                 try
                 {
-                    this._currLang = this.ddlSourceLang.SelectedItem + " -> " + this.ddlTargetLang.SelectedItem;
                     this.GetFilters();
                 }
                 catch
@@ -897,7 +896,6 @@ namespace Fluency
                 {
                     // This mirrors the source list handler, so a change in either list refreshes
                     // the filter lists.
-                    this._currLang = this.ddlSourceLang.SelectedItem + " -> " + this.ddlTargetLang.SelectedItem;
                     this.GetFilters();
                 }
                 catch (Exception)
