@@ -650,9 +650,12 @@ namespace Fluency
             if (this.wrtbTarget.SelectedText.Trim() != "")
             {
                 ColorDialog cd = new ColorDialog();
-                // The color is applied even when the dialog is cancelled, using the dialog's
-                // current color.
-                cd.ShowDialog(this);
+                // The color is applied only when the dialog is confirmed, using the dialog's
+                // chosen color.
+                if (cd.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
                 Color c = cd.Color;
                 this.wrtbTarget.SetTerColor(c, true);
             }
@@ -667,7 +670,10 @@ namespace Fluency
             if (this.wrtbTarget.SelectedText.Trim() != "")
             {
                 ColorDialog cd = new ColorDialog();
-                cd.ShowDialog(this);
+                if (cd.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
                 Color c = cd.Color;
                 this.wrtbTarget.SetTerBkColor(c, true);
             }
@@ -752,14 +758,19 @@ namespace Fluency
                             this.wrtbTarget.TerDeleteBookmark("segment_" + i.ToString());
                             this.wrtbTarget.TerDeleteBookmark("segment_" + i.ToString() + "_end");
                         }
-                        // If this throws, the catch runs before the restore below. The editor then
-                        // keeps the text without bookmarks, and the backup file is left in the
-                        // application directory.
-                        this._masterForm.SaveTranslation(fileName, this.wrtbTarget, true, true, this._masterForm._Documents[this._masterForm._curDoc]);
-                        this.wrtbTarget.Rtf = File.ReadAllText(this._masterForm._appDirectory + "\\finaleditrtf.txt");
-                        if (File.Exists(this._masterForm._appDirectory + "\\finaleditrtf.txt"))
+                        // If this throws, the restore below still runs before the catch, so the
+                        // editor gets its bookmarks back and the backup file is removed.
+                        try
                         {
-                            File.Delete(this._masterForm._appDirectory + "\\finaleditrtf.txt");
+                            this._masterForm.SaveTranslation(fileName, this.wrtbTarget, true, true, this._masterForm._Documents[this._masterForm._curDoc]);
+                        }
+                        finally
+                        {
+                            this.wrtbTarget.Rtf = File.ReadAllText(this._masterForm._appDirectory + "\\finaleditrtf.txt");
+                            if (File.Exists(this._masterForm._appDirectory + "\\finaleditrtf.txt"))
+                            {
+                                File.Delete(this._masterForm._appDirectory + "\\finaleditrtf.txt");
+                            }
                         }
                     }
                     else
@@ -1563,8 +1574,8 @@ namespace Fluency
         }
 
         /// <summary>
-        /// The loop stops after as many replacements as there were matches at the start. Without
-        /// that cap, a replacement that itself matches would loop forever: pattern "a" with
+        /// The loop stops after as many replacements as there were matches at the start. The cap
+        /// keeps the count bounded even when a replacement itself matches: pattern "a" with
         /// replacement "aa" adds a new match on every pass.
         /// </summary>
         public void ReplaceAll(Regex search, string replaceWith, bool inSelectionOnly, out int count)
@@ -1577,10 +1588,12 @@ namespace Fluency
                 Match match = search.Match(replacementString);
                 while (match.Success && (count < matchCount))
                 {
-                    // Replaces only the first match in the working copy, counting from its start.
-                    // The count shown in the find dialog then advances one step at a time.
-                    replacementString = search.Replace(replacementString, replaceWith, 1);
-                    match = search.Match(replacementString);
+                    // Replaces only the current match in the working copy; the next search starts
+                    // after its replacement. The count shown in the find dialog then advances one
+                    // step at a time.
+                    int next = match.Index + match.Result(replaceWith).Length;
+                    replacementString = search.Replace(replacementString, replaceWith, 1, match.Index);
+                    match = search.Match(replacementString, next);
                     count++;
                     this._findReplace.UpdateReplacementCount(count);
                 }
@@ -1597,10 +1610,12 @@ namespace Fluency
                     // match.Result expands group references such as $1 in replaceWith against this
                     // match. Only the span from match.Index to match.Index + match.Length is
                     // handed to the editor.
-                    this.wrtbTarget.TerSearchReplace2(match.Value, match.Result(replaceWith), 20, match.Index, match.Index + match.Length);
-                    // The text is searched again from the start after each replacement, because
-                    // earlier replacements shift the positions of later matches.
-                    match = search.Match(this.wrtbTarget.Text);
+                    string replaced = match.Result(replaceWith);
+                    this.wrtbTarget.TerSearchReplace2(match.Value, replaced, 20, match.Index, match.Index + match.Length);
+                    // The text is searched again after each replacement, starting just past the
+                    // inserted text, because earlier replacements shift the positions of later
+                    // matches.
+                    match = search.Match(this.wrtbTarget.Text, match.Index + replaced.Length);
                     count++;
                     this._findReplace.UpdateReplacementCount(count);
                 }
