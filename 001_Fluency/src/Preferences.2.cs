@@ -150,14 +150,14 @@ namespace Fluency
                     MessageBox.Show(Form.ActiveForm ?? this, "Unable to connect to the Fluency TM and Term Server.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
-                else if (result == "AUTHORIZED")
+                else if (result == "AUTHORIZED" || result == "Login")
                 {
-                    // "Login" is not checked by name, so it reaches the final branch and counts as
-                    // a pass there.
+                    // "Login" and "AUTHORIZED" both mean success. Any other reply, such as "1",
+                    // counts as a failure.
                     return true;
                 }
                 else
-                    return true;
+                    return false;
             }
             catch
             {
