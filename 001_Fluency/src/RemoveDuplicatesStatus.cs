@@ -270,6 +270,12 @@ namespace Fluency
                     }
                 }
 
+                if (worker.CancellationPending)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+
                 DeleteDuplicates(worker);
             }
             catch
@@ -417,7 +423,7 @@ namespace Fluency
         {
             try
             {
-                if (e.Result.ToString() == "Good")
+                if (!e.Cancelled && e.Result.ToString() == "Good")
                 {
                     MessageBox.Show(Form.ActiveForm ?? this, _rowIDToDelete.Count + " matches have been removed", "Report", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
