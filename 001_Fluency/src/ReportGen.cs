@@ -791,8 +791,8 @@ namespace Fluency
                 int currSentence = 0;
 
                 // The caller in PPAnalyzeText already added _fileWordsUntran to _totalWordsUntran
-                // when TM matching is off; the addition at the end of this method then counts
-                // again on top.
+                // when TM matching is off, so the addition at the end of this method only runs
+                // when it is on.
                 _fileWordsUntran = 0;
 
                 //set up the connections:
@@ -898,7 +898,8 @@ namespace Fluency
 					_tmCon.Dispose();
 				}
                 //Track the total amount of untranslated words
-                _totalWordsUntran += _fileWordsUntran;
+                if (_ppVars.getTMPercent)
+                    _totalWordsUntran += _fileWordsUntran;
 
             }
 
@@ -916,10 +917,8 @@ namespace Fluency
                 tmSource = _ppVars.source; tmTarget = _ppVars.target;
                 string srcLang = "Source", tarLang = "Target";
                 string srclang = LanguageConversion.LanguageCodeCorrection(LanguageConversion.GetAbbreviatedFromFullPair(tmSource + " -> " + tmTarget));
-                // The Source and Target columns swap when the pair code starts with "en";
-                // Substring(0, 2) throws on codes shorter than two characters, and that is not
-                // inside the try.
-                if (srclang.ToLower().Substring(0, 2) == "en")
+                // The Source and Target columns swap when the pair code starts with "en".
+                if (srclang.ToLower().StartsWith("en", StringComparison.Ordinal))
                 {
                     srcLang = "Target";
                     tarLang = "Source";
@@ -1139,9 +1138,9 @@ namespace Fluency
                                 //This assembles the string for the current test of term collation
 
                                 string rmXW = TranslationMemory.RemoveXWordsBegin(indSent, safetyCounter, LanguageConversion.LanguageCodeCorrection(LanguageConversion.GetAbbreviatedFromFullPair(_ppVars.source + " -> " + _ppVars.target)));
-                                // GetXWords is given indSent rather than rmXW, so every start
-                                // position builds grams from the sentence's opening words.
-                                string tstString = TranslationMemory.GetXWords(indSent, intWordGrams, LanguageConversion.LanguageCodeCorrection(LanguageConversion.GetAbbreviatedFromFullPair(_ppVars.source + " -> " + _ppVars.target)));
+                                // GetXWords is given rmXW, so each start position builds grams
+                                // from the words that follow it.
+                                string tstString = TranslationMemory.GetXWords(rmXW, intWordGrams, LanguageConversion.LanguageCodeCorrection(LanguageConversion.GetAbbreviatedFromFullPair(_ppVars.source + " -> " + _ppVars.target)));
                                 if (tstString == "")
                                     tstString = indSent;
                                 //Does the interation of the analysis
@@ -1652,12 +1651,12 @@ namespace Fluency
                         string Trans;
                         if (_masterForm._trackedTermCaseSensitive)
                         {
-                            // In case-sensitive mode the target is matched against the raw RTF as
-                            // the box returns it, markup included; the other branch matches
-                            // against the plain text.
+                            // In case-sensitive mode the target is matched against the plain text
+                            // as the box returns it, without lowering its case; the other branch
+                            // lowers it.
                             rt.Rtf = Orig = ((List<SentenceClass>)_qaVars.documents[index].Segments)[seg].Target;
                             Trans = ((List<SentenceClass>)_qaVars.documents[index].Segments)[seg].Source;
-                            Orig = rt.Rtf;
+                            Orig = rt.Text;
                         }
                         else
                         {
@@ -1707,16 +1706,14 @@ namespace Fluency
                 int nHits = 0;
                 try
                 {
-                    // Starts at pos 0 and searches from pos + 1, so a match that begins at index 0
-                    // of the text is never counted, and text.Length - 1 as the bound means
-                    // one-character texts are never searched.
-                    while (pos > -1 && pos < (text.Length - 1))
+                    // Starts at pos 0 and searches from pos, so a match that begins at index 0
+                    // of the text is counted.
+                    while (pos > -1 && pos < text.Length)
                     {
                         // Each hit advances the search by one character only, so overlapping
-                        // matches count separately: "aa" in "aaaa" counts 2 (at 1 and 2), since
-                        // index 0 is skipped.
-                        pos = text.IndexOf(matchText, pos + 1);
-                        if (pos > -1) nHits++;
+                        // matches count separately: "aa" in "aaaa" counts 3 (at 0, 1 and 2).
+                        pos = text.IndexOf(matchText, pos);
+                        if (pos > -1) { nHits++; pos++; }
                     }
                 }
                 catch { }
