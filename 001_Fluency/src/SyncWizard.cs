@@ -396,6 +396,8 @@ namespace Fluency
             }
             else
             {
+                if (e.Error != null)
+                    MessageBox.Show(Form.ActiveForm ?? this, e.Error.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 // The form is shown again only when Form.IsUsable allows it, and any failure while
                 // reshowing it is ignored.
                 try { if (Form.IsUsable(this)) this.Show(); }
@@ -596,6 +598,7 @@ namespace Fluency
             
             catch
             {
+                throw;
             }
         }
 
@@ -1145,7 +1148,7 @@ namespace Fluency
 
 
                     }
-                    if (termImportList.Count > 0)
+                    if (termImportList.Count > 0 || updateTermList.Count > 0)
                     {
                         worker.ReportProgress(0, "Merging " + termList[i].ToUpper() + " terminology...");
                         if (!worker.CancellationPending)
