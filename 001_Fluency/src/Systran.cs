@@ -52,6 +52,7 @@ namespace Fluency
 
             string Status = null;
             string RequestId = null;
+            string Error = null;
             foreach (Option Option1 in Response.option)
             {
                 if (Option1.name == "status")
@@ -62,8 +63,12 @@ namespace Fluency
                 {
                     RequestId = Option1.Value;
                 }
+                else if (Option1.name == "error")
+                {
+                    Error = Option1.Value;
+                }
             }
-            while (Status != "100")
+            while (Status != "100" && Error == null)
             {
                 Thread.Sleep(TimeSpan.FromSeconds(2));
                 SAR = new SystranApiRequest();
@@ -77,6 +82,10 @@ namespace Fluency
                     if (Option1.name == "status")
                     {
                         Status = Option1.Value;
+                    }
+                    else if (Option1.name == "error")
+                    {
+                        Error = Option1.Value;
                     }
                 }
             }
