@@ -261,7 +261,7 @@ namespace Fluency
             bool go = true;
 
             // if the search fields were updated, then reset the search
-            if (!getSearch().Equals(_lastSearch)) _search = null;
+            if (!getSearch().Equals(_currentSearch)) _search = null;
 
             // call Next first so the user can change the seeting of the
             // selected cell without fear of the changes getting replaced
