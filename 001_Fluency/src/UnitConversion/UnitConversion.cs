@@ -788,6 +788,7 @@ namespace UnitConversion {
                         multi = 4.92892M;
                         en2me = true;
                         break;
+                    case "yd3":
                     case "cubic yards":
                     case "cubic yard":
                     case "cubic yds":
