@@ -208,7 +208,7 @@ namespace Fluency {
                 return true;
             } catch (Exception error) {
                 try {
-                    if (error is OutOfMemoryException || error.InnerException.Message.Contains("OutOfMemory")) {
+                    if (error is OutOfMemoryException || (error.InnerException != null && error.InnerException.Message.Contains("OutOfMemory"))) {
                         try {
                             document = document.DecompressDoc(document);
                             string fileText = document.SerializeDocument(document, isRendering, false); //Important to do this first
