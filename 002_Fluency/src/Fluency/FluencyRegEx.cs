@@ -185,7 +185,7 @@ namespace Fluency
         /// <summary>
         /// This Regex matches accented characters and punctuation in RTF
         /// </summary>
-        public static Regex _regexAccentedChars = new Regex(@"\\'[A-z0-9]{1,3}",
+        public static Regex _regexAccentedChars = new Regex(@"\\'[A-Fa-f0-9]{2}",
             RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
         /// <summary>
