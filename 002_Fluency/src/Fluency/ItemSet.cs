@@ -546,9 +546,8 @@ namespace Fluency {
         public DataRow ToDataRow(DataTable table) {
             if (this.WidthCheck(table.Columns.Count)) {
                 DataRow row = table.NewRow();
-                // The double cast relies on array covariance, which holds only when T is a
-                // reference type. For a value type T it throws InvalidCastException.
-                row.ItemArray = (object[])(object)List;
+                // Each member is copied into a new object array, so value types are boxed.
+                row.ItemArray = List.Cast<object>().ToArray();
 
                 // NewRow only creates the row, so the caller still has to add it to table.Rows.
                 return row;
