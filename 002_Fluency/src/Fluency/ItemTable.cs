@@ -58,9 +58,9 @@ namespace Fluency {
 
 
         public virtual int Counter(int col, Predicate<T> matcher) {
-            // The column is checked against _width, not each row's width, so a narrower row still
+            // The column is checked against Widest, not each row's width, so a narrower row still
             // throws from its indexer.
-            if (_width > col) {
+            if (Widest > col) {
                 if (matcher == null) {
                     matcher = IsNonValue;
                 }
@@ -125,10 +125,10 @@ namespace Fluency {
 
         /// <summary>
         /// The sequence is passed as a single list. With rowOfCol it becomes one one-wide row per
-        /// element: {a, b, c} gives three rows. It must be an IList&lt;T&gt;, or the cast throws.
+        /// element: {a, b, c} gives three rows. Any sequence is copied into a list first.
         /// </summary>
         protected ItemTable(bool rowOfCol, IEnumerable<T> otherSet)
-            : this(default(T), rowOfCol, (IList<T>)otherSet) { }
+            : this(default(T), rowOfCol, (IList<T>)new List<T>(otherSet)) { }
 
         /// <summary>
         /// _width becomes the widest Set given, or 0 when none are given.
@@ -174,9 +174,8 @@ namespace Fluency {
                 }
             } else {
                 foreach (IList<T> set in sets) {
-                    // Each list must be a List<T> at runtime. Arrays and other IList<T> types
-                    // throw InvalidCastException, which is not caught here.
-                    List<T> nue = (List<T>)set;
+                    // Each list is copied, so arrays and other IList<T> types are accepted.
+                    List<T> nue = new List<T>(set);
                     Add(nue.ToArray());
                 }
             }
@@ -253,8 +252,7 @@ namespace Fluency {
                 return (Set)List[index];
             }
             set {
-                // Goes through CollectionBase, so OnSetComplete sets Parent. The handler is not
-                // assigned on this path.
+                // Goes through CollectionBase, so OnSetComplete sets Parent and the handler.
                 List[index] = value;
             }
         }
@@ -409,6 +407,8 @@ namespace Fluency {
                 Set oldSet = (Set)oldValue;
                 Set newSet = (Set)newValue;
                 oldSet.Parent = null;
+                oldSet.changesMadeHandle = null;
+                newSet.changesMadeHandle = ItemChanged;
                 newSet.Parent = this;
 
                 OnListChanged(new ListChangedEventArgs(ListChangedType.ItemChanged, index));
