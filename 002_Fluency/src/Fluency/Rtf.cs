@@ -1064,7 +1064,7 @@ namespace Fluency
 
                     string newRtf = SetColorTableColors(origRtf, colorTable);
 
-                    Match currColorMatch = currHighlightColorPosition.Match(origRtf);
+                    Match currColorMatch = currHighlightColorPosition.Match(newRtf);
                     int insertPosition = currColorMatch.Success ? currColorMatch.Index : -1;
 
                     // Every existing reference to this color type, such as \cfN or \highlightN, is
@@ -1105,7 +1105,7 @@ namespace Fluency
 
         public static string HightlightAll(string origRtf, Color highlightColor)
         {
-            return SetAllTextColor(origRtf, highlightColor, @"\highlight{0}");
+            return SetAllTextColor(origRtf, highlightColor, @"\\highlight{0}");
         }
 
         public static string ColorAllText(string origRtf, Color color)
