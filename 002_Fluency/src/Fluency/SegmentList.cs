@@ -111,8 +111,6 @@ namespace Fluency
 		public SegmentList(SentenceList sentenceList, FluencyTranslationFile parent)
 		{
 			this._parent = parent;
-			// This runs while the list is still empty, so the setter accepts only 0 here.
-			this.SegmentCurr = sentenceList._sentenceCurr;
 			this.Filtered = sentenceList._filtered;
 			foreach (SentenceClass sentence in sentenceList)
 			{
@@ -120,6 +118,8 @@ namespace Fluency
 				// was already set above.
 				this.Add(new SegmentClass(sentence));
 			}
+			// This runs after the items are added, so the setter checks the index against them.
+			this.SegmentCurr = sentenceList._sentenceCurr;
 		}
 		public void MarkReady()
 		{
@@ -345,10 +345,6 @@ namespace Fluency
 						_incompleteSegment -= 1;
 					}
 				}
-				if (this[sentToMerge + 1].Incomplete && this[sentToMerge + 2].Incomplete)
-				{
-					_incompleteSegment -= 1;
-				}
 				this[sentToMerge].IsParsed = true;
 				// Each removal shifts the next original into sentToMerge + 1.
 				for (int i = 1; i < n; i++)
@@ -383,8 +379,8 @@ namespace Fluency
 							}
 							if (tempMergeBox.Text.Trim() != "")
 							{
-								if (tempMergeBox.Rtf.LastIndexOf(@"\par") > -1) this[sentToMerge].TargetRTF = tempMergeBox.Rtf.Remove(tempMergeBox.Rtf.LastIndexOf(@"\par"));
-								else this[sentToMerge].TargetRTF = tempMergeBox.Rtf;
+								if (tempMergeBox.Rtf.LastIndexOf(@"\par") > -1) this[sentToMerge + 1].TargetRTF = tempMergeBox.Rtf.Remove(tempMergeBox.Rtf.LastIndexOf(@"\par")) + "}";
+								else this[sentToMerge + 1].TargetRTF = tempMergeBox.Rtf;
 							}
 							this[sentToMerge + 1].TargetStart = this[sentToMerge - 1].TargetStart;
 							this[sentToMerge + 1].TargetLength = this[sentToMerge].TargetStart - this[sentToMerge - 1].TargetStart + this[sentToMerge].TargetLength;
@@ -394,9 +390,9 @@ namespace Fluency
 					{
 						if (i == -1)
 						{
-							this[sentToMerge].TargetRTF = this[sentToMerge + i].TargetRTF;
-							this[sentToMerge].TargetStart = this[sentToMerge + i].TargetStart;
-							this[sentToMerge].TargetLength = this[sentToMerge + i].TargetLength;
+							this[sentToMerge + 1].TargetRTF = this[sentToMerge + i].TargetRTF;
+							this[sentToMerge + 1].TargetStart = this[sentToMerge + i].TargetStart;
+							this[sentToMerge + 1].TargetLength = this[sentToMerge + i].TargetLength;
 						}
 					}
 				}
@@ -407,10 +403,6 @@ namespace Fluency
 					{
 						_incompleteSegment -= 1;
 					}
-				}
-				if (this[sentToMerge].Incomplete && this[sentToMerge - 1].Incomplete)
-				{
-					_incompleteSegment -= 1;
 				}
 				this[sentToMerge + 1].IsParsed = true;
 				for (int i = -1; i < n; i++)
@@ -522,9 +514,9 @@ namespace Fluency
 									break;
 								}
 							}
-							// Sets the field, so no segment-number event is raised for this
-							// branch.
-							if (condFulfilled) { _segmentCurr = i; break; }
+							// Goes through the setter, so the segment-number event is raised for
+							// this branch.
+							if (condFulfilled) { SegmentCurr = i; break; }
 						}
 					}
 					break;
@@ -558,7 +550,7 @@ namespace Fluency
 			else
 			{
 				// Shorter first. Ties are broken by text, so equal lengths get a fixed order.
-				int retval = x.SourceText.Length.CompareTo(y.SourceLength);
+				int retval = x.SourceText.Length.CompareTo(y.SourceText.Length);
 				if (retval != 0) return retval;
 				else return x.SourceText.CompareTo(y.SourceText);
 			}

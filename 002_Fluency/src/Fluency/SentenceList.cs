@@ -415,8 +415,6 @@ namespace Fluency
                     if (this[sentToMerge + 1].Unfinished && this[sentToMerge + 2].Unfinished)
                         _unfinishedSentence--;
                 }
-                if (this[sentToMerge + 1].Unfinished && this[sentToMerge + 2].Unfinished)
-                    _unfinishedSentence--;
 
                 // Mark ready
                 this[sentToMerge].MarkReady();
@@ -485,9 +483,9 @@ namespace Fluency
                     }
                     else if (i == (-1)) // use the first TargetPreviewStart and TargetTextLength on the untranslated merge
                     {
-                        this[sentToMerge].Target = this[sentToMerge + i].Target;
-                        this[sentToMerge].TargetPreviewStart = this[sentToMerge + i].TargetPreviewStart;
-                        this[sentToMerge].TargetTextLength = this[sentToMerge + i].TargetTextLength;
+                        this[sentToMerge + 1].Target = this[sentToMerge + i].Target;
+                        this[sentToMerge + 1].TargetPreviewStart = this[sentToMerge + i].TargetPreviewStart;
+                        this[sentToMerge + 1].TargetTextLength = this[sentToMerge + i].TargetTextLength;
                     }
                 }
 
@@ -498,9 +496,6 @@ namespace Fluency
                     if (this[sentToMerge].Unfinished && this[sentToMerge - 1].Unfinished)
                         _unfinishedSentence--;
                 }
-
-                if (this[sentToMerge].Unfinished && this[sentToMerge - 1].Unfinished)
-                    _unfinishedSentence--;
 
                 // Mark ready
                 this[sentToMerge + 1].MarkReady();
