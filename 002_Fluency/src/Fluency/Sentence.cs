@@ -67,11 +67,12 @@ namespace Fluency
                         }
                         catch{}
                     }
-                    int indexOf = sentenceEndRegex.Match(text, tempStart, tempEnd).Index;
-                    int lengthOf = sentenceEndRegex.Match(text, tempStart, tempEnd).Length;
+                    Match endMatch = sentenceEndRegex.Match(text, tempStart, tempEnd);
+                    int indexOf = endMatch.Index;
+                    int lengthOf = endMatch.Length;
                     // A match at index 0 is treated the same as no match, so a terminator at the
                     // very start of text never ends a sentence.
-                    if (indexOf > 0)
+                    while (indexOf > 0)
                     {
                         bool sentenceException = false;
                         if (sentenceExceptions != null)
@@ -105,8 +106,11 @@ namespace Fluency
                             {
                                 tempEnd = indexOf + lengthOf;
                             }
-
+                            break;
                         }
+                        endMatch = endMatch.NextMatch();
+                        indexOf = endMatch.Index;
+                        lengthOf = endMatch.Length;
                     }
                 }
 
@@ -146,11 +150,12 @@ namespace Fluency
             MatchCollection matches = _regexTagCodesNonInline.Matches(tempString);
             // A trailing code is removed only when it is the last non-whitespace content.
             while (tempString.Trim().Length > 0
-                && tempString[tempString.Trim().Length - 1] == '#'
+                && tempString.Trim()[tempString.Trim().Length - 1] == '#'
                 && matches.Count > 0
                 && matches[matches.Count - 1].Index + matches[matches.Count - 1].Length == tempString.TrimEnd(new char[] { ' ', '\t', '\n' }).Length)
             {
                 tempString = tempString.Substring(0, matches[matches.Count - 1].Index);
+                matches = _regexTagCodesNonInline.Matches(tempString);
             }
         }
     }
