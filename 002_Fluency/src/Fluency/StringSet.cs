@@ -179,6 +179,9 @@ namespace Fluency {
                 ((StringTable)Parent).ItemChanged(this);
                 return;
             }
+            if (changesMadeHandle != null) {
+                changesMadeHandle(this);
+            }
             base.OnChange();
         }
 #endregion
