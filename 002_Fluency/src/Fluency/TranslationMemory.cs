@@ -181,11 +181,11 @@ namespace Fluency
                 // text is then cut just before it, keeping wordCount words.
                 string[] wordSplit = text.Split(Words.wordSplit);
                 int index = 0;
-                // IndexOf searches from the previous position, so a repeated word matches its
-                // later occurrence. A word that is also a substring of an earlier word can still
-                // match early.
+                // IndexOf searches from the end of the previous word, so a repeated word matches its
+                // later occurrence. A word that is also a substring of an earlier word cannot
+                // match inside that earlier word.
                 for (int i = 0; i <= wordCount && i < wordSplit.Length; i++)
-                    index = text.IndexOf(wordSplit[i], index);
+                    index = text.IndexOf(wordSplit[i], i == 0 ? 0 : index + wordSplit[i - 1].Length);
 
                 //Make sure wordSplit is smaller than index count to prevent error
                 if (wordCount < wordSplit.Length)
@@ -196,7 +196,7 @@ namespace Fluency
             else
             {
                 //Cut the string down to appropriate size for asian languages
-                newString = text.Substring(0, wordCount);
+                newString = text.Substring(0, Math.Min(wordCount, text.Length));
             }
 
             //This collapses runs of spaces into one
@@ -230,7 +230,7 @@ namespace Fluency
                 // This finds the start of word numWords, counting from 0, and keeps the text from
                 // there. For example, with numWords 2, "a b c d" becomes "c d".
                 for (int i = 0; i <= numWords && i < wordSplit.Length; i++)
-                    index = text.IndexOf(wordSplit[i], index);
+                    index = text.IndexOf(wordSplit[i], i == 0 ? 0 : index + wordSplit[i - 1].Length);
 
                 // When numWords is at least the word count, index stays at the last word found, so
                 // that word remains.
@@ -239,7 +239,7 @@ namespace Fluency
             else
             {
                 //Asian languages
-                newString = text.Remove(0, numWords);
+                newString = text.Remove(0, Math.Min(numWords, text.Length));
             }
             return newString.Trim();
         }
