@@ -229,7 +229,7 @@ namespace FluencyFlow.Core
                         reader.getBytes(2, 0, FileData, 0, (int)bufferSize);
                     }
                 }
-                catch { }
+                catch { throw; }
             }
             else
             {

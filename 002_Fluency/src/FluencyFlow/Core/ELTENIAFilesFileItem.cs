@@ -318,8 +318,8 @@ namespace FluencyFlow.Core
             TranslationLevels = reader.GetString("translationLevels");
             ModifyDate = reader.GetDateTime("modifyDate");
             long bufferSize;
-            // Unlike the item constructor, this read is not guarded. A read error propagates, and
-            // a zero length gives an empty array.
+            // As in the item constructor, a read error propagates. Unlike there, a zero length
+            // gives an empty array.
             if (readData)
             {
                 bufferSize = reader.getBytes(2, 0, null, 0, 0);
