@@ -243,7 +243,10 @@ namespace FluencyFlow.Core
                     OriginalFile = new byte[bufferSize];
                     reader.getBytes(20, 0, OriginalFile, 0, (int)bufferSize);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    throw new DataException("Could not read the original file bytes.", ex);
+                }
             }
             else
             {
