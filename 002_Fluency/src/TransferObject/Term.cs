@@ -265,13 +265,15 @@ namespace TransferObject
         {
             List<Term> termList = new List<Term>();
             Term t = new Term();
-            // Splitting on "<Term>" makes the first piece the XML header and root tag, so that
-            // piece is also turned into a Term. RemoveEmptyEntries only drops empty pieces.
+            // Splitting on "<Term>" makes the first piece the XML header and root tag. That piece
+            // has no closing Term tag and is skipped below. RemoveEmptyEntries only drops empty pieces.
             string[] xmlSplit = xml.Split(new string[] { "<Term>" }, StringSplitOptions.RemoveEmptyEntries);
             // Each piece is parsed by fixed tag offsets. The number added is the length of the
             // opening tag, for example "<GlobalID>" is 10 characters.
             for (int i = 0; i < xmlSplit.Length; i++)
             {
+                // Pieces without a closing Term tag, such as the header, hold no term.
+                if (xmlSplit[i].IndexOf("</Term>") < 0) continue;
 
                 // A fresh Term is created for every piece so that entries added to the list never
                 // share one instance.
@@ -280,7 +282,7 @@ namespace TransferObject
                 // list.
                 try
                 {
-                    t.GlobalID = Convert.ToInt32(xmlSplit[i].Substring(xmlSplit[i].IndexOf("<GlobalID>") + 10, xmlSplit[i].IndexOf("</GlobalID>") - xmlSplit[i].IndexOf("<GlobalID>") + 10));
+                    t.GlobalID = Convert.ToInt32(xmlSplit[i].Substring(xmlSplit[i].IndexOf("<GlobalID>") + 10, xmlSplit[i].IndexOf("</GlobalID>") - xmlSplit[i].IndexOf("<GlobalID>") - 10));
                 }
                 catch
                 {
@@ -288,22 +290,21 @@ namespace TransferObject
                 }
                 // No try block surrounds the string fields, so a piece that lacks one of these
                 // tags throws out of the method.
-                t.SrcLang = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<SrcLang>") + 9, xmlSplit[i].IndexOf("</SrcLang>") - xmlSplit[i].IndexOf("<SrcLang>") + 9);
-                t.TarLang = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<TarLang>") + 9, xmlSplit[i].IndexOf("</TarLang>") - xmlSplit[i].IndexOf("<TarLang>") + 9);
-                // The start offset is measured from "<TErm>", but the length is measured from
-                // "<Term>". That tag is absent inside a split piece, so IndexOf returns -1 there.
-                t.tErm = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<TErm>") + 6, xmlSplit[i].IndexOf("</TErm>") - xmlSplit[i].IndexOf("<Term>") + 6);
-                t.Gloss = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Gloss>") + 7, xmlSplit[i].IndexOf("</Gloss>") - xmlSplit[i].IndexOf("<Gloss>") + 7);
-                t.Definition = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Definition>") + 12, xmlSplit[i].IndexOf("</Definition>") - xmlSplit[i].IndexOf("<Definition>") + 12);
-                t.Username = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Username>") + 10, xmlSplit[i].IndexOf("</Username>") - xmlSplit[i].IndexOf("<Username>") + 10);
-                t.Project = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Project>") + 9, xmlSplit[i].IndexOf("</Project>") - xmlSplit[i].IndexOf("<Project>") + 9);
-                t.Locale = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Locale>") + 8, xmlSplit[i].IndexOf("</Locale>") - xmlSplit[i].IndexOf("<Locale>") + 8);
-                t.Domain = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Domain>") + 8, xmlSplit[i].IndexOf("</Domain>") - xmlSplit[i].IndexOf("<Domain>") + 8);
-                t.Security = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Security>") + 10, xmlSplit[i].IndexOf("</Security>") - xmlSplit[i].IndexOf("<Security>") + 10);
-                t.Pos = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<POS>") + 5, xmlSplit[i].IndexOf("</POS>") - xmlSplit[i].IndexOf("<POS>") + 5);
-                t.TermType = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<TermType>") + 10, xmlSplit[i].IndexOf("</TermType>") - xmlSplit[i].IndexOf("<TermType>") + 10);
-                // A Term is added for every piece, including the header piece when it survives
-                // parsing.
+                t.SrcLang = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<SrcLang>") + 9, xmlSplit[i].IndexOf("</SrcLang>") - xmlSplit[i].IndexOf("<SrcLang>") - 9);
+                t.TarLang = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<TarLang>") + 9, xmlSplit[i].IndexOf("</TarLang>") - xmlSplit[i].IndexOf("<TarLang>") - 9);
+                // Both the start offset and the length are measured from "<TErm>"; "<Term>" is
+                // absent inside a split piece.
+                t.tErm = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<TErm>") + 6, xmlSplit[i].IndexOf("</TErm>") - xmlSplit[i].IndexOf("<TErm>") - 6);
+                t.Gloss = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Gloss>") + 7, xmlSplit[i].IndexOf("</Gloss>") - xmlSplit[i].IndexOf("<Gloss>") - 7);
+                t.Definition = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Definition>") + 12, xmlSplit[i].IndexOf("</Definition>") - xmlSplit[i].IndexOf("<Definition>") - 12);
+                t.Username = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Username>") + 10, xmlSplit[i].IndexOf("</Username>") - xmlSplit[i].IndexOf("<Username>") - 10);
+                t.Project = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Project>") + 9, xmlSplit[i].IndexOf("</Project>") - xmlSplit[i].IndexOf("<Project>") - 9);
+                t.Locale = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Locale>") + 8, xmlSplit[i].IndexOf("</Locale>") - xmlSplit[i].IndexOf("<Locale>") - 8);
+                t.Domain = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Domain>") + 8, xmlSplit[i].IndexOf("</Domain>") - xmlSplit[i].IndexOf("<Domain>") - 8);
+                t.Security = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Security>") + 10, xmlSplit[i].IndexOf("</Security>") - xmlSplit[i].IndexOf("<Security>") - 10);
+                t.Pos = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<POS>") + 5, xmlSplit[i].IndexOf("</POS>") - xmlSplit[i].IndexOf("<POS>") - 5);
+                t.TermType = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<TermType>") + 10, xmlSplit[i].IndexOf("</TermType>") - xmlSplit[i].IndexOf("<TermType>") - 10);
+                // A Term is added for every piece that holds a closing Term tag.
                 termList.Add(t);
             }
             return termList;
