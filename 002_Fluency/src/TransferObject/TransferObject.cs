@@ -212,6 +212,7 @@ namespace TransferObject
                     item.SrcLocale = item.TarLocale;
                     item.TarLocale = t;
                 }
+                item.TableName += "TM";
             }
             else if (item.TableName.Trim() != "")
             {
@@ -234,8 +235,8 @@ namespace TransferObject
                     item.TableName = "thaien";
                 }
 
-                // The "TM" suffix is added back only in this branch, so six-character names come
-                // back in lower case without it.
+                // The "TM" suffix is added back here as in the six-character branch, so names come
+                // back in lower case with it.
                 item.TableName += "TM";
             }
 
