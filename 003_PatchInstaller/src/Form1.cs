@@ -264,7 +264,7 @@ namespace PatchInstaller
                         strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, "DB"), rgFiles[i].Name);
                         worker.ReportProgress(i);
                         System.IO.File.Copy(strFromDir, strToDir, true);
-                        if (!SetAccess(strToDir))
+                        if (!SetAccess(strToDir, true))
                         {
                             bSuccess = false;
                         }
@@ -344,7 +344,7 @@ namespace PatchInstaller
                         strToDir = System.IO.Path.Combine(System.IO.Path.Combine(strPath, @"SpellCheck\Data"), rgFiles[i].Name);
                         worker.ReportProgress(i);
                         System.IO.File.Copy(strFromDir, strToDir, true);
-                        if (!SetAccess(strToDir))
+                        if (!SetAccess(strToDir, true))
                         {
                             bSuccess = false;
                         }
@@ -436,7 +436,8 @@ namespace PatchInstaller
             return strPath;
         }
 
-        private bool SetAccess(string filename)
+        /// <summary>Gives Users read and execute on the file; full control only where the program writes it (databases, spell check dictionaries).</summary>
+        private bool SetAccess(string filename, bool programWrites = false)
         {
             try
             {
@@ -444,7 +445,7 @@ namespace PatchInstaller
                 if (File.Exists(filename))
                 {
                     FileSecurity fileSecurity = File.GetAccessControl(filename);
-                    fileSecurity.AddAccessRule(new FileSystemAccessRule(account, FileSystemRights.FullControl, AccessControlType.Allow));
+                    fileSecurity.AddAccessRule(new FileSystemAccessRule(account, programWrites ? FileSystemRights.FullControl : FileSystemRights.ReadAndExecute, AccessControlType.Allow));
                     try
                     {
                         File.SetAccessControl(filename, fileSecurity);
