@@ -75,6 +75,8 @@ public class CoreTests
         List<string> sentences = Sentence.GetSentences("One two. Three four? Five", null, new string[0], true);
         Assert.Equal(3, sentences.Count);
         Assert.StartsWith("Three four?", sentences[1]);
+        // An abbreviation before the real end does not hide that end.
+        Assert.Equal(new List<string> { "Dr. Smith came.", "Then he left." }, Sentence.GetSentences("Dr. Smith came. Then he left.", null, new[] { "Dr. " }, true));
         Assert.Equal(2, new SRX().GetParseSRXRegexStandard().Matches("A b. C d! E").Count);
     }
 
