@@ -114,6 +114,8 @@ public class CoreTests
         Assert.Equal("fren", inverted.Pair);
         Assert.Equal("chat", inverted.Source);
         Assert.Equal("two words", TranslationMemory.GetXWords("two words here", 2, "english"));
+        Assert.Equal("It is very", TranslationMemory.GetXWords("It is very very cold", 3, "english"));
+        Assert.Equal("very cold", TranslationMemory.RemoveXWordsBegin("It is very very cold", 3, "english"));
 
         TMXEntry entry = new TMXEntry { sLang = "en", sSeg = "Fish &amp; chips", project = "P1" };
         entry.tLang.Add("fr"); entry.tSeg.Add("Poisson"); entry.srclocale.Add("en-GB"); entry.tarlocale.Add("fr-FR");
