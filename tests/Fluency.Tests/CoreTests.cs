@@ -135,6 +135,9 @@ public class CoreTests
         Assert.True(Rtf.DetectRTF(rtf));
         Assert.DoesNotContain("fcharset", Rtf.GetRTFHeader(rtf));
         Assert.Equal(Color.FromArgb(255, 0, 0), Rtf.GetColorTableColors(rtf)[0]);
+        string highlighted = Rtf.HightlightAll(@"{\rtf1\ansi{\colortbl;\red255\green0\blue0;}" + "\n" + @"\f0 Hi\par}", Color.Yellow);
+        Assert.Contains(@"\highlight2", highlighted);
+        Assert.Equal(Color.FromArgb(255, 255, 0), Rtf.GetColorTableColors(highlighted)[1]);
         Assert.True(FluencyRegEx.isMatchDate.IsMatch("2014-05-06"));
         Assert.False(FluencyRegEx.isMatchDate.IsMatch("May 6"));
         Assert.Equal("a b", FluencyRegEx.contiguousSpaces.Replace("a  \t b", " "));
