@@ -103,6 +103,15 @@ public class CoreTests
         Assert.Equal(0, segments.GetWhichSegment(5));
         Assert.Equal(-1, segments.GetWhichSegment(500));
         Assert.Equal(text.Length, new SentenceList(segments)[0].Length);
+
+        // A backward merge onto the second segment keeps the first segment's translation.
+        SentenceList two = new SentenceList { new SentenceClass(0, 11) { Source = "First part.", Target = "Premier", TargetPreviewStart = 3 }, new SentenceClass(12, 12) { Source = "Second part.", Target = "Second" } };
+        two._sentenceCurr = 1;
+        SegmentList merged = new SegmentList(two, null);
+        merged.Merge(0, text.Length, false, text, false, 1, 2);
+        Assert.Single(merged);
+        Assert.Equal("Premier", merged[0].TargetRTF);
+        Assert.Equal(3, merged[0].TargetStart);
     }
 
     [Fact]
