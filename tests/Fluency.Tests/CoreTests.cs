@@ -217,6 +217,11 @@ public class CoreTests
         Assert.Equal("user", back.Security.Login);
         Assert.Equal("chat", back.TermList[0].Gloss);
         Assert.Contains("<TErm>cat</TErm>", new Term().ConvertTermtoXML(back.TermList));
+        List<Term> parsed = new Term().ConvertXMLtoTermList(new Term().ConvertTermtoXML(new List<Term> { new Term { GlobalID = 7, tErm = "cat", Gloss = "chat", SrcLang = "en", TarLang = "fr" } }));
+        Assert.Single(parsed);
+        Assert.Equal(7, parsed[0].GlobalID);
+        Assert.Equal("cat", parsed[0].tErm);
+        Assert.Equal("chat", parsed[0].Gloss);
         Assert.Equal(ResponseCode.SERVER_ERROR, default(ResponseCode));
 
         BridgeRequest bridge = new BridgeRequest { Request = BridgeRequest.RequestType.UPDATE_REQUEST, HardwareID = "hw", Architecture = Fluency.Products.ProductIdE.Product11 };
