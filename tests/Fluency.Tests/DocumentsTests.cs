@@ -110,9 +110,11 @@ public class DocumentsTests
         }
     }
 
-    // A project reopened through File > Recent Files shows the document last worked on, loaded into the empty first slot.
-    [Fact]
-    public void ReopenedProjectShowsItsDocument()
+    // A project reopened through File > Recent Files, also as a .fpfx file, shows the document last worked on, loaded into the empty first slot.
+    [Theory]
+    [InlineData(".fpf")]
+    [InlineData(".fpfx")]
+    public void ReopenedProjectShowsItsDocument(string ext)
     {
         string dir = Path.Combine(Path.GetTempPath(), "fpf-" + Path.GetRandomFileName());
         Directory.CreateDirectory(dir);
@@ -126,6 +128,7 @@ public class DocumentsTests
             p.DocumentList.Add(new StringPair(Path.Combine(dir, name + ".ftf"), name + ".ftf"));
         }
         p.Save();
+        if (ext != ".fpf") File.Move(Path.Combine(dir, "Demo.fpf"), Path.Combine(dir, "Demo" + ext));
         string shown = null;
         bool opened = false, loaded = false;
         RunWindow(form =>
@@ -135,7 +138,7 @@ public class DocumentsTests
             else if (form != null && form.Visible && !opened)
             {
                 opened = true;
-                Call(form, "recentFIleItem_Click", Path.Combine(dir, "Demo.fpf"), EventArgs.Empty);
+                Call(form, "recentFIleItem_Click", Path.Combine(dir, "Demo" + ext), EventArgs.Empty);
                 loaded = true;
             }
             else if (loaded && shown == null)
