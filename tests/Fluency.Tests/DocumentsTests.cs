@@ -46,6 +46,26 @@ public class DocumentsTests
         Assert.Equal("<html><head><title>Boutique</title></head><body><h1>Bienvenue</h1><p>Revenez <b>encore</b> vite.</p></body></html>", File.ReadAllText(file + ".html"));
     }
 
+    // Escaped markup in an XML file's text is shown once unescaped and saved back escaped as it was.
+    [Fact]
+    public void XmlEscapedEntitySurvivesImportAndSave()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        System.GC.SuppressFinalize(form);
+        form._loadDoc = new Document { DefaultFileFormat = "xml", DefaultFileFormatUsesDaggers = true };
+        form.WrtbTemp = new WSTRichTextBox();
+        form._loadingProject = true;
+        form.projectImportXML = new XMLTags(new System.Collections.Generic.List<string>(), new System.Collections.Generic.List<string>(), true) { applyAllFiles = true };
+        form.projectImportXML.tags.Add("p"); // as the wizard's OK leaves it with <p> chosen
+        string file = Path.GetTempFileName(), xml = "<doc><p>Type &amp;lt;b&amp;gt; for bold.</p></doc>";
+        File.WriteAllText(file, xml);
+        Call(form, "GetXML", file);
+        Assert.Contains("Type &lt;b&gt; for bold.", form.WrtbTemp.Text);
+        WSTRichTextBox target = new WSTRichTextBox { Text = form.WrtbTemp.Text.Replace("Type", "Tapez").Replace("for bold", "pour le gras") };
+        form.SaveTranslation(file + ".xml", target, false, false, form._loadDoc);
+        Assert.Equal("<doc><p>Tapez &amp;lt;b&amp;gt; pour le gras.</p></doc>", File.ReadAllText(file + ".xml").TrimEnd());
+    }
+
     [Fact]
     public void PoImportTakesEntriesThatNoCommentOpens()
     {
