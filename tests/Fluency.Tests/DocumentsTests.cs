@@ -66,6 +66,18 @@ public class DocumentsTests
         Assert.Equal("<doc><p>Tapez &amp;lt;b&amp;gt; pour le gras.</p></doc>", File.ReadAllText(file + ".xml").TrimEnd());
     }
 
+    // An XML translation whose code table is gone is not saved: the file already there stays as it was.
+    [Fact]
+    public void XmlSaveWithoutCodeTableLeavesTheFileAsItWas()
+    {
+        string file = Path.GetTempFileName() + ".xml";
+        File.WriteAllText(file, "<doc><p>Hello</p></doc>");
+        Document doc = new Document { DefaultFileFormat = "xml", DefaultFileFormatUsesDaggers = true, CodeTable = new System.Data.DataTable("CodeTable") };
+        var titles = WithForm(form => form.SaveTranslation(file, new WSTRichTextBox { Text = "\n#1#Bonjour\n#2#" }, false, false, doc), dialog => dialog.DialogResult = DialogResult.OK);
+        Assert.Contains("Error", titles);
+        Assert.Equal("<doc><p>Hello</p></doc>", File.ReadAllText(file));
+    }
+
     [Fact]
     public void PoImportTakesEntriesThatNoCommentOpens()
     {
