@@ -79,6 +79,27 @@ public class DocumentsTests
     }
 
     [Fact]
+    public void XliffUnitsWrittenBackToBackAllOpenAndAUnitWithoutTargetGetsOne()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        System.GC.SuppressFinalize(form);
+        form._loadDoc = new Document { DefaultFileFormat = "xlf", DefaultFileFormatUsesDaggers = true };
+        form._Documents = new DocumentList { form._loadDoc };
+        form.WrtbTemp = new WSTRichTextBox();
+        foreach (FieldInfo f in typeof(Form1).GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
+            if (typeof(ToolStripItem).IsAssignableFrom(f.FieldType)) f.SetValue(form, Activator.CreateInstance(f.FieldType)); // the status bar
+        string file = Path.GetTempFileName() + ".xlf", body = "<xliff version=\"1.2\"><file source-language=\"en-US\" target-language=\"fr-FR\"><body>"
+            + "<trans-unit id=\"1\"><source>Open file</source><target>Ouvrir</target></trans-unit><trans-unit id=\"2\"><source>Save file</source></trans-unit>"
+            + "<trans-unit id=\"3\"><source>Quit</source></trans-unit></body></file></xliff>";
+        File.WriteAllText(file, body);
+        Call(form, "OpenXLIFF", file);
+        Assert.Equal("#1#Open file\n#3#Save file\n#5#Quit\n", form.WrtbTemp.Text);
+        form.SaveTranslation(file + ".xlf", new WSTRichTextBox { Text = "#1#Ouvrir le fichier\n#3#Enregistrer\n#5#Quitter\n" }, false, false, form._loadDoc);
+        Assert.Equal(body.Replace(">Ouvrir<", ">Ouvrir le fichier<").Replace("Save file</source>", "Save file</source>\n<target>Enregistrer</target>")
+            .Replace("Quit</source>", "Quit</source>\n<target>Quitter</target>"), File.ReadAllText(file + ".xlf").TrimEnd());
+    }
+
+    [Fact]
     public void PoImportTakesEntriesThatNoCommentOpens()
     {
         Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
