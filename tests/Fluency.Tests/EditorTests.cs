@@ -268,6 +268,41 @@ namespace Fluency.Tests
             Assert.Equal("Ouvrez. Merci encore. Asseyez-vous.", retranslated.TrimEnd());
         }
 
+        // Final Edit's Replace All, with a replacement that holds the text it replaces, changes each place of that text once.
+        [Fact]
+        public void FinalEditReplaceAllChangesEachMatchOnce()
+        {
+            string path = DocumentsTests.SavedTranslation("replace.ftf", "Close the door.", "Turn on the light.", "Sit down.");
+            BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            string replaced = null;
+            DocumentsTests.RunWindow(form =>
+            {
+                var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
+                if (dialog != null) dialog.DialogResult = DialogResult.No;
+                else if (form != null && form.Visible && replaced == null)
+                {
+                    typeof(Form1).GetMethod("recentFIleItem_Click", flags).Invoke(form, new object[] { path, EventArgs.Empty });
+                    ToolStripButton next = (ToolStripButton)typeof(Form1).GetField("btnNext", flags).GetValue(form);
+                    form.WrtbSCTarget.Text = "Fermez la porte.";
+                    next.PerformClick();
+                    form.WrtbSCTarget.Text = "Allumez la lumiere.";
+                    next.PerformClick();
+                    ((ToolStripMenuItem)typeof(Form1).GetField("editAndSaveAsToolStripMenuItem", flags).GetValue(form)).PerformClick();
+                    MultiEdit final = Application.OpenForms.OfType<MultiEdit>().Last();
+                    WSTRichTextBox target = (WSTRichTextBox)typeof(MultiEdit).GetField("wrtbTarget", flags).GetValue(final);
+                    target.Select(0, 0);
+                    typeof(MultiEdit).GetMethod("wrtbTextBox_KeyDown", flags).Invoke(final, new object[] { target, new KeyEventArgs(Keys.Control | Keys.H) });
+                    FindReplace find = (FindReplace)typeof(MultiEdit).GetField("_findReplace", flags).GetValue(final);
+                    ((TextBox)typeof(FindReplace).GetField("txtFind", flags).GetValue(find)).Text = "la";
+                    ((TextBox)typeof(FindReplace).GetField("txtReplace", flags).GetValue(find)).Text = "toute la";
+                    typeof(FindReplace).GetMethod("ReplaceAll", flags).Invoke(find, null);
+                    replaced = target.Text;
+                    form.Close();
+                }
+            });
+            Assert.Equal("Fermez toute la porte. Allumez toute la lumiere. <segment 3>", replaced.TrimEnd());
+        }
+
         // A translation stored where its place ends flush with the preview's right edge, as the line wraps after it, lands in that
         // place: each translation once, in order.
         [Fact]
