@@ -303,6 +303,43 @@ namespace Fluency.Tests
             Assert.Equal("Fermez toute la porte. Allumez toute la lumiere. <segment 3>", replaced.TrimEnd());
         }
 
+        // Tools > Final Spell Check of a translation with no unknown word says the check is complete, and nothing fails.
+        [Fact]
+        public void FinalSpellCheckWithNothingToFlagCompletes()
+        {
+            string path = DocumentsTests.SavedTranslation("spelled.ftf", "Close the door.", "Open the door.");
+            BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            var messages = new System.Collections.Generic.List<string>();
+            Exception error = null;
+            bool done = false;
+            DocumentsTests.RunWindow(form =>
+            {
+                var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
+                if (dialog != null)
+                {
+                    messages.Add(string.Join(" ", dialog.Controls.Cast<Control>().Select(c => c.Text)));
+                    dialog.DialogResult = DialogResult.No;
+                }
+                else if (form != null && form.Visible && !done)
+                {
+                    typeof(Form1).GetMethod("recentFIleItem_Click", flags).Invoke(form, new object[] { path, EventArgs.Empty });
+                    ToolStripButton next = (ToolStripButton)typeof(Form1).GetField("btnNext", flags).GetValue(form);
+                    form.WrtbSCTarget.Text = "Fermez la porte.";
+                    next.PerformClick();
+                    form.WrtbSCTarget.Text = "Ouvrez la porte.";
+                    next.PerformClick();
+                    messages.Clear();
+                    try { ((ToolStripMenuItem)typeof(Form1).GetField("spellingCheckToolStripMenuItem", flags).GetValue(form)).PerformClick(); }
+                    catch (Exception x) { error = x; }
+                    done = true;
+                }
+                else if (done && !Application.OpenForms.OfType<MultiEditFinalSpellCheck>().Any())
+                    form.Close();
+            });
+            Assert.Null(error);
+            Assert.Equal("OK", messages.First()); // "Spell check complete", before the prompts of closing
+        }
+
         // A translation stored where its place ends flush with the preview's right edge, as the line wraps after it, lands in that
         // place: each translation once, in order.
         [Fact]
