@@ -38,6 +38,23 @@ public class AlignTests
     }
 
     [Fact]
+    public void SplitInTheSecondToLastRowKeepsTheLastCell()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        System.GC.SuppressFinalize(form); // its Dispose needs the constructor
+        using (Align align = new Align(form, "One. Two three. Four.", "Un. Deux trois. Quatre.", "en-US", "fr-FR", "", "", "", "english", "french", null, null, false))
+        {
+            align.Show();
+            DataGridView grid = (DataGridView)typeof(Align).GetField("dgvAlign", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(align);
+            grid.CurrentCell = grid[grid.Columns["Source"].Index, 1];
+            grid.BeginEdit(false);
+            ((TextBox)grid.EditingControl).Select(3, 0);
+            ((ToolStripMenuItem)typeof(Align).GetField("splitSegmentToolStripMenuItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(align)).PerformClick();
+            Assert.Equal(new[] { "One.", "Two", "three.", "Four." }, new[] { align.AlignDoc[0, 0], align.AlignDoc[1, 0], align.AlignDoc[2, 0], align.AlignDoc[3, 0] });
+        }
+    }
+
+    [Fact]
     public void EmptiedCellsCloseUpTheirColumn()
     {
         AlignDocument doc = new AlignDocument();
