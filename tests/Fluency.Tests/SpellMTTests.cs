@@ -36,6 +36,7 @@ public class SpellMTTests
         form.PostMTOptions.Rows.Add(rule);
         MT.mainForm = form;
         Assert.Equal("[fr] The chat sat", MT.TranslateText("en", "fr", "The cat sat", (int)MT.MTChoice.MYMEMORY, true, new Enterprise()));
+        Assert.Equal("[fr] Tom & Jerry + 1", MT.TranslateText("en", "fr", "Tom & Jerry + 1", (int)MT.MTChoice.MYMEMORY, true, new Enterprise()));
         server.Stop();
     }
 
