@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
+using System.Xml;
 using Fluency;
 using Xunit;
 
@@ -173,4 +174,46 @@ public class TMTests
         Assert.Equal("สวัสดีตอนเช้า", dr["source"].ToString());
         con.Close();
     }
+
+    [Fact]
+    public void TmxExportKeepsSegmentTextAndTwoTargetTmxImportsBothPairs()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        GC.SuppressFinalize(form); // its Dispose needs the constructor
+        form._tmDBLocation = Path.Combine(Path.GetTempPath(), "tmtest-" + Guid.NewGuid() + ".db");
+        string file = Path.Combine(Path.GetTempPath(), "tmtest-" + Guid.NewGuid() + ".tmx");
+        TMXEntry tu = new TMXEntry { sLang = "en", sSeg = "If a < b", creationDate = DateTime.Now, changeDate = DateTime.Now };
+        tu.srclocale.Add("en-US");
+        tu.tLang.AddRange(new[] { "fr", "de" });
+        tu.tarlocale.AddRange(new[] { "fr-FR", "de-DE" });
+        tu.tSeg.AddRange(new[] { "Si a < b", "Wenn a < b" });
+        using (ImpExpTMs impExp = new ImpExpTMs { _mainForm = form })
+        {
+            Assert.True(impExp.WriteTMX(new List<TMXEntry> { tu }, file));
+            XmlDocument tmx = new XmlDocument { XmlResolver = null };
+            tmx.Load(file);
+            XmlNodeList segs = tmx.SelectNodes("//seg");
+            Assert.Equal("If a < b|Si a < b", segs[0].InnerText + "|" + segs[1].InnerText);
+
+            // a unit with two target languages goes into both pairs
+            typeof(ImpExpTMs).GetField("_enterpriseSettings", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(impExp, FormatterServices.GetUninitializedObject(typeof(Enterprise)));
+            System.Threading.SynchronizationContext ui = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null); // the save worker then ends on a pool thread
+            impExp.ImportFromTMXEntryList(new List<TMXEntry> { tu });
+            System.Threading.SynchronizationContext.SetSynchronizationContext(ui);
+            for (int i = 0; i < 500 && impExp._saveTMsBackgroundWorker.IsBusy; i++)
+                System.Threading.Thread.Sleep(20);
+        }
+        SQLiteConnection con = form.GetTMConLite();
+        con.Open();
+        foreach (string[] pair in new[] { new[] { "enfr", "Si a < b" }, new[] { "ende", "Wenn a < b" } })
+        {
+            SQLiteDataReader dr = new SQLiteCommand(form.GetTMQuery(false, pair[0], "If a < b", 0, 1, new Document()), con).ExecuteReader();
+            Assert.True(dr.Read(), pair[0]);
+            Assert.Equal(pair[1], dr["source"].ToString()); // English-first pairs are stored English last
+            dr.Close();
+        }
+        con.Close();
+    }
+
 }
