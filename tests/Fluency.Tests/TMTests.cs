@@ -216,4 +216,35 @@ public class TMTests
         con.Close();
     }
 
+    // Clear All then Save empties the pair's table; edits made after that save are saved as edits and wipe nothing.
+    [Fact]
+    public void ManageTMSavesEditsMadeAfterAClearAllWasSaved()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        GC.SuppressFinalize(form); // its Dispose needs the constructor
+        form._tmDBLocation = Path.Combine(Path.GetTempPath(), "tmtest-" + Guid.NewGuid() + ".db");
+        Action<string, string> add = (source, target) => form.InsertIntoLiteTMDB(null, null, new SaveTUItems { TmList = new List<TMX> {
+            new TMX { Pair = "enfr", Source = source, Target = target, SrcLocale = "en-us", TarLocale = "fr-fr" } } });
+        add("One cat", "Un chat");
+        BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+        using (ManageTM manage = new ManageTM(form, "English -> French", (Enterprise)FormatterServices.GetUninitializedObject(typeof(Enterprise)), null))
+        {
+            Action<string> call = name => typeof(ManageTM).GetMethod(name, flags).Invoke(manage, name == "SaveTMChanges" ? new object[] { false } : new object[] { manage, EventArgs.Empty });
+            call("btnGo_Click");
+            call("btnClearAll_Click");
+            call("SaveTMChanges");
+            add("Two cats", "Deux chats");
+            call("btnGo_Click");
+            System.Data.DataTable tms = (System.Data.DataTable)((BindingSource)manage.DGVTMs.DataSource).DataSource;
+            tms.Rows[0]["target"] = "Two black cats";
+            call("SaveTMChanges");
+            SQLiteConnection con = form.GetTMConLite();
+            con.Open();
+            SQLiteDataReader dr = new SQLiteCommand("SELECT source, target FROM " + typeof(ManageTM).GetField("_currLang", flags).GetValue(manage), con).ExecuteReader();
+            Assert.True(dr.Read());
+            Assert.Equal("Deux chats|Two black cats", dr["source"] + "|" + dr["target"]);
+            Assert.False(dr.Read());
+            con.Close();
+        }
+    }
 }
