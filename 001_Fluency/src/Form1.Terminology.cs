@@ -315,7 +315,7 @@ namespace Fluency
             {
                 if (!string.IsNullOrEmpty(term.Client) && term.Client.Trim() != "") _commonClients.Add(term.Client);
                 if (!string.IsNullOrEmpty(term.Domain) && term.Domain.Trim() != "") _commonDomains.Add(term.Domain);
-                if (!string.IsNullOrEmpty(term.pRoject) && term.pRoject.Trim() != "") _commonProjects.Add(term.pRoject);
+                if (!string.IsNullOrEmpty(term.Project) && term.Project.Trim() != "") _commonProjects.Add(term.Project);
             }
             _commonClients = CleanEntries(_commonClients);
             _commonDomains = CleanEntries(_commonDomains);

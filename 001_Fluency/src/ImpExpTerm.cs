@@ -1014,7 +1014,7 @@ namespace Fluency
                             termD.Term = terTerm.Term;
                             termD.Definition = terDef.Definition;
                             termD.Domain = "";
-                            termD.pRoject = terTerm.Project;
+                            termD.Project = terTerm.Project;
                             termD.Locale = terTerm.Locale;
                             termD.PoS = terTerm.PoS;
                             termD.Client = terTerm.Client;
@@ -1179,7 +1179,7 @@ namespace Fluency
                 string term = Utilities.AppDoubler(tid.Term);
                 string srclang = !string.IsNullOrEmpty(tid.SrcLang) ? tid.SrcLang : LanguageConversion.GetLanguageCode(ddlSourceLang.SelectedItem.ToString());
                 string tarlang = !string.IsNullOrEmpty(tid.SrcLang) ? (tid.TarLang != null ? tid.TarLang : "") : LanguageConversion.GetLanguageCode(ddlTargetLang.SelectedItem.ToString());
-                string proj = txtProjectName.Text != "" ? Utilities.AppDoubler(txtProjectName.Text) : Utilities.AppDoubler(tid.pRoject);
+                string proj = txtProjectName.Text != "" ? Utilities.AppDoubler(txtProjectName.Text) : Utilities.AppDoubler(tid.Project);
 
                 string lookup = string.Format("Term = '{0}' AND SrcLang = '{1}' AND TarLang = '{2}' AND Project = '{3}'", term, srclang, tarlang, proj);
 
@@ -1233,7 +1233,7 @@ namespace Fluency
                 definition = Utilities.TIN(_terms[x].Definition, 0);
                 domain = Utilities.TIN((txtDomain.Text != "" ? txtDomain.Text : _terms[x].Domain), 50);
                 locale = Utilities.TIN((ddlLocale.SelectedItem != null && ddlLocale.SelectedItem.ToString() != "" ? ddlLocale.SelectedItem.ToString() : _terms[x].Locale), 50);
-                proj = Utilities.TIN((txtProjectName.Text != "" ? txtProjectName.Text : _terms[x].pRoject.ToLower()), 50);
+                proj = Utilities.TIN((txtProjectName.Text != "" ? txtProjectName.Text : _terms[x].Project.ToLower()), 50);
                 pos = Utilities.TIN(_terms[x].PoS, 10);
                 termType = Utilities.TIN(_terms[x].TermType, 15);
                 comment = Utilities.TIN(_terms[x].Notes, 2000);
@@ -1310,7 +1310,7 @@ namespace Fluency
                     tO.Definition = XMLUtilities.SanitizeXmlString(Utilities.TIN(_terms[x].Definition, 0));
                     tO.Domain = XMLUtilities.SanitizeXmlString(Utilities.TIN((txtDomain.Text != "" ? txtDomain.Text : _terms[x].Domain), 50));
                     tO.Locale = XMLUtilities.SanitizeXmlString(Utilities.TIN((locale != "" ? locale : _terms[x].Locale), 50));
-                    tO.Project = XMLUtilities.SanitizeXmlString(Utilities.TIN((txtProjectName.Text != "" ? txtProjectName.Text : _terms[x].pRoject.ToLower()), 50));
+                    tO.Project = XMLUtilities.SanitizeXmlString(Utilities.TIN((txtProjectName.Text != "" ? txtProjectName.Text : _terms[x].Project.ToLower()), 50));
                     tO.Pos = XMLUtilities.SanitizeXmlString(Utilities.TIN(_terms[x].PoS, 10));
                     tO.TermType = XMLUtilities.SanitizeXmlString(Utilities.TIN(_terms[x].TermType, 15));
                     tO.Notes = XMLUtilities.SanitizeXmlString(Utilities.TIN(_terms[x].Notes, 2000));

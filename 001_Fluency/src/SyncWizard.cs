@@ -725,7 +725,7 @@ namespace Fluency
                 match.Client = ConvertTabs(arr[11]);
                 match.Notes = ConvertTabs(arr[13]);
                 match.PoS = ConvertTabs(arr[8]);
-                match.pRoject = ConvertTabs(arr[5]);
+                match.Project = ConvertTabs(arr[5]);
                 match.Source = ConvertTabs(arr[12]);
                 match.SrcLang = ConvertTabs(arr[14]);
                 match.TarLang = ConvertTabs(arr[15]);
@@ -1119,7 +1119,7 @@ namespace Fluency
                             tid.Locale = compareTable.Rows[j]["Locale"].ToString();
                             tid.Notes = compareTable.Rows[j]["Notes"].ToString();
                             tid.PoS = compareTable.Rows[j]["PoS"].ToString();
-                            tid.pRoject = compareTable.Rows[j]["pRoject"].ToString();
+                            tid.Project = compareTable.Rows[j]["Project"].ToString();
                             tid.Source = compareTable.Rows[j]["Source"].ToString();
                             tid.SrcLang = compareTable.Rows[j]["SrcLang"].ToString();
                             tid.TarLang = compareTable.Rows[j]["TarLang"].ToString();
@@ -1137,7 +1137,7 @@ namespace Fluency
                             tid.Locale = compareTable.Rows[j]["Locale"].ToString();
                             tid.Notes = compareTable.Rows[j]["Notes"].ToString();
                             tid.PoS = compareTable.Rows[j]["PoS"].ToString();
-                            tid.pRoject = compareTable.Rows[j]["pRoject"].ToString();
+                            tid.Project = compareTable.Rows[j]["Project"].ToString();
                             tid.Source = compareTable.Rows[j]["Source"].ToString();
                             tid.SrcLang = compareTable.Rows[j]["SrcLang"].ToString();
                             tid.TarLang = compareTable.Rows[j]["TarLang"].ToString();
@@ -1274,7 +1274,7 @@ namespace Fluency
                     com.Parameters.AddWithValue("@definition", term.Definition);
                     com.Parameters.AddWithValue("@locale", term.Locale);
                     com.Parameters.AddWithValue("@domain", term.Domain);
-                    com.Parameters.AddWithValue("@project", term.pRoject);
+                    com.Parameters.AddWithValue("@project", term.Project);
                     com.Parameters.AddWithValue("@pos", term.PoS);
                     com.Parameters.AddWithValue("@termtype", term.TermType);
                     com.Parameters.AddWithValue("@client", term.Client);
@@ -1325,7 +1325,7 @@ namespace Fluency
                         com.Parameters.AddWithValue("@definition", term.Definition);
                         com.Parameters.AddWithValue("@locale", term.Locale);
                         com.Parameters.AddWithValue("@domain", term.Domain);
-                        com.Parameters.AddWithValue("@project", term.pRoject);
+                        com.Parameters.AddWithValue("@project", term.Project);
                         com.Parameters.AddWithValue("@pos", term.PoS);
                         com.Parameters.AddWithValue("@termtype", term.TermType);
                         com.Parameters.AddWithValue("@client", term.Client);

@@ -170,7 +170,7 @@ public class CoreTests
         Assert.StartsWith("Terminology import data is not in the correct format. line 3", new TermImportDataFormatException("line 3").Message);
         TermImportData data = new TermImportData("en", "fr", "cat", "", "chat", "", "", "n", "", "p", "c", "");
         Assert.Equal("", data.Source);
-        Assert.Equal("p", data.pRoject);
+        Assert.Equal("p", data.Project);
     }
 
     [Fact]

@@ -25,7 +25,7 @@ namespace Fluency
         public string Locale = "";
         public string PoS = "";
         public string TermType = "";
-        public string pRoject = "";
+        public string Project = "";
         public string Security = "";
         public string Client = "";
         public string Source = "";
@@ -48,7 +48,7 @@ namespace Fluency
             Locale = locale;
             PoS = pos;
             TermType = termtype;
-            pRoject = project;
+            Project = project;
             Client = client;
             Security = security;
         }
