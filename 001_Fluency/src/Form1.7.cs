@@ -461,31 +461,31 @@ namespace Fluency
                 // of the current segment and the second is the length still left to search, so
                 // each pass advances the start by the length the pass settled on and recomputes
                 // what remains up to endSearchQ.
-                for (int currentIndyShouldBeInlined = startSearch, currentLengthYaddaYadda = endSearchQ; currentLengthYaddaYadda > 0; currentIndyShouldBeInlined += currentLengthYaddaYadda, currentLengthYaddaYadda = endSearchQ - currentIndyShouldBeInlined)
+                for (int searchStart = startSearch, searchLength = endSearchQ; searchLength > 0; searchStart += searchLength, searchLength = endSearchQ - searchStart)
                 {
                     check = true;
                     // Skips leading whitespace, control characters below 0x20 and non-inline tag
                     // codes that begin exactly at the current position, so a segment never starts
                     // on them; each skipped character or code shrinks the remaining length by the
                     // same amount.
-                    while (currentLengthYaddaYadda > 0 && check)
+                    while (searchLength > 0 && check)
                     {
-                        char endOfIndex = document.SrcText[currentIndyShouldBeInlined];
+                        char endOfIndex = document.SrcText[searchStart];
                         if (Char.IsWhiteSpace(endOfIndex) || endOfIndex < '\x20')
                         {
-                            currentIndyShouldBeInlined++;
-                            currentLengthYaddaYadda--;
+                            searchStart++;
+                            searchLength--;
                         }
                         else if (endOfIndex == '#')
                         {
-                            Match codeMatch = FluencyRegEx._regexTagCodesNonInline.Match(document.SrcText, currentIndyShouldBeInlined);
+                            Match codeMatch = FluencyRegEx._regexTagCodesNonInline.Match(document.SrcText, searchStart);
                             // The match must begin at the current position, not just somewhere
                             // later in the text, or a '#' that is plain text would cause an
                             // unrelated code further on to be skipped.
-                            if (codeMatch.Success && codeMatch.Index == currentIndyShouldBeInlined)
+                            if (codeMatch.Success && codeMatch.Index == searchStart)
                             {
-                                currentIndyShouldBeInlined += codeMatch.Length;
-                                currentLengthYaddaYadda -= codeMatch.Length;
+                                searchStart += codeMatch.Length;
+                                searchLength -= codeMatch.Length;
                             }
                             else
                             {
@@ -498,7 +498,7 @@ namespace Fluency
                         }
                     }
 
-                    if (currentLengthYaddaYadda > 0)
+                    if (searchLength > 0)
                     {
                         int responsiveLength = 0;
                         if (!inWhiteSpace)
@@ -513,8 +513,8 @@ namespace Fluency
                                 // Match is run twice with the same arguments, once for Index and
                                 // once for Length; a failed Match has Index 0, so found > 0 below
                                 // is what tells a real break from no break.
-                                int found = searchString.Match(document.SrcText, currentIndyShouldBeInlined, currentLengthYaddaYadda).Index;
-                                int length = searchString.Match(document.SrcText, currentIndyShouldBeInlined, currentLengthYaddaYadda).Length;
+                                int found = searchString.Match(document.SrcText, searchStart, searchLength).Index;
+                                int length = searchString.Match(document.SrcText, searchStart, searchLength).Length;
                                 // A break found at absolute index 0 is treated the same as no
                                 // break, which can only happen when the search starts at the very
                                 // beginning of the text.
@@ -537,8 +537,8 @@ namespace Fluency
                                             // abbreviation rule ending right at the full stop
                                             // keeps "Dr. Smith" together but never joins across a
                                             // line break.
-                                            if (searchRegEx.IsMatch(document.SrcText.Substring(currentIndyShouldBeInlined, found - currentIndyShouldBeInlined + length)) &&
-                                                searchRegEx.Matches(document.SrcText.Substring(currentIndyShouldBeInlined, found - currentIndyShouldBeInlined + length))[searchRegEx.Matches(document.SrcText.Substring(currentIndyShouldBeInlined, found - currentIndyShouldBeInlined + length)).Count - 1].Index + searchRegEx.Matches(document.SrcText.Substring(currentIndyShouldBeInlined, found - currentIndyShouldBeInlined + length))[searchRegEx.Matches(document.SrcText.Substring(currentIndyShouldBeInlined, found - currentIndyShouldBeInlined + length)).Count - 1].Length + length >= document.SrcText.Substring(currentIndyShouldBeInlined, found - currentIndyShouldBeInlined + length).Length + length &&
+                                            if (searchRegEx.IsMatch(document.SrcText.Substring(searchStart, found - searchStart + length)) &&
+                                                searchRegEx.Matches(document.SrcText.Substring(searchStart, found - searchStart + length))[searchRegEx.Matches(document.SrcText.Substring(searchStart, found - searchStart + length)).Count - 1].Index + searchRegEx.Matches(document.SrcText.Substring(searchStart, found - searchStart + length))[searchRegEx.Matches(document.SrcText.Substring(searchStart, found - searchStart + length)).Count - 1].Length + length >= document.SrcText.Substring(searchStart, found - searchStart + length).Length + length &&
                                                 !document.SrcText.Substring(found, length).Contains("\n"))
                                             {
                                                 dontSplit = true;
@@ -551,22 +551,22 @@ namespace Fluency
                                         // from the segment start; the earliest break over all
                                         // rules wins, and its length is kept as responsiveLength
                                         // so it can be added back to the segment later.
-                                        found -= currentIndyShouldBeInlined;
-                                        if (found < currentLengthYaddaYadda)
+                                        found -= searchStart;
+                                        if (found < searchLength)
                                         {
-                                            currentLengthYaddaYadda = found;
+                                            searchLength = found;
                                             responsiveLength = length;
                                         }
                                     }
                                 }
                             }
                         }
-                        else { responsiveLength = 0; currentLengthYaddaYadda = 1; }
+                        else { responsiveLength = 0; searchLength = 1; }
 
-                        int segmentLength = currentLengthYaddaYadda;
+                        int segmentLength = searchLength;
                         int cell;
                         int i2 = 0;
-                        WrtbSource.TerAbsToRowCol(currentIndyShouldBeInlined + segmentLength, out cell, out i2);
+                        WrtbSource.TerAbsToRowCol(searchStart + segmentLength, out cell, out i2);
                         bool skipResponsive = false;
                         int j;
                         int removedPTD = 0;
@@ -581,14 +581,14 @@ namespace Fluency
                         // the piece is made only of number words in a doc, docx or rtf body
                         // outside headers and footers; blanksEqualTabs is forced to 1 here so such
                         // a piece is also allowed to become a segment further down.
-                        if (segmentLength != 0 && (FluencyRegEx._allNumberWords.Match(document.SrcText.Substring(currentIndyShouldBeInlined, currentLengthYaddaYadda)).Length != document.SrcText.Substring(currentIndyShouldBeInlined, currentLengthYaddaYadda).Length || blanksEqualTabs == 1 || WrtbSource.TerGetHdrFtrPos(cell) == 0))
+                        if (segmentLength != 0 && (FluencyRegEx._allNumberWords.Match(document.SrcText.Substring(searchStart, searchLength)).Length != document.SrcText.Substring(searchStart, searchLength).Length || blanksEqualTabs == 1 || WrtbSource.TerGetHdrFtrPos(cell) == 0))
                         {
                             blanksEqualTabs = 1;
                             if (!inWhiteSpace)
                             {
 
                                 int firstRow = cell;
-                                WrtbSource.TerAbsToRowCol(currentIndyShouldBeInlined, out cell, out i2);
+                                WrtbSource.TerAbsToRowCol(searchStart, out cell, out i2);
 
                                 j = cell; //is the start from cell
                                 //THIS CODE CHECKS FOR NEW PARAGRAPH KEEP TOGETHER CODE
@@ -619,13 +619,13 @@ namespace Fluency
                                                 // current segment; when it sits just one character
                                                 // after the start, the segment is not shortened and
                                                 // the pass instead switches into whitespace mode.
-                                                if ((cpos2 - currentIndyShouldBeInlined) > 0 && (cpos2 - currentIndyShouldBeInlined - segmentLength) < 0)
+                                                if ((cpos2 - searchStart) > 0 && (cpos2 - searchStart - segmentLength) < 0)
                                                 {
-                                                    if ((cpos2 - currentIndyShouldBeInlined) != 1)
+                                                    if ((cpos2 - searchStart) != 1)
                                                     {
-                                                        segmentLength = (cpos2 - currentIndyShouldBeInlined);
+                                                        segmentLength = (cpos2 - searchStart);
 
-                                                        currentLengthYaddaYadda = segmentLength;
+                                                        searchLength = segmentLength;
                                                     }
                                                     else
                                                         inWhiteSpace = true;
@@ -689,24 +689,24 @@ namespace Fluency
                                 if (!inWhiteSpace)
                                 {
                                     segmentLength = segmentLength - 1;
-                                    currentLengthYaddaYadda = currentLengthYaddaYadda - 1;
+                                    searchLength = searchLength - 1;
                                 }
                                 else
                                 {
                                     if (skippedSpaces == false)
                                     {
-                                        Match m = FluencyRegEx.contiguousSpaces.Match(WrtbSource.Text, currentIndyShouldBeInlined);
+                                        Match m = FluencyRegEx.contiguousSpaces.Match(WrtbSource.Text, searchStart);
                                         if (m.Success)
-                                            currentIndyShouldBeInlined = m.Index + m.Length;
+                                            searchStart = m.Index + m.Length;
                                         skippedSpaces = true;
                                     }
                                     else
                                     {
                                         segmentLength = segmentLength + 1;
-                                        currentLengthYaddaYadda = currentLengthYaddaYadda + 1;
+                                        searchLength = searchLength + 1;
                                     }
                                 }
-                                WrtbSource.TerAbsToRowCol(currentIndyShouldBeInlined + segmentLength, out cell, out i2);
+                                WrtbSource.TerAbsToRowCol(searchStart + segmentLength, out cell, out i2);
                                 WrtbSource.GetFontInfo(WrtbSource.TerGetCurFont(cell, i2), out fn, out fs, out fc);
 
                                 removedPTD = fc & 0x0800;
@@ -723,7 +723,7 @@ namespace Fluency
                             if (foundParaNonTagging && !inWhiteSpace)
                             {
                                 segmentLength = segmentLength + 1;
-                                currentLengthYaddaYadda = currentLengthYaddaYadda + 1;
+                                searchLength = searchLength + 1;
                             }
                             if (foundHiddenText && !inWhiteSpace && segmentLength > 0)
                             {
@@ -732,7 +732,7 @@ namespace Fluency
                             }
                             else if (segmentLength > 0)
                                 inWhiteSpace = false;
-                            else if (foundParaNonTagging || endSearchQ - currentIndyShouldBeInlined >= totalMatches + endSearchQ * 0.05)
+                            else if (foundParaNonTagging || endSearchQ - searchStart >= totalMatches + endSearchQ * 0.05)
                             {
                                 segmentLength = 0;
                                 inWhiteSpace = true;
@@ -744,7 +744,7 @@ namespace Fluency
                             }
 
                         }
-                        WrtbSource.TerAbsToRowCol(currentIndyShouldBeInlined, out cell, out i2);
+                        WrtbSource.TerAbsToRowCol(searchStart, out cell, out i2);
                         WrtbSource.GetFontInfo(WrtbSource.TerGetCurFont(cell, (i2)), out fn, out fs, out fc);
                         removedPTD = fc & 0x0800;
                         removedPTD2 = fc & 0x8000;
@@ -753,10 +753,10 @@ namespace Fluency
                         // are dropped from the front of the segment one at a time.
                         while (fn.ToLower().Contains("wingdings") && segmentLength > 0)
                         {
-                            currentIndyShouldBeInlined = currentIndyShouldBeInlined + 1;
+                            searchStart = searchStart + 1;
                             segmentLength = segmentLength - 1;
-                            currentLengthYaddaYadda = currentLengthYaddaYadda - 1;
-                            WrtbSource.TerAbsToRowCol(currentIndyShouldBeInlined, out cell, out i2);
+                            searchLength = searchLength - 1;
+                            WrtbSource.TerAbsToRowCol(searchStart, out cell, out i2);
                             WrtbSource.GetFontInfo(WrtbSource.TerGetCurFont(cell, (i2)), out fn, out fs, out fc);
                             removedPTD = fc & 0x0800;
                             removedPTD2 = fc & 0x8000;
@@ -774,7 +774,7 @@ namespace Fluency
                         bool firstLoop = true;
                         while (segmentLength > 0 && skipResponsive == false)
                         {
-                            char address = document.SrcText[currentIndyShouldBeInlined + segmentLength - 1];
+                            char address = document.SrcText[searchStart + segmentLength - 1];
                             if (Char.IsWhiteSpace(address) || address < '\x20')
                             {
                                 segmentLength--;
@@ -795,7 +795,7 @@ namespace Fluency
                                     // After the first step a trailing '#' is only trimmed when it
                                     // ends a non-inline code that the end-of-segment pattern
                                     // matches; otherwise trimming stops so plain '#' text is kept.
-                                    Match codeMatch = FluencyRegEx._regexTagCodesNonInlineEos.Match(document.SrcText.Substring(currentIndyShouldBeInlined, segmentLength));
+                                    Match codeMatch = FluencyRegEx._regexTagCodesNonInlineEos.Match(document.SrcText.Substring(searchStart, segmentLength));
                                     if (codeMatch.Success)
                                     {
                                         matchStringLength = codeMatch.Length;
@@ -827,7 +827,7 @@ namespace Fluency
                             // by colour close to dontTranslateColor, move the start forward, and
                             // the first such character after translatable text ends the segment
                             // there.
-                            for (i3 = currentIndyShouldBeInlined; i3 + susan < currentIndyShouldBeInlined + segmentLength; )
+                            for (i3 = searchStart; i3 + susan < searchStart + segmentLength; )
                             {
                                 WrtbSource.TerAbsToRowCol(i3 + susan, out cell, out i2);
                                 if (externalStyleId != -1)
@@ -868,8 +868,8 @@ namespace Fluency
                                 // Adds up to originalUsed, so the remaining length is reduced by
                                 // the characters that were skipped or cut away, and the start is
                                 // moved past the leading marked characters.
-                                currentLengthYaddaYadda -= i3 - currentIndyShouldBeInlined + (originalUsed - (i3 - currentIndyShouldBeInlined));
-                                currentIndyShouldBeInlined = i3;
+                                searchLength -= i3 - searchStart + (originalUsed - (i3 - searchStart));
+                                searchStart = i3;
                             }
                         }
 
@@ -882,7 +882,7 @@ namespace Fluency
                             // tried when no string is set.
                             if (document.dntRegEx != "" || document.dntString != "")
                             {
-                                WrtbSource.SelectTerText(currentIndyShouldBeInlined, -1, currentIndyShouldBeInlined + segmentLength, -1, false);
+                                WrtbSource.SelectTerText(searchStart, -1, searchStart + segmentLength, -1, false);
                                 string selectedText = WrtbSource.SelectedText;
                                 if (document.dntString != "")
                                 {
@@ -898,13 +898,13 @@ namespace Fluency
                             }
                             if (isAllowed)
                                 if (lastOneSegMarks)
-                                    document.Segments.Add(currentIndyShouldBeInlined, segmentLength, lastNonWhiteSpace);
+                                    document.Segments.Add(searchStart, segmentLength, lastNonWhiteSpace);
                                 else
-                                    document.Segments.Add(currentIndyShouldBeInlined, segmentLength);
+                                    document.Segments.Add(searchStart, segmentLength);
                             peekWhiteSpaceMark = false;
                         }
 
-                        if (!skipResponsive) currentLengthYaddaYadda += responsiveLength;
+                        if (!skipResponsive) searchLength += responsiveLength;
                     }
                 }
 
