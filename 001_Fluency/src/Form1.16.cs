@@ -89,9 +89,9 @@ namespace Fluency
         {
             RichTextBox rtb = new RichTextBox();
             rtb.Rtf = s.Target;
-            string foo = rtb.Text;
-            rtbTranslation.ReplaceText(start, length, foo);
-            return foo.Length;
+            string text = rtb.Text;
+            rtbTranslation.ReplaceText(start, length, text);
+            return text.Length;
         }
 
         private int UpdateTranslationWithSegmentTarget(WSTRichTextBox wrtbTranslation, int start, int length, SentenceClass s, int sentNum, int textLength)
@@ -335,10 +335,10 @@ namespace Fluency
             {
                 this.BeginInvoke(new MethodInvoker(delegate()
                 {
-                    int foo = e.ProgressPercentage;
-                    if (foo < 98 && foo > 0)
-                        WrtbTargetPreview.Text = "Rendering preview..." + foo + "%";
-                    else if (foo == -10)
+                    int percent = e.ProgressPercentage;
+                    if (percent < 98 && percent > 0)
+                        WrtbTargetPreview.Text = "Rendering preview..." + percent + "%";
+                    else if (percent == -10)
                     {
                         MemoryCleanup();
                     }
@@ -348,10 +348,10 @@ namespace Fluency
             }
             else
             {
-                int foo = e.ProgressPercentage;
-                if (foo < 98 && foo > 0)
-                    WrtbTargetPreview.Text = "Rendering preview..." + foo + "%";
-                else if (foo == -10)
+                int percent = e.ProgressPercentage;
+                if (percent < 98 && percent > 0)
+                    WrtbTargetPreview.Text = "Rendering preview..." + percent + "%";
+                else if (percent == -10)
                 {
                     MemoryCleanup();
                 }
@@ -602,60 +602,60 @@ namespace Fluency
         /// </summary>
         private string InitializeRTBTargetPreview(BackgroundWorker worker, DoWorkEventArgs e)
         {
-            using (WSTRichTextBox foo = new WSTRichTextBox())
+            using (WSTRichTextBox previewBox = new WSTRichTextBox())
             {
-                foo.Visible = false;
-                foo.TerSetMaxUndo(0);
-                foo.TerSetFlags5(true, 0x02000000); //TER_NO_FONT_SUBST
+                previewBox.Visible = false;
+                previewBox.TerSetMaxUndo(0);
+                previewBox.TerSetFlags5(true, 0x02000000); //TER_NO_FONT_SUBST
                 bool usingSrc = false;
                 int progress = 0;
                 if (!_Documents[_curDoc].TargetGenerated || _Documents[_curDoc].PreviewRTF == "")
                 {
-                    foo.Rtf = _Documents[_curDoc].SrcRtf; 
+                    previewBox.Rtf = _Documents[_curDoc].SrcRtf; 
                     usingSrc = true;
                 }
                 else
                 {
-                    foo.Rtf = _Documents[_curDoc].PreviewRTF;
+                    previewBox.Rtf = _Documents[_curDoc].PreviewRTF;
                     usingSrc = false;
                 }
                 int i1 = 0;
                 int count = 0;
                 
-                if (foo.TerLocateStyleChar(1024, true, ref i1, ref count, true))
+                if (previewBox.TerLocateStyleChar(1024, true, ref i1, ref count, true))
                 {
-                    foo.Command = 778;
-                    foo.Command = 722;
+                    previewBox.Command = 778;
+                    previewBox.Command = 722;
                 }
                 
-                foo.TerRepaginate(false);
-                foo.TerUpdateDynField(false);
+                previewBox.TerRepaginate(false);
+                previewBox.TerUpdateDynField(false);
                 
                 //Just get it to do its Update for DynFlds
                 worker.ReportProgress(-10);  //cancel flicker of DynFlds
                 
-                for (int comments = 0; foo.TerEditComment(false, comments, "", "", "", false); comments++);
-                if (foo.TerMenuSelect2(801))
+                for (int comments = 0; previewBox.TerEditComment(false, comments, "", "", "", false); comments++);
+                if (previewBox.TerMenuSelect2(801))
                 {
-                    foo.TerCommand(801);
+                    previewBox.TerCommand(801);
                 }
 
-                foo.SelectAll();
-                foo.SetTerCharStyle(512, false, false);
-                foo.DeselectTerText(true); 
+                previewBox.SelectAll();
+                previewBox.SetTerCharStyle(512, false, false);
+                previewBox.DeselectTerText(true); 
                 int offset = 0;
                 int origLength = 0;
                 try
                 {
-                    origLength = foo.Text.Length;
+                    origLength = previewBox.Text.Length;
                     int query = _Documents[_curDoc].SrcText.Length;
                     if (usingSrc)
                     {
                         
                         if (!(origLength == _Documents[_curDoc].SrcText.Length))
                         {
-                            foo.Rtf = _Documents[_curDoc].SrcRtf;
-                            origLength = foo.Text.Length;
+                            previewBox.Rtf = _Documents[_curDoc].SrcRtf;
+                            origLength = previewBox.Text.Length;
                         }
                     }
                     
@@ -678,9 +678,9 @@ namespace Fluency
                         
                         int targetTextLength;
                         if (!_Documents[_curDoc].TargetGenerated && !_Documents[_curDoc].IsDialog)
-                            targetTextLength = UpdateTranslationWithSegmentTarget(foo, start, sentence.Length, sentence, s, origLength + offset);
+                            targetTextLength = UpdateTranslationWithSegmentTarget(previewBox, start, sentence.Length, sentence, s, origLength + offset);
                         else
-                            targetTextLength = UpdateTranslationWithSegmentTarget(foo, start, sentence.TargetTextLength, sentence, s, origLength + offset);
+                            targetTextLength = UpdateTranslationWithSegmentTarget(previewBox, start, sentence.TargetTextLength, sentence, s, origLength + offset);
                         int delta;
                         if (!_Documents[_curDoc].TargetGenerated && !_Documents[_curDoc].IsDialog)
                             delta = targetTextLength - sentence.Length;
@@ -711,10 +711,10 @@ namespace Fluency
                 i1 = 0;
                 count = 0;
                 
-                if (foo.TerLocateStyleChar(1024, true, ref i1, ref count, true))
+                if (previewBox.TerLocateStyleChar(1024, true, ref i1, ref count, true))
                 {
-                    foo.Command = 778;
-                    foo.Command = 722;
+                    previewBox.Command = 778;
+                    previewBox.Command = 722;
                 }
 
                 if (worker.CancellationPending)
@@ -722,22 +722,22 @@ namespace Fluency
                     e.Cancel = true;
                 }
                 
-                _targetInitText = foo.Text;
+                _targetInitText = previewBox.Text;
                 worker.ReportProgress(-10);
                 
-                _targetInitBefore = foo.Text.Length;
+                _targetInitBefore = previewBox.Text.Length;
                 try
                 {
-                    foo.TerRepaginate(false);
+                    previewBox.TerRepaginate(false);
                 }
                 catch { }
                 
-                _targetInitAfter = foo.Text.Length;
+                _targetInitAfter = previewBox.Text.Length;
                 string ret = "";
                 int count1 = 0;
                 while (ret == "" && count1 < 10)
                 {
-                    ret = foo.Rtf;
+                    ret = previewBox.Rtf;
                     count1++;
                     worker.ReportProgress(-10);
                 }
