@@ -226,7 +226,7 @@ namespace Fluency
 			this.FluencyServer = new System.Windows.Forms.TabPage();
 			this.groupBoxEnt2 = new System.Windows.Forms.GroupBox();
 			this.txtCollabDataPort = new System.Windows.Forms.TextBox();
-			this.Labelsomethingorother = new System.Windows.Forms.Label();
+			this.lblCollabPort = new System.Windows.Forms.Label();
 			this.txtCollabChatPort = new System.Windows.Forms.TextBox();
 			this.lable500 = new System.Windows.Forms.Label();
 			this.txtCollabServer = new System.Windows.Forms.TextBox();
@@ -2642,7 +2642,7 @@ namespace Fluency
 			// groupBoxEnt2
 			// 
 			this.groupBoxEnt2.Controls.Add(this.txtCollabDataPort);
-			this.groupBoxEnt2.Controls.Add(this.Labelsomethingorother);
+			this.groupBoxEnt2.Controls.Add(this.lblCollabPort);
 			this.groupBoxEnt2.Controls.Add(this.txtCollabChatPort);
 			this.groupBoxEnt2.Controls.Add(this.lable500);
 			this.groupBoxEnt2.Controls.Add(this.txtCollabServer);
@@ -2661,15 +2661,15 @@ namespace Fluency
 			this.txtCollabDataPort.Size = new System.Drawing.Size(60, 22);
 			this.txtCollabDataPort.TabIndex = 55;
 			// 
-			// Labelsomethingorother
+			// lblCollabPort
 			// 
-			this.Labelsomethingorother.AutoSize = true;
-			this.Labelsomethingorother.Location = new System.Drawing.Point(6, 59);
-			this.Labelsomethingorother.Name = "Labelsomethingorother";
-			this.Labelsomethingorother.Size = new System.Drawing.Size(105, 13);
-			this.Labelsomethingorother.TabIndex = 56;
-			this.Labelsomethingorother.Text = "Collaboration Port:";
-			this.toolTip1.SetToolTip(this.Labelsomethingorother, "Domain or webservice password");
+			this.lblCollabPort.AutoSize = true;
+			this.lblCollabPort.Location = new System.Drawing.Point(6, 59);
+			this.lblCollabPort.Name = "lblCollabPort";
+			this.lblCollabPort.Size = new System.Drawing.Size(105, 13);
+			this.lblCollabPort.TabIndex = 56;
+			this.lblCollabPort.Text = "Collaboration Port:";
+			this.toolTip1.SetToolTip(this.lblCollabPort, "Domain or webservice password");
 			// 
 			// txtCollabChatPort
 			// 

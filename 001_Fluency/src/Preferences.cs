@@ -265,7 +265,7 @@ namespace Fluency
         private Label label63;
         private Button btnRepColor;
         private TextBox txtCollabDataPort;
-        private Label Labelsomethingorother;
+        private Label lblCollabPort;
 #endregion
 
 #region Properties
