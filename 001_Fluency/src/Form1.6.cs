@@ -77,7 +77,7 @@ namespace Fluency
             _wordTitration = false;
             dontTranslateRed = false;
             _useSpellCheck = true;
-            firstTWoLetters = true;
+            firstTwoLetters = true;
             useFirstSpeelCheckSuggestion = true;
             useAutoCorrect = true;
             dontTranslateColor = Color.White;

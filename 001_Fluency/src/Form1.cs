@@ -175,7 +175,7 @@ namespace Fluency
 		private MTStatus _mtStatus;
 		public MTChoice _mtMode;
 		public MTProcessOptionTable PostMTOptions;
-		public bool firstTWoLetters;
+		public bool firstTwoLetters;
 		public bool useFirstSpeelCheckSuggestion;
 		public bool useAutoCorrect;
 		private List<StringPair> autoCorrectlist;
