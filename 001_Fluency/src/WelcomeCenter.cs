@@ -20,14 +20,14 @@ namespace Fluency
             ClientSize = new Size(300, 8 * 34 + 14);
             var actions = new Tuple<string, Action>[]
             {
-                Tuple.Create("Start a new translation", (Action)mainForm.StTran),
-                Tuple.Create("Open a translation file", (Action)mainForm.OpTran),
-                Tuple.Create("Import a translation memory", (Action)mainForm.ImTM),
-                Tuple.Create("Import terminology", (Action)mainForm.ImTerm),
-                Tuple.Create("Watch the video tutorials", (Action)mainForm.WtTut),
-                Tuple.Create("Create a new project", (Action)mainForm.WtNP),
-                Tuple.Create("Open a project", (Action)mainForm.WtOpP),
-                Tuple.Create("Start a transcription", (Action)mainForm.WtTrF),
+                Tuple.Create("Start a new translation", mainForm.StTran),
+                Tuple.Create("Open a translation file", mainForm.OpTran),
+                Tuple.Create("Import a translation memory", mainForm.ImTM),
+                Tuple.Create("Import terminology", mainForm.ImTerm),
+                Tuple.Create("Watch the video tutorials", mainForm.WtTut),
+                Tuple.Create("Create a new project", mainForm.WtNP),
+                Tuple.Create("Open a project", mainForm.WtOpP),
+                Tuple.Create("Start a transcription", mainForm.WtTrF),
             };
             for (int i = 0; i < actions.Length; i++)
             {

@@ -128,7 +128,7 @@ namespace Fluency {
         /// element: {a, b, c} gives three rows. Any sequence is copied into a list first.
         /// </summary>
         protected ItemTable(bool rowOfCol, IEnumerable<T> otherSet)
-            : this(default(T), rowOfCol, (IList<T>)new List<T>(otherSet)) { }
+            : this(default(T), rowOfCol, new List<T>(otherSet)) { }
 
         /// <summary>
         /// _width becomes the widest Set given, or 0 when none are given.
