@@ -1,4 +1,4 @@
-// Namespaces of the terminology and web-resource code that the first commit imports but that hold
+// Namespaces of the terminology and web-resource code that using lines import but that hold
 // nothing here: the look-ups live in Form1 (namespace Fluency), the browser tabs use WebBrowser.
 namespace ChromiumCEF { }
 namespace ExtendedInfo { }
