@@ -6,9 +6,9 @@ using System.Text;
 using Fluency;
 using TransferObject;
 
-// Imported by Form1.15.cs; the client itself is Fluency_Server.FluencyServer (Fluency.FluencyServer in the program's own namespace).
+// Imported by Form1.ProjectFiles.cs; the client itself is Fluency_Server.FluencyServer (Fluency.FluencyServer in the program's own namespace).
 namespace FluencyServer { }
-// Imported by Form1.18.cs (a websocket library); nothing of it is used.
+// Imported by Form1.TermDatabase.cs (a websocket library); nothing of it is used.
 namespace Alchemy { }
 namespace Alchemy.Classes { }
 

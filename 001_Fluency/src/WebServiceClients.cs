@@ -3,7 +3,7 @@ using System.Web.Services;
 using System.Web.Services.Description;
 using System.Web.Services.Protocols;
 
-// Imported by Form1.23.cs; the service clients are the two below.
+// Imported by Form1.TargetKeys.cs; the service clients are the two below.
 namespace WebServices { }
 
 namespace Fluency.WSWebServices
