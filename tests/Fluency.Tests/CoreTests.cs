@@ -48,6 +48,20 @@ public class CoreTests
         Document fromBinary = new Document().LoadFTF(binFile, out name);
         Assert.Equal(doc.SrcText, fromBinary.SrcText);
         Assert.Equal(Path.GetFileName(binFile), fromBinary.CurrentFilename);
+
+        string otherFile = Temp(".ftf");                                      // a binary file holding no Document
+        using (FileStream stream = File.Create(otherFile))
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, new NotADocument());
+        Assert.Null(new Document().LoadFTF_V2(otherFile));
+        Assert.False(NotADocument.Made);                                      // its type was never made
+    }
+
+    [Serializable]
+    class NotADocument
+    {
+        public static bool Made;
+        [System.Runtime.Serialization.OnDeserialized]
+        void Deserialized(System.Runtime.Serialization.StreamingContext context) { Made = true; }
     }
 
     [Fact]

@@ -447,6 +447,7 @@ namespace Fluency {
         public Document LoadFTF_V2(string fileName){
             FileStream stream;
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            formatter.Binder = new DocumentBinder();
             Document docread;
 
             try {
@@ -459,6 +460,34 @@ namespace Fluency {
                 return docread;
             } catch {
                 return null;
+            }
+        }
+
+        /// <summary>
+        /// Lets a binary translation file name only the types a saved Document holds
+        /// </summary>
+        internal sealed class DocumentBinder : System.Runtime.Serialization.SerializationBinder {
+            public override Type BindToType(string assemblyName, string typeName) {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !IsAllowed(type))
+                    throw new System.Runtime.Serialization.SerializationException("Unexpected type in translation file: " + typeName);
+                return type;
+            }
+
+            private static bool IsAllowed(Type type) {
+                if (type.IsArray)
+                    return IsAllowed(type.GetElementType());
+                if (type.IsGenericType) {
+                    foreach (Type arg in type.GetGenericArguments())
+                        if (!IsAllowed(arg))
+                            return false;
+                    type = type.GetGenericTypeDefinition();
+                }
+                if (type.Assembly == typeof(Document).Assembly || type == typeof(DataTable))
+                    return true;
+                return type.Assembly == typeof(object).Assembly && type.IsVisible &&
+                       !typeof(Delegate).IsAssignableFrom(type) &&
+                       (type.Namespace == "System" || type.Namespace == "System.Collections.Generic");
             }
         }
         #endregion
