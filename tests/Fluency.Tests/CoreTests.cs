@@ -129,6 +129,17 @@ public class CoreTests
     }
 
     [Fact]
+    public void StringSetCancelEditUndoesEveryWrite()
+    {
+        StringSet row = new StringSet("Hello.", "Bonjour.");
+        row.BeginEdit();
+        row[0] = "Hi.";
+        row[1] = "Salut.";
+        row.CancelEdit();
+        Assert.Equal(new[] { "Hello.", "Bonjour." }, new[] { row[0], row[1] });
+    }
+
+    [Fact]
     public void TranslationMemoryPairsAndTmxImport()
     {
         Assert.Equal("deen", TranslationMemory.PairNormalizer("ENDETM"));

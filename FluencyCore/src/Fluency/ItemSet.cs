@@ -10,8 +10,8 @@ using System.Windows.Forms;
 namespace Fluency {
     /// <summary>
     /// A fixed-width row of members. Insert and Remove are unsupported, and Add works only while
-    /// the set is not yet initialized. Every indexer write snapshots the row into Backup and then
-    /// calls OnChange.
+    /// the set is not yet initialized. Every indexer write outside an edit snapshots the row into
+    /// Backup, and every indexer write calls OnChange.
     /// </summary>
     [Serializable]
     public abstract class ItemSet<T> : IList<T>, IEditableObject {
@@ -25,8 +25,8 @@ namespace Fluency {
         protected bool _edit = false;
         protected T[] List;
         /// <summary>
-        /// Holds the members as they were before the latest indexer write or BeginEdit. CancelEdit
-        /// restores from it, and StringSet reads it when reporting a change.
+        /// Holds the members as they were before BeginEdit or, outside an edit, before the latest
+        /// indexer write. CancelEdit restores from it, and StringSet reads it when reporting a change.
         /// </summary>
         protected T[] Backup;
         protected int? _widthLimit = null;
@@ -403,9 +403,10 @@ namespace Fluency {
                 return List[index];
             }
             set {
-                // The snapshot comes first so Backup holds the prior row when OnChange runs.
+                // The snapshot comes first so Backup holds the prior row when OnChange runs; during
+                // an edit the BeginEdit snapshot is kept for CancelEdit.
                 // OnChange fires even when the new value equals the old one.
-                List.CopyTo(Backup, 0);
+                if (!_edit) List.CopyTo(Backup, 0);
                 List[index] = value;
                 OnChange();
             }

@@ -169,9 +169,10 @@ namespace Fluency {
 
 #region Overrides
         /// <summary>
-        /// The indexer copied the previous members into Backup before writing, so LastChange is a
-        /// StringSet built from the row as it was before this edit. When the parent is a
-        /// StringTable, the table is told directly and changesMadeHandle is not called.
+        /// The indexer copied the previous members into Backup before writing (during an edit, Backup
+        /// keeps the row from BeginEdit), so LastChange is a StringSet built from the row as it was
+        /// before this edit. When the parent is a StringTable, the table is told directly and
+        /// changesMadeHandle is not called.
         /// </summary>
         protected override void OnChange() {
             if (Parent != null && Parent is StringTable) {
