@@ -117,5 +117,25 @@ namespace Fluency.Tests
             Assert.StartsWith("La riviere est large. <segment 2>", before);
             Assert.Equal(before, after);
         }
+
+        [Theory]
+        [InlineData("12 meters", "13,12 yard")]
+        [InlineData("12 m", "13,12 yd")]
+        [InlineData("5 cubic centimeters", "0,31 cubic inches")]
+        [InlineData("3 CYs", "2,29 kl")]
+        public void SelectedQuantityConvertsToTheOtherSystem(string text, string converted)
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            try
+            {
+                UnitConversion.UnitConversion uc = new UnitConversion.UnitConversion();
+                Assert.Equal(converted, uc.AutoConvert(uc.GetUnit(text), uc.GetValue(text)));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
     }
 }

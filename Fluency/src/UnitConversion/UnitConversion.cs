@@ -198,6 +198,10 @@ namespace UnitConversion {
                     ret = "nanometer";
 
                     break;
+                case "m":
+                    ret = "m";
+
+                    break;
                 case "meters":
                 case "meter":
                     ret = "meter";
@@ -272,8 +276,8 @@ namespace UnitConversion {
                     ret = "cm3";
 
                     break;
-                case "cubic centmeter":
-                case "cubic centmeters":
+                case "cubic centimeter":
+                case "cubic centimeters":
                     ret = "cubic centimeters";
 
                     break;
@@ -351,7 +355,7 @@ namespace UnitConversion {
                 case "cu yard":
                 case "cu yds":
                 case "cu yd":
-                case "CYs":
+                case "cys":
                 case "yards/-3":
                 case "yard/-3":
                 case "yds/-3":
@@ -709,8 +713,8 @@ namespace UnitConversion {
                         addText = "cu in";
                         multi = .0610237441M;
                         break;
-                    case "cubic centmeter":
-                    case "cubic centmeters":
+                    case "cubic centimeter":
+                    case "cubic centimeters":
                         addText = "cubic inches";
                         multi = .0610237441M;
                         break;
