@@ -247,6 +247,12 @@ public class CoreTests
         Assert.Equal(7, parsed[0].GlobalID);
         Assert.Equal("cat", parsed[0].tErm);
         Assert.Equal("chat", parsed[0].Gloss);
+        string termXml = new Term().ConvertTermtoXML(new List<Term> { new Term { tErm = "R&D <beta>", Definition = "Research & development", Project = "A&B" } });
+        new System.Xml.XmlDocument().LoadXml(termXml);                        // well-formed
+        Term read = new Term().ConvertXMLtoTermList(termXml)[0];
+        Assert.Equal("R&D <beta>", read.tErm);
+        Assert.Equal("Research & development", read.Definition);
+        Assert.Equal("A&B", read.Project);
         Assert.Equal(ResponseCode.SERVER_ERROR, default(ResponseCode));
 
         BridgeRequest bridge = new BridgeRequest { Request = BridgeRequest.RequestType.UPDATE_REQUEST, HardwareID = "hw", Architecture = Fluency.Products.ProductIdE.Product11 };

@@ -219,9 +219,8 @@ namespace TransferObject
         /// <returns></returns>
         public string ConvertTermtoXML(List<Term> termList)
         {
-            // Values are concatenated as they stand with no escaping, so a field holding '<', '>'
-            // or '&' produces text that is not well-formed XML. Null string fields become empty
-            // elements.
+            // Values are escaped, so a field holding '<', '>' or '&' still gives well-formed XML.
+            // Null string fields become empty elements.
             string xmlString = "<?xml version=\"1.0\" encoding=\"utf-8\" ?>";
             // The default namespace matches the one the serializer expects for ArrayOfTerm, so
             // this string is meant to be read back as a serialized List<Term>.
@@ -234,20 +233,20 @@ namespace TransferObject
                 // GlobalID is written as a plain int, so it is the only element
                 // ConvertXMLtoTermList parses numerically.
                 xmlString += "\n<GlobalID>" + t.GlobalID + "</GlobalID>";
-                xmlString += "\n<SrcLang>" + t.SrcLang + "</SrcLang>";
-                xmlString += "\n<TarLang>" + t.TarLang + "</TarLang>";
+                xmlString += "\n<SrcLang>" + System.Security.SecurityElement.Escape(t.SrcLang) + "</SrcLang>";
+                xmlString += "\n<TarLang>" + System.Security.SecurityElement.Escape(t.TarLang) + "</TarLang>";
                 // The element name is TErm, not Term, so splitting on "<Term>" when reading does
                 // not also cut at this field.
-                xmlString += "\n<TErm>" + t.tErm + "</TErm>";
-                xmlString += "\n<Gloss>" + t.Gloss + "</Gloss>";
-                xmlString += "\n<Definition>" + t.Definition + "</Definition>";
-                xmlString += "\n<Username>" + t.Username + "</Username>";
-                xmlString += "\n<Project>" + t.Project + "</Project>";
-                xmlString += "\n<Domain>" + t.Domain + "</Domain>";
-                xmlString += "\n<Locale>" + t.Locale + "</Locale>";
-                xmlString += "\n<POS>" + t.Pos + "</POS>";
-                xmlString += "\n<TermType>" + t.TermType + "</TermType>";
-                xmlString += "\n<Security>" + t.Security + "</Security>";
+                xmlString += "\n<TErm>" + System.Security.SecurityElement.Escape(t.tErm) + "</TErm>";
+                xmlString += "\n<Gloss>" + System.Security.SecurityElement.Escape(t.Gloss) + "</Gloss>";
+                xmlString += "\n<Definition>" + System.Security.SecurityElement.Escape(t.Definition) + "</Definition>";
+                xmlString += "\n<Username>" + System.Security.SecurityElement.Escape(t.Username) + "</Username>";
+                xmlString += "\n<Project>" + System.Security.SecurityElement.Escape(t.Project) + "</Project>";
+                xmlString += "\n<Domain>" + System.Security.SecurityElement.Escape(t.Domain) + "</Domain>";
+                xmlString += "\n<Locale>" + System.Security.SecurityElement.Escape(t.Locale) + "</Locale>";
+                xmlString += "\n<POS>" + System.Security.SecurityElement.Escape(t.Pos) + "</POS>";
+                xmlString += "\n<TermType>" + System.Security.SecurityElement.Escape(t.TermType) + "</TermType>";
+                xmlString += "\n<Security>" + System.Security.SecurityElement.Escape(t.Security) + "</Security>";
                 xmlString += "\n</Term>";
             }
             xmlString += "\n</ArrayOfTerm>";
@@ -290,20 +289,20 @@ namespace TransferObject
                 }
                 // No try block surrounds the string fields, so a piece that lacks one of these
                 // tags throws out of the method.
-                t.SrcLang = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<SrcLang>") + 9, xmlSplit[i].IndexOf("</SrcLang>") - xmlSplit[i].IndexOf("<SrcLang>") - 9);
-                t.TarLang = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<TarLang>") + 9, xmlSplit[i].IndexOf("</TarLang>") - xmlSplit[i].IndexOf("<TarLang>") - 9);
+                t.SrcLang = System.Net.WebUtility.HtmlDecode(xmlSplit[i].Substring(xmlSplit[i].IndexOf("<SrcLang>") + 9, xmlSplit[i].IndexOf("</SrcLang>") - xmlSplit[i].IndexOf("<SrcLang>") - 9));
+                t.TarLang = System.Net.WebUtility.HtmlDecode(xmlSplit[i].Substring(xmlSplit[i].IndexOf("<TarLang>") + 9, xmlSplit[i].IndexOf("</TarLang>") - xmlSplit[i].IndexOf("<TarLang>") - 9));
                 // Both the start offset and the length are measured from "<TErm>"; "<Term>" is
                 // absent inside a split piece.
-                t.tErm = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<TErm>") + 6, xmlSplit[i].IndexOf("</TErm>") - xmlSplit[i].IndexOf("<TErm>") - 6);
-                t.Gloss = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Gloss>") + 7, xmlSplit[i].IndexOf("</Gloss>") - xmlSplit[i].IndexOf("<Gloss>") - 7);
-                t.Definition = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Definition>") + 12, xmlSplit[i].IndexOf("</Definition>") - xmlSplit[i].IndexOf("<Definition>") - 12);
-                t.Username = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Username>") + 10, xmlSplit[i].IndexOf("</Username>") - xmlSplit[i].IndexOf("<Username>") - 10);
-                t.Project = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Project>") + 9, xmlSplit[i].IndexOf("</Project>") - xmlSplit[i].IndexOf("<Project>") - 9);
-                t.Locale = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Locale>") + 8, xmlSplit[i].IndexOf("</Locale>") - xmlSplit[i].IndexOf("<Locale>") - 8);
-                t.Domain = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Domain>") + 8, xmlSplit[i].IndexOf("</Domain>") - xmlSplit[i].IndexOf("<Domain>") - 8);
-                t.Security = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Security>") + 10, xmlSplit[i].IndexOf("</Security>") - xmlSplit[i].IndexOf("<Security>") - 10);
-                t.Pos = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<POS>") + 5, xmlSplit[i].IndexOf("</POS>") - xmlSplit[i].IndexOf("<POS>") - 5);
-                t.TermType = xmlSplit[i].Substring(xmlSplit[i].IndexOf("<TermType>") + 10, xmlSplit[i].IndexOf("</TermType>") - xmlSplit[i].IndexOf("<TermType>") - 10);
+                t.tErm = System.Net.WebUtility.HtmlDecode(xmlSplit[i].Substring(xmlSplit[i].IndexOf("<TErm>") + 6, xmlSplit[i].IndexOf("</TErm>") - xmlSplit[i].IndexOf("<TErm>") - 6));
+                t.Gloss = System.Net.WebUtility.HtmlDecode(xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Gloss>") + 7, xmlSplit[i].IndexOf("</Gloss>") - xmlSplit[i].IndexOf("<Gloss>") - 7));
+                t.Definition = System.Net.WebUtility.HtmlDecode(xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Definition>") + 12, xmlSplit[i].IndexOf("</Definition>") - xmlSplit[i].IndexOf("<Definition>") - 12));
+                t.Username = System.Net.WebUtility.HtmlDecode(xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Username>") + 10, xmlSplit[i].IndexOf("</Username>") - xmlSplit[i].IndexOf("<Username>") - 10));
+                t.Project = System.Net.WebUtility.HtmlDecode(xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Project>") + 9, xmlSplit[i].IndexOf("</Project>") - xmlSplit[i].IndexOf("<Project>") - 9));
+                t.Locale = System.Net.WebUtility.HtmlDecode(xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Locale>") + 8, xmlSplit[i].IndexOf("</Locale>") - xmlSplit[i].IndexOf("<Locale>") - 8));
+                t.Domain = System.Net.WebUtility.HtmlDecode(xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Domain>") + 8, xmlSplit[i].IndexOf("</Domain>") - xmlSplit[i].IndexOf("<Domain>") - 8));
+                t.Security = System.Net.WebUtility.HtmlDecode(xmlSplit[i].Substring(xmlSplit[i].IndexOf("<Security>") + 10, xmlSplit[i].IndexOf("</Security>") - xmlSplit[i].IndexOf("<Security>") - 10));
+                t.Pos = System.Net.WebUtility.HtmlDecode(xmlSplit[i].Substring(xmlSplit[i].IndexOf("<POS>") + 5, xmlSplit[i].IndexOf("</POS>") - xmlSplit[i].IndexOf("<POS>") - 5));
+                t.TermType = System.Net.WebUtility.HtmlDecode(xmlSplit[i].Substring(xmlSplit[i].IndexOf("<TermType>") + 10, xmlSplit[i].IndexOf("</TermType>") - xmlSplit[i].IndexOf("<TermType>") - 10));
                 // A Term is added for every piece that holds a closing Term tag.
                 termList.Add(t);
             }
