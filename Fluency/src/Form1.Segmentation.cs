@@ -336,9 +336,9 @@ namespace Fluency
                 document.SrcText = WrtbSource.Text;
                 document.SrcRtf = WrtbSource.Rtf;
             }
-            catch { i = 0; j = 0; }
-            // j stays at 1 or below when no table was found or an exception reset it, and then the
-            // document is segmented by sentence breaks instead.
+            catch { i = 0; j = 0; document.Segments.Clear(); }
+            // j stays at 1 or below when no table was found or an exception reset it (dropping the
+            // segments already added), and then the document is segmented by sentence breaks instead.
             if (j <= 1)
             {
                 MessageBox.Show(Form.ActiveForm ?? this, "No dialog table found/dialog was malformed, parsing as normal document");

@@ -336,6 +336,45 @@ public class DocumentsTests
         Assert.Equal(new[] { first, second }, paths);
     }
 
+    // A dialog text whose line cell has fewer sentences than its speaker's cell is malformed: it is segmented as a normal
+    // document, each sentence once.
+    [Fact]
+    public void MalformedDialogIsSegmentedOnceAsNormalText()
+    {
+        string path = Path.Combine(Path.GetTempPath(), "dlg-" + Path.GetRandomFileName(), "d.txt");
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.WriteAllText(path, "Good morning. How are you?\tBonjour.\n");
+        string[] sources = null;
+        DateTime started = DateTime.MaxValue;
+        WindowsFormsSynchronizationContext.AutoInstall = false;
+        try
+        {
+            RunWindow(form =>
+            {
+                var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && f.Visible && !f.InvokeRequired);
+                if (dialog != null && started == DateTime.MaxValue) dialog.DialogResult = DialogResult.No;
+                else if (dialog != null)
+                {
+                    if (dialog is DocumentSettings) ((CheckBox)typeof(DocumentSettings).GetField("chkDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Checked = true;
+                    if (dialog.AcceptButton is Button ok) ok.PerformClick(); else dialog.DialogResult = DialogResult.OK;
+                }
+                else if (form != null && form.Visible && started == DateTime.MaxValue)
+                {
+                    started = DateTime.Now;
+                    SynchronizationContext.SetSynchronizationContext(new WindowContext(form));
+                    Call(form, "OpenFileArgs", path);
+                }
+                else if (form != null && form.Visible && (form.CurrentDoc.Segments.Count > 0 || DateTime.Now > started.AddSeconds(20)))
+                {
+                    sources = form.CurrentDoc.Segments.Select(s => s.Source.Trim()).ToArray();
+                    form.Close();
+                }
+            });
+        }
+        finally { WindowsFormsSynchronizationContext.AutoInstall = true; }
+        Assert.Equal(new[] { "Good morning.", "How are you?", "Bonjour." }, sources);
+    }
+
     // Runs a worker's completion on the window's thread: Mono's own context runs it on the thread that made its first control,
     // another test's thread here.
     private sealed class WindowContext : SynchronizationContext
