@@ -538,9 +538,8 @@ namespace Fluency
                     }
                     else
                     {
-                        // Drops everything up to and including the first space of the plain text.
-                        // When there is no space, IndexOf returns -1 and the whole text is kept.
-                        WrtbSCTarget.Text = WrtbSource.SelectedText.Substring(WrtbSource.SelectedText.IndexOf(' ') + 1);
+                        // The whole plain text of the segment is copied.
+                        WrtbSCTarget.Text = WrtbSource.SelectedText;
                     }
 
                     CheckRightToLeft();
