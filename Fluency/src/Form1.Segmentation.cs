@@ -240,10 +240,10 @@ namespace Fluency
                         {
                             // Segment starts are offsets of each sentence inside the selected
                             // cell, with CRLF counted as one character to match the editor's
-                            // positions; passing the previous start to IndexOf keeps a repeated
-                            // sentence from mapping back to its first occurrence.
+                            // positions; passing the end of the previous sentence to IndexOf keeps a
+                            // repeated sentence from mapping back to its first occurrence.
                             document.Segments.Add((WrtbSource.SelectionStart + WrtbSource.SelectedText.Replace("\r\n", "\n").IndexOf(sentence, currBreakStart)), sentence.Length);
-                            currBreakStart = WrtbSource.SelectedText.Replace("\r\n", "\n").IndexOf(sentence, currBreakStart);
+                            currBreakStart = WrtbSource.SelectedText.Replace("\r\n", "\n").IndexOf(sentence, currBreakStart) + sentence.Length;
                             document.Segments[document.Segments.Count - 1].Source = sentence;
                         }
                         i++;

@@ -337,14 +337,16 @@ public class DocumentsTests
     }
 
     // A dialog text whose line cell has fewer sentences than its speaker's cell is malformed: it is segmented as a normal
-    // document, each sentence once.
-    [Fact]
-    public void MalformedDialogIsSegmentedOnceAsNormalText()
+    // document, each sentence once. A sentence said twice in a cell is two segments, each at its own place.
+    [Theory]
+    [InlineData("Good morning. How are you?\tBonjour.\n", "0 Good morning.|14 How are you?|27 Bonjour.")]
+    [InlineData("No. No.\tNon. Non.\n", "0 No.|4 No.")]
+    public void DialogIsSegmentedSentenceBySentence(string text, string segments)
     {
         string path = Path.Combine(Path.GetTempPath(), "dlg-" + Path.GetRandomFileName(), "d.txt");
         Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllText(path, "Good morning. How are you?\tBonjour.\n");
-        string[] sources = null;
+        File.WriteAllText(path, text);
+        string shown = null;
         DateTime started = DateTime.MaxValue;
         WindowsFormsSynchronizationContext.AutoInstall = false;
         try
@@ -366,13 +368,13 @@ public class DocumentsTests
                 }
                 else if (form != null && form.Visible && (form.CurrentDoc.Segments.Count > 0 || DateTime.Now > started.AddSeconds(20)))
                 {
-                    sources = form.CurrentDoc.Segments.Select(s => s.Source.Trim()).ToArray();
+                    shown = string.Join("|", form.CurrentDoc.Segments.Select(s => s.Start + " " + s.Source.Trim()));
                     form.Close();
                 }
             });
         }
         finally { WindowsFormsSynchronizationContext.AutoInstall = true; }
-        Assert.Equal(new[] { "Good morning.", "How are you?", "Bonjour." }, sources);
+        Assert.Equal(segments, shown);
     }
 
     // Runs a worker's completion on the window's thread: Mono's own context runs it on the thread that made its first control,
