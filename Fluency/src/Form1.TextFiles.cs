@@ -293,12 +293,12 @@ namespace Fluency
 								DataTable dtVerb = new DataTable();
 								if (cn != null)
 								{
+									cn.Open();
 									if (cn.State == ConnectionState.Open)
 										adapter.Fill(dtVerb);
 								}
-								// The connection is closed after each fill; if it was not already
-								// open the fill is skipped and the table stays empty, which is
-								// treated as no match.
+								// The connection is opened for each fill and closed after it; an
+								// empty table is treated as no match.
 								cn.Close();
 
 								if (dtVerb != null && dtVerb.Rows.Count == 0)
@@ -329,7 +329,7 @@ namespace Fluency
 										if (rw.Length > 0)
 										{
 											_Documents[_curDoc].Segments.UpdateParseMarks(sw, " ");
-											_Documents[_curDoc].Segments.UpdateGlossMarks(rw[0][3].ToString(), " ");
+											_Documents[_curDoc].Segments.UpdateGlossMarks(rw[0]["Gloss"].ToString(), " ");
 											blnSwitch = true;
 											blnFound2 = true;
 											blnAffixNotChosen = true;

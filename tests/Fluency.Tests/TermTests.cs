@@ -1,5 +1,7 @@
 using System.ComponentModel;
 using System.Data;
+using System.Data.SqlServerCe;
+using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Xml;
@@ -43,6 +45,27 @@ public class TermTests
         form._Documents = new DocumentList { doc };
         typeof(Form1).GetMethod("CopySourceAndReplaceTerms", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
         Assert.Equal("The utilisateur opens the fenetre.", form.WrtbSCTarget.Text);
+    }
+
+    [Fact]
+    public void KoreanWord_is_glossed_by_its_longest_dictionary_prefix()
+    {
+        string db = Path.GetTempFileName();
+        File.Copy(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "DB", "FluencyTerm.sdf"), db, true);
+        using (SqlCeConnection con = new SqlCeConnection("Data Source=" + db))
+        {
+            con.Open();
+            new SqlCeCommand("INSERT INTO KoEn (Term, Gloss, Definition) VALUES ('사과', 'apple', 'a round fruit')", con).ExecuteNonQuery();
+        }
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        System.GC.SuppressFinalize(form); // its Dispose needs the constructor
+        form._termDBLocation = db;
+        typeof(Form1).GetField("nonAlpha", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new System.Text.RegularExpressions.Regex("[^A-Za-z0-9\\u002D]"));
+        Document doc = new Document();
+        doc.Segments.Add(new SentenceClass(0, 3) { Source = "사과를" });
+        form._Documents = new DocumentList { doc };
+        typeof(Form1).GetMethod("KoEnTran", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+        Assert.Equal("apple 를", doc.Segments[0].Gloss);
     }
 
     [Fact]
