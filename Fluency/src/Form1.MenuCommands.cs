@@ -66,11 +66,12 @@ namespace Fluency
                     if (saveDoc.HeaderIntList[i] < 0)
                     {
                         var seg = saveDoc[i];
+                        // The fuzzy flag goes before the notes, which may end with a msgctxt line.
+                        if (seg.Unfinished)
+                            output.AppendLine("#, fuzzy");
                         try { temp.Rtf = seg.notes; }
                         catch { temp.Text = seg.notes; }
                         output.AppendLine(temp.Text.Trim());
-                        if (seg.Unfinished)
-                            output.AppendLine("#, fuzzy");
                         output.AppendLine("msgid \"" + seg.Source + "\"");
                         try { temp.Rtf = seg.Target; }
                         catch { temp.Text = seg.Target; }
@@ -101,9 +102,9 @@ namespace Fluency
                             if (saveDoc[j].Unfinished)
                                 unfinished = true;
                         }
-                        output.AppendLine(string.Join("\n", comments.ToArray()));
                         if (unfinished)
                             output.AppendLine("#, fuzzy");
+                        output.AppendLine(string.Join("\n", comments.ToArray()));
                         output.AppendLine(string.Format("msgid \"{0}\"", sources[0]));
                         output.AppendLine(string.Format("msgid_plural \"{0}\"", sources[1]));
                         for (int j = 0; j < targets.Count; j++)

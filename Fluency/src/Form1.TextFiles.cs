@@ -897,9 +897,10 @@ namespace Fluency
 									poParse[curPoEntry, 1] = poParse[curPoEntry, 1] + txt;
 									break;
 								case PoNode.Comment:
-									// Continuation lines after a comment are appended to column 3,
-									// the plural marker column, not to the notes in column 2.
-									poParse[curPoEntry, 3] = poParse[curPoEntry, 3] + '\n' + txt;
+									// Lines after the comments that are no msgid or msgstr (such as
+									// msgctxt) are kept as they are with the notes in column 2,
+									// which are written back before the msgid.
+									poParse[curPoEntry, 2] = poParse[curPoEntry, 2] + line + "\n";
 									break;
 								case PoNode.MsgStrPlural:
 									if (plurals.Count > 0)

@@ -114,6 +114,23 @@ public class DocumentsTests
         Assert.Contains("Save file", form.WrtbTemp.Text);
     }
 
+    // A msgctxt line after an entry's comments is kept with them and written back before the msgid.
+    [Fact]
+    public void PoContextLineSurvivesImportAndExport()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        System.GC.SuppressFinalize(form);
+        form._loadDoc = new Document();
+        form.WrtbTemp = new WSTRichTextBox();
+        typeof(Form1).GetField("Unquoter", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, new ItemEdit.ItemEdit<string>(FluencyUtilities.GlobalClass.Unquoter));
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, "msgid \"\"\nmsgstr \"\"\n\n#, fuzzy\nmsgctxt \"menu\"\nmsgid \"Open\"\nmsgstr \"Ouvrir\"\n");
+        Call(form, "ImportPortableObjectFile", file);
+        Assert.Equal("Open", form._loadDoc.Segments[0].Source);
+        Call(form, "ExportPortableObject", file + ".po", form._loadDoc);
+        Assert.Contains("\n#, fuzzy\nmsgctxt \"menu\"\nmsgid \"Open\"\nmsgstr \"Ouvrir\"\n", File.ReadAllText(file + ".po").Replace("\r", ""));
+    }
+
     [Fact]
     public void LanguageOfTextIsDetected()
     {
