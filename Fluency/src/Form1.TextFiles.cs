@@ -912,10 +912,13 @@ namespace Fluency
 				}
 				if (plurals.Count > 0) poParse.AddRange(plurals);
 			}
-			// Entry 0 is always treated as the header: its comments and msgstr become FileHeader
-			// and it is removed, so a catalogue without a header loses its first real entry here.
-			_loadDoc.FileHeader = poParse[0, 2] + Environment.NewLine + poParse[0, 1];
-			poParse.RemoveAt(0);
+			// Entry 0 is the header when its msgid is empty: its comments and msgstr become
+			// FileHeader and it is removed. A catalogue without a header keeps its first entry.
+			if (poParse[0, 0] == "")
+			{
+				_loadDoc.FileHeader = poParse[0, 2] + Environment.NewLine + poParse[0, 1];
+				poParse.RemoveAt(0);
+			}
 			_loadDoc.DisableFlexibility = true;
 			_loadDoc.SourceFileFormat = _loadDoc.DefaultFileFormat = "po";
 			foreach (StringSet lineVars in poParse)

@@ -112,6 +112,11 @@ public class DocumentsTests
         Call(form, "ImportPortableObjectFile", file);
         Assert.Contains("Open file", form.WrtbTemp.Text);
         Assert.Contains("Save file", form.WrtbTemp.Text);
+        // Without a header the first entry is kept as a segment.
+        form._loadDoc = new Document();
+        File.WriteAllText(file, "msgid \"Open file\"\nmsgstr \"\"\n\nmsgid \"Save file\"\nmsgstr \"\"\n");
+        Call(form, "ImportPortableObjectFile", file);
+        Assert.Equal(new[] { "Open file", "Save file" }, form._loadDoc.Segments.Cast<SentenceClass>().Select(s => s.Source));
     }
 
     // A msgctxt line after an entry's comments is kept with them and written back before the msgid.
