@@ -48,9 +48,11 @@ namespace Fluency
             string header = FluencyRegEx.poCommentBlock.Match(saveDoc.FileHeader).Value;
             string starterText = FluencyRegEx.poCommentBlock.Replace(saveDoc.FileHeader, "").Replace("\r", "");
             string[] newLines = starterText.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            // Text goes between quotes with the escapes that the import reads.
+            Func<string, string> escape = text => text.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\n", "\\n").Replace("\r", "\\r").Replace("\t", "\\t");
             for (int i = 0; i < newLines.Length; i++)
             {
-                newLines[i] = "\"" + newLines[i] + "\\n\"\n";
+                newLines[i] = "\"" + escape(newLines[i]) + "\\n\"\n";
             }
 
             StringBuilder output = new StringBuilder();
@@ -72,10 +74,10 @@ namespace Fluency
                         try { temp.Rtf = seg.notes; }
                         catch { temp.Text = seg.notes; }
                         output.AppendLine(temp.Text.Trim());
-                        output.AppendLine("msgid \"" + seg.Source + "\"");
+                        output.AppendLine("msgid \"" + escape(seg.Source) + "\"");
                         try { temp.Rtf = seg.Target; }
                         catch { temp.Text = seg.Target; }
-                        output.AppendLine("msgstr \"" + temp.Text + "\"\n");
+                        output.AppendLine("msgstr \"" + escape(temp.Text) + "\"\n");
                     }
                     else
                     {
@@ -105,10 +107,10 @@ namespace Fluency
                         if (unfinished)
                             output.AppendLine("#, fuzzy");
                         output.AppendLine(string.Join("\n", comments.ToArray()));
-                        output.AppendLine(string.Format("msgid \"{0}\"", sources[0]));
-                        output.AppendLine(string.Format("msgid_plural \"{0}\"", sources[1]));
+                        output.AppendLine(string.Format("msgid \"{0}\"", escape(sources[0])));
+                        output.AppendLine(string.Format("msgid_plural \"{0}\"", escape(sources[1])));
                         for (int j = 0; j < targets.Count; j++)
-                            output.AppendLine(string.Format("msgstr[{0}] \"{1}\"", j, targets[j]));
+                            output.AppendLine(string.Format("msgstr[{0}] \"{1}\"", j, escape(targets[j])));
                         output.AppendLine();
                         i += targets.Count - 1;
                     }

@@ -136,6 +136,26 @@ public class DocumentsTests
         Assert.Contains("\n#, fuzzy\nmsgctxt \"menu\"\nmsgid \"Open\"\nmsgstr \"Ouvrir\"\n", File.ReadAllText(file + ".po").Replace("\r", ""));
     }
 
+    // Quotes, backslashes and line breaks are read from their PO escapes and written back escaped.
+    [Fact]
+    public void PoEscapesSurviveImportAndExport()
+    {
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        System.GC.SuppressFinalize(form);
+        form._loadDoc = new Document();
+        form.WrtbTemp = new WSTRichTextBox();
+        typeof(Form1).GetField("Unquoter", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, new ItemEdit.ItemEdit<string>(FluencyUtilities.GlobalClass.Unquoter));
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, "msgid \"\"\nmsgstr \"\"\n\"Content-Type: text/plain; charset=UTF-8\\n\"\n\nmsgid \"Click \\\"Open\\\"\\n\"\n\"in C:\\\\temp\"\nmsgstr \"\"\n");
+        Call(form, "ImportPortableObjectFile", file);
+        Assert.Equal("Click \"Open\"\nin C:\\temp", form._loadDoc.Segments[0].Source);
+        form._loadDoc.Segments[0].Target = new WSTRichTextBox { Text = "Cliquez \"Ouvrir\"\ndans C:\\temp" }.Rtf;
+        Call(form, "ExportPortableObject", file + ".po", form._loadDoc);
+        string po = File.ReadAllText(file + ".po").Replace("\r", "");
+        Assert.StartsWith("msgid \"\"\nmsgstr \"\"\n\"Content-Type: text/plain; charset=UTF-8\\n\"\n", po);
+        Assert.Contains("msgid \"Click \\\"Open\\\"\\nin C:\\\\temp\"\nmsgstr \"Cliquez \\\"Ouvrir\\\"\\ndans C:\\\\temp\"\n", po);
+    }
+
     [Fact]
     public void LanguageOfTextIsDetected()
     {
