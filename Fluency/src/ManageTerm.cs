@@ -231,9 +231,10 @@ namespace Fluency
         }
 
         /// <summary>
-        /// Saves to the compact database.
+        /// Saves to the compact database. Returns false when a statement failed; its rows stay
+        /// pending.
         /// </summary>
-        private void SaveCe()
+        private bool SaveCe()
         {
             // The connection comes from the main form, but this method opens, closes and disposes
             // it.
@@ -242,8 +243,10 @@ namespace Fluency
 
             SqlCeCommand cmd;
             // The order is updates, then inserts, then deletes. Each statement has its own try, so
-            // a failing row is skipped and the rest still run; there is no transaction, and
-            // statements that succeeded stay written.
+            // a failing row is kept pending for the next save and the rest still run; there is no
+            // transaction, and statements that succeeded stay written.
+            List<DataRow> unsavedChanges = new List<DataRow>(), unsavedNewRows = new List<DataRow>();
+            List<int> unsavedDeletes = new List<int>();
             if (!this._clearAll)
             {
                 DataRow row;
@@ -286,6 +289,7 @@ namespace Fluency
                     }
                     catch
                     {
+                        unsavedChanges.Add(row);
                     }
                 }
 
@@ -336,6 +340,7 @@ namespace Fluency
                         }
                         catch
                         {
+                            unsavedNewRows.Add(row);
                         }
                     }
                 }
@@ -352,6 +357,7 @@ namespace Fluency
                     }
                     catch
                     {
+                        unsavedDeletes.Add(item);
                     }
                 }
             }
@@ -364,16 +370,23 @@ namespace Fluency
 
             connection.Close();
             connection.Dispose();
+            this._changedRows = unsavedChanges;
+            this._newRows = unsavedNewRows;
+            this._deletedRows = unsavedDeletes;
+            return unsavedChanges.Count + unsavedNewRows.Count + unsavedDeletes.Count == 0;
         }
 
         /// <summary>
-        /// Saves changes to server.
+        /// Saves changes to server. Returns false when the server did not take a batch; its rows
+        /// stay pending.
         /// </summary>
-        private void SaveSrvr()
+        private bool SaveSrvr()
         {
             // One transfer object is reused for three calls: updates, then inserts, then deletes.
             // TermList is replaced with a fresh list between calls so no batch carries terms from
             // the one before, and each call is made only when its list is non-empty.
+            List<DataRow> unsavedChanges = new List<DataRow>(), unsavedNewRows = new List<DataRow>();
+            List<int> unsavedDeletes = new List<int>();
             global::TransferObject.TransferObject to = new global::TransferObject.TransferObject();
             to.TermList = new List<Term>();
             Term term;
@@ -430,9 +443,9 @@ namespace Fluency
                 }
             }
 
-            if (to.TermList.Count > 0)
+            if (to.TermList.Count > 0 && this._fsRes.UpdateTerms(to) != "True")
             {
-                this._fsRes.UpdateTerms(to);
+                unsavedChanges = this._changedRows;
             }
 
             to.TermList = new List<Term>();
@@ -476,6 +489,10 @@ namespace Fluency
             if (to.TermList.Count > 0)
             {
                 string cmdStatus = this._fsRes.InsertTerms(to);
+                if (cmdStatus != "True")
+                {
+                    unsavedNewRows = this._newRows;
+                }
             }
 
             to.TermList = new List<Term>();
@@ -504,7 +521,16 @@ namespace Fluency
                 string cmdStatus = this._fsRes.DeleteTermsFromTable(to);
                 ls.Close();
                 ls.Dispose();
+                if (cmdStatus != "True")
+                {
+                    unsavedDeletes = this._deletedRows;
+                }
             }
+
+            this._changedRows = unsavedChanges;
+            this._newRows = unsavedNewRows;
+            this._deletedRows = unsavedDeletes;
+            return unsavedChanges.Count + unsavedNewRows.Count + unsavedDeletes.Count == 0;
         }
 
         /// <summary>
@@ -681,18 +707,24 @@ namespace Fluency
         {
             // _enterprise is copied from the settings' _tmAndTermServer flag at construction. When
             // it is set, changes go to the shared server instead of the compact database.
+            bool saved;
             if (this._enterprise)
             {
-                this.SaveSrvr();
+                saved = this.SaveSrvr();
             }
             else
             {
-                this.SaveCe();
+                saved = this.SaveCe();
             }
 
-            // The pending lists are reset once either save method returns, because failures inside
-            // the save loops are swallowed per row. The confirmation is shown whenever the save
-            // method returns.
+            // A save method leaves pending only what it could not write; the confirmation is shown
+            // and the pending lists are reset only when everything was written.
+            if (!saved)
+            {
+                MessageBox.Show(Form.ActiveForm ?? this, "Some changes could not be saved. They are still pending.", "Save Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+
             this._changedRows = new List<DataRow>();
             this._newRows = new List<DataRow>();
             this._deletedRows = new List<int>();

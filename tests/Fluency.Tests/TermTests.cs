@@ -1,9 +1,14 @@
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using Fluency;
 using Xunit;
@@ -45,6 +50,51 @@ public class TermTests
         form._Documents = new DocumentList { doc };
         typeof(Form1).GetMethod("CopySourceAndReplaceTerms", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
         Assert.Equal("The utilisateur opens the fenetre.", form.WrtbSCTarget.Text);
+    }
+
+    // Manage Terminology > Save while another program holds the terminology database (or, with a TM & Term server, while the
+    // server can't be reached): the edit is not written, so it stays pending and the save says it failed.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void SaveChanges_keeps_an_edit_the_database_did_not_take(bool server)
+    {
+        string db = Path.Combine(Path.GetTempPath(), "term-" + Path.GetRandomFileName() + ".sdf");
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DB", "FluencyTerm.sdf"), db);
+        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
+        GC.SuppressFinalize(form); // its Dispose needs the constructor
+        form._termDBLocation = db;
+        SqlCeConnection other = form.GetTermConCE();
+        other.Open();
+        new SqlCeCommand("insert into EnFr (Term, Gloss, UserName) values ('house', 'maison', '10000')", other).ExecuteNonQuery();
+        DataTable table = new DataTable();
+        new SqlCeDataAdapter(new SqlCeCommand("select * from EnFr", other)).Fill(table);
+        other.BeginTransaction();
+        new SqlCeCommand("update EnFr set Notes = 'busy'", other).ExecuteNonQuery();
+        List<string> shown = new List<string>();
+        int pending = -1;
+        EventHandler idle = (s, e) =>
+        {
+            var dialog = Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
+            if (dialog != null) { shown.Add(dialog.Text); dialog.Close(); }
+        };
+        Thread ui = new Thread(() =>
+        {
+            Application.Idle += idle;
+            Enterprise settings = new Enterprise { _tmAndTermServer = server, ServiceURL = "http://127.0.0.1", Port = 1 };
+            ManageTerm manage = new ManageTerm(form, "English -> French", settings, table, new FluencyServer(settings, true));
+            table.Rows[0]["Gloss"] = "demeure";
+            typeof(ManageTerm).GetMethod("saveChangesToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manage, new object[] { null, EventArgs.Empty });
+            pending = ((List<DataRow>)typeof(ManageTerm).GetField("_changedRows", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manage)).Count;
+            manage.Dispose();
+            Application.Idle -= idle;
+        });
+        ui.SetApartmentState(ApartmentState.STA);
+        ui.Start();
+        Assert.True(ui.Join(TimeSpan.FromMinutes(2)));
+        other.Dispose();
+        Assert.Equal(new[] { "Save Failed" }, shown);
+        Assert.Equal(1, pending);
     }
 
     [Fact]
