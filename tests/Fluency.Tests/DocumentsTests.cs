@@ -119,9 +119,10 @@ public class DocumentsTests
         Assert.Equal(new[] { "Open file", "Save file" }, form._loadDoc.Segments.Cast<SentenceClass>().Select(s => s.Source));
     }
 
-    // A msgctxt line after an entry's comments is kept with them and written back before the msgid.
+    // A msgctxt line after an entry's comments is kept with them and written back before the msgid; quotes, backslashes and
+    // line breaks are read from their PO escapes and written back escaped.
     [Fact]
-    public void PoContextLineSurvivesImportAndExport()
+    public void PoContextLinesAndEscapesSurviveImportAndExport()
     {
         Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
         System.GC.SuppressFinalize(form);
@@ -134,18 +135,8 @@ public class DocumentsTests
         Assert.Equal("Open", form._loadDoc.Segments[0].Source);
         Call(form, "ExportPortableObject", file + ".po", form._loadDoc);
         Assert.Contains("\n#, fuzzy\nmsgctxt \"menu\"\nmsgid \"Open\"\nmsgstr \"Ouvrir\"\n", File.ReadAllText(file + ".po").Replace("\r", ""));
-    }
 
-    // Quotes, backslashes and line breaks are read from their PO escapes and written back escaped.
-    [Fact]
-    public void PoEscapesSurviveImportAndExport()
-    {
-        Form1 form = (Form1)FormatterServices.GetUninitializedObject(typeof(Form1));
-        System.GC.SuppressFinalize(form);
         form._loadDoc = new Document();
-        form.WrtbTemp = new WSTRichTextBox();
-        typeof(Form1).GetField("Unquoter", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, new ItemEdit.ItemEdit<string>(FluencyUtilities.GlobalClass.Unquoter));
-        string file = Path.GetTempFileName();
         File.WriteAllText(file, "msgid \"\"\nmsgstr \"\"\n\"Content-Type: text/plain; charset=UTF-8\\n\"\n\nmsgid \"Click \\\"Open\\\"\\n\"\n\"in C:\\\\temp\"\nmsgstr \"\"\n");
         Call(form, "ImportPortableObjectFile", file);
         Assert.Equal("Click \"Open\"\nin C:\\temp", form._loadDoc.Segments[0].Source);
