@@ -236,8 +236,7 @@ namespace Fluency
 
             Unquoter = delegate(string item)
             {
-                return System.Text.RegularExpressions.Regex.Replace(System.Text.RegularExpressions.Regex.Replace(item, @"""(.*)""", "$1"),
-                    @"\\([\\""'?abfnrtv]|[0-7]{1,3}|x[0-9A-Fa-f]{2})", m => System.Text.RegularExpressions.Regex.Unescape(m.Value));
+                return FluencyUtilities.GlobalClass.Unquoter(item);
             };
             _keyCompare = "ABCDEFGHIJKLMNOPQRSTUVWXYZ`D1D2D3D4D5D6D7D8D9D0-=[]\\;\',./";
 
